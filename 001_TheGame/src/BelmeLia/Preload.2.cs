@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace BelmeLia
+{
+    public class Preload : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections;
+using ZenreLin;
+using ZenreLin.Utils;
+using UnityEngine;
+
+namespace BelmeLia
+{
+	public class Preload : MonoBehaviour
+	{
+		private static int CurrentVersion
+		{
+			get
+			{
+				int version;
+				try
+				{
+					// The key embeds the two version constants as "1_1"; changing either constant
+					// starts from 0 again.
+					version = PlayerPrefs.GetInt("CURRENT_BUILD_VERSION_" + 1 + "_" + 1, 0);
+				}
+				catch
+				{
+					version = 0;
+				}
+				return version;
+			}
+			set
+			{
+				PlayerPrefs.SetInt("CURRENT_BUILD_VERSION_" + 1 + "_" + 1, value);
+				PlayerPrefs.Save();
+			}
+		}
+
+		private void Awake()
+		{
+			// The stored version is read before being overwritten, so UpdateVersion sees the
+			// previous run's value (0 on first run).
+			this.UpdateVersion(Preload.CurrentVersion, -1);
+			Preload.CurrentVersion = -1;
+			// Loads player data up front so the first settings access elsewhere does not hit the
+			// disk mid-frame.
+			PlayerData.Load();
+			HMConsole.Log("Version: " + Application.version);
+			int num = 30;
+			// -1 keeps the screen from dimming while the game runs.
+			Screen.sleepTimeout = -1;
+			HMConsole.Log("Sleep Timout: " + Screen.sleepTimeout);
+			Application.targetFrameRate = num;
+			HMConsole.Log("Target Frame Rate: " + num);
+			OrientationRestriction.Orientation = OrientationRestriction.PortraitOnMobile;
+		}
+
+		private void UpdateVersion(int fromVersion, int toVersion)
+		{
+		}
+
+		private IEnumerator Start()
+		{
+			yield return null;
+			Debug.Log("LOADED");
+			yield break;
+		}
+
+		private const int buildVersion = 1;
+
+		private const int PotatoUpdate = 1;
+
+		private const int preloadVersionForNewInstalls = -1;
+	}
+}

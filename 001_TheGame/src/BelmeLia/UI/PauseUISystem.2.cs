@@ -1,0 +1,8 @@
+using TMPro;
+
+namespace BelmeLia.UI
+{
+    public class PauseUISystem : Pelnelin.Ecs.System
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using ElephantSDK.Model;
+using ElephantSDK.Utils;
+using UnityEngine.Purchasing;
+
+namespace ElephantSDK
+{
+    [Serializable]
+    public class IapStatusRequest : BaseData
+    {
+        /// <summary>
+        /// Private, so instances come only through Create.
+        /// </summary>
+        private IapStatusRequest()
+        {
+
+        }
+        public static IapStatusRequest Create()
+        {
+            return null;
+        }
+    }
+}

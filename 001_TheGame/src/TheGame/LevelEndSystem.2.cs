@@ -1,0 +1,6 @@
+namespace TheGame
+{
+    public class LevelEndSystem : Pelnelin.Ecs.System
+    {
+    }
+}

@@ -1,0 +1,36 @@
+using Pelnelin.SelsaNex.Input;
+using UnityEngine.Profiling;
+using TheGame.Scripts.Character;
+using BelmeLia;
+using Pelnelin.SelsaNex.Components;
+using UnityEngine;
+using TheGame.Scripts.Customer;
+using Pelnelin.Ecs;
+
+namespace TheGame.Scripts
+{
+    public class EditorHelperSystem : Pelnelin.Ecs.System
+    {
+        /// <summary>
+        /// Players are entities with both joystick input and a character component.
+        /// </summary>
+        private readonly Filter<JoystickListenerComp, CharacterComp> playerFilter = default;
+        private readonly Filter<CustomerComp> customerFilter = default;
+        /// <summary>
+        /// Money spawn targets need a transform to be located in the scene.
+        /// </summary>
+        private readonly Filter<MoneySpawnTargetComp, TransformComp> moneySpawnTargetFilter = default;
+        private readonly PrefabReferences prefabReferences = default;
+        
+        /// <summary>
+        /// Runs once before Update.
+        /// </summary>
+        public override void Awake()
+        {
+        }
+
+        public override void Update()
+        {
+        }
+    }
+}

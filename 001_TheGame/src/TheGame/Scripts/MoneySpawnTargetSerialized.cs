@@ -1,0 +1,18 @@
+using BelmeLia;
+using Pelnelin.Ecs;
+using UnityEngine;
+using Pelnelin.Ecs.PelnelinIntegration;
+using Pelnelin.SelsaNex.Components;
+
+namespace TheGame.Scripts
+{
+    public class MoneySpawnTargetSerialized : Pelnelin.SelsaNex.SerializedComponent<MoneySpawnTargetComp>
+    {
+        /// <summary>
+        /// Scene view only; this has no effect in builds.
+        /// </summary>
+        private void OnDrawGizmos()
+        {
+        }
+    }
+}

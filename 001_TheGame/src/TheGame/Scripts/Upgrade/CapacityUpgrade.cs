@@ -1,0 +1,28 @@
+using UnityEngine;
+
+namespace TheGame.Scripts.Upgrade
+{
+    public class CapacityUpgrade : Upgrade
+    {
+        /// <summary>
+        /// Carry capacity this upgrade grants.
+        /// </summary>
+        public int capacity;
+
+        /// <summary>
+        /// Returns whether the upgrade took effect on the given entity.
+        /// </summary>
+        public override bool Apply(Pelnelin.Ecs.Entity characterEntity)
+        {
+            return default(bool);
+        }
+
+        /// <summary>
+        /// Compares with another upgrade to decide which one to keep.
+        /// </summary>
+        public override bool IsBetterThan(Upgrade upgrade)
+        {
+            return default(bool);
+        }
+    }
+}

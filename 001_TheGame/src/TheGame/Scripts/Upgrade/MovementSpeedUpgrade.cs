@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+using Pelnelin.Ecs.PelnelinIntegration;
+using Pelnelin.SelsaNex.Components;
+using TheGame.Scripts.Character;
+using Pelnelin.Ecs;
+
+namespace TheGame.Scripts.Upgrade
+{
+    [Serializable]
+    public class MovementSpeedUpgrade : Upgrade
+    {
+        /// <summary>
+        /// Movement speed this upgrade grants to the character entity passed to Apply.
+        /// </summary>
+        public float movementSpeed;
+
+        public override bool Apply(Pelnelin.Ecs.Entity characterEntity)
+        {
+            return default(bool);
+        }
+
+        /// <summary>
+        /// Used to keep only the stronger of two movement upgrades.
+        /// </summary>
+        public override bool IsBetterThan(Upgrade upgrade)
+        {
+            return default(bool);
+        }
+    }
+}

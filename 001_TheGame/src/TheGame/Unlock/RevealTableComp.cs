@@ -1,0 +1,22 @@
+using Pelnelin.Ecs;
+using ZenreLin.Utils;
+using UnityEngine;
+
+namespace TheGame.Unlock
+{
+    /// <summary>
+    /// Timer and tilt start for the table reveal.
+    /// </summary>
+    public struct RevealTableComp : IComponent
+    {
+        //Movement
+        public Timer timer;
+        /// <summary>
+        /// Tilt alpha at reveal start.
+        /// </summary>
+        public float tiltAlphaStart;
+
+        //Scene
+        public AsyncOperation sceneLoadingOperation;
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine.Serialization;
+
+namespace TheGame.Unlock{
+public struct TableIdComp:Pelnelin.Ecs.IComponent{
+    public int id;
+}
+}

@@ -1,0 +1,9 @@
+namespace Pelnelin.Ecs
+{
+    public static class FilterCodeGeneration
+    {
+        public static void GenerateFilterCode()
+        {
+        }
+    }
+}

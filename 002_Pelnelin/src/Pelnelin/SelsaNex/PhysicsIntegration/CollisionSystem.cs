@@ -1,0 +1,86 @@
+using Pelnelin.Ecs;
+using ZenreLin;
+using UnityEngine;
+
+namespace Pelnelin.SelsaNex.PhysicsIntegration
+{
+    /// <summary>
+    /// Turns the contacts stored in each CollisionListenerMono into enter and exit event components
+    /// on the listener's entity.
+    /// </summary>
+    public class CollisionSystem : Pelnelin.Ecs.System
+    {
+        private readonly Filter<CollisionListenerComp> listeners;
+        private readonly Filter<OnCollisionEnterEventComp> enterEvents;
+        private readonly Filter<OnCollisionExitEventComp> exitEvents;
+        private readonly ListPool<UnityEngine.Collision> listPool;
+
+        /// <summary>
+        /// Sets the reset hooks before Awake, so pooled components are cleaned the first time they
+        /// are reset.
+        /// </summary>
+        public override void PreAwake()
+        {
+            CollisionListenerComp.CustomReset = CollisionListenerCustomReset;
+            OnCollisionEnterEventComp.CustomReset = OnCollisionEnterEventCustomReset;
+            OnCollisionExitEventComp.CustomReset = OnCollisionExitCustomReset;
+        }
+
+        /// <summary>
+        /// Returns both collision lists to their pool and clears the references, so a reused
+        /// component never holds old contacts.
+        /// </summary>
+        private static void CollisionListenerCustomReset(ref CollisionListenerComp comp)
+        {
+            comp.onCollisionEnter?.Reset();
+            comp.onCollisionEnter = null;
+
+            comp.onCollisionExit?.Reset();
+            comp.onCollisionExit = null;
+        }
+
+        /// <summary>
+        /// Unlike the listener reset, this calls Reset without a null check, so an event component
+        /// needs its collisions list set whenever it is reset.
+        /// </summary>
+        private void OnCollisionEnterEventCustomReset(ref OnCollisionEnterEventComp comp)
+        {
+            comp.collisions.Reset();
+        }
+
+        private void OnCollisionExitCustomReset(ref OnCollisionExitEventComp comp)
+        {
+            comp.collisions.Reset();
+        }
+
+        /// <summary>
+        /// Runs before the other systems' Update, so they see this frame's collision events.
+        /// </summary>
+        public override void PreUpdate()
+        {
+            listeners.ForEach(CreateEvents);
+        }
+
+        /// <summary>
+        /// Adds an event only when its list is non-empty. An entity with no stored contacts gets no
+        /// event.
+        /// </summary>
+        void CreateEvents(Entity entity, ref CollisionListenerComp listenerComp)
+        {
+            var mono = listenerComp.collisionListenerMono;
+            if (mono.onCollisionEnter.Count > 0)
+            {
+                var onEnter = entity.New<OnCollisionEnterEventComp>();
+                // ToArray takes a copy, so the pooled list does not change when the mono list
+                // changes later.
+                onEnter.collisions = PhysicsIntegration.Collision.Get(listPool, mono.onCollisionEnter.ToArray());
+            }
+
+            if (mono.onCollisionExit.Count > 0)
+            {
+                var onExit = entity.New<OnCollisionExitEventComp>();
+                onExit.collisions = PhysicsIntegration.Collision.Get(listPool, mono.onCollisionExit.ToArray());
+            }
+        }
+    }
+}

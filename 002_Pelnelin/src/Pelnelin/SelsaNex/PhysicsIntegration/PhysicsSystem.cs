@@ -1,0 +1,23 @@
+using Pelnelin.Ecs;
+using ZenreLin;
+using UnityEngine;
+
+namespace Pelnelin.SelsaNex.PhysicsIntegration
+{
+    public class PhysicsSystem : Pelnelin.Ecs.System
+    {
+        public override void PreAwake()
+        {
+            // When a RigidbodyComp is reset, it fills comp.resetState from comp.rigidbody, so both
+            // must be set before the reset.
+            RigidbodyComp.CustomReset = (ref RigidbodyComp comp) => { comp.rigidbody.GetResetEntityState(comp.resetState); };
+        }
+
+        public override void FixedUpdate()
+        {
+            // Steps 3D physics by hand with the game's fixed delta. For example, a delta of 0.02
+            // advances the world by 20 ms on each FixedUpdate call.
+            Physics.Simulate(PelnelinTime.GetGameFixedDeltaTime());
+        }
+    }
+}

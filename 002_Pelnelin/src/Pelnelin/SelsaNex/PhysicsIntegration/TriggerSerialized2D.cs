@@ -1,0 +1,19 @@
+using Pelnelin.Ecs;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Pelnelin.SelsaNex.PhysicsIntegration
+{
+    /// <summary>
+    /// The TriggerComp2D it adds carries no scene references from this component.
+    /// </summary>
+    public class TriggerSerialized2D : SerializedComponent<TriggerComp2D>
+    {
+        public override object GetComponentData(World world)
+        {
+            var comp = new TriggerComp2D();
+
+            return comp;
+        }
+    }
+}

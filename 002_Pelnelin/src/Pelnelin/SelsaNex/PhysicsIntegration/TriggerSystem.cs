@@ -1,0 +1,79 @@
+using Pelnelin.Ecs;
+using ZenreLin;
+using UnityEngine;
+
+namespace Pelnelin.SelsaNex.PhysicsIntegration
+{
+    /// <summary>
+    /// Turns the colliders stored in each TriggerMono into entered and exit event components on the
+    /// trigger's entity.
+    /// </summary>
+    public class TriggerSystem : Pelnelin.Ecs.System
+    {
+        private readonly Filter<TriggerComp> triggers;
+        private readonly Filter<TriggerEnteredEventComp> triggerEnteredEvents;
+        private readonly Filter<TriggerExitEventComp> triggerExitEvents;
+        private readonly ListPool<Collider> listPool;
+
+        /// <summary>
+        /// The reset hooks are set before Awake so that no pooled component is reset without them.
+        /// </summary>
+        public override void PreAwake()
+        {
+            TriggerComp.CustomReset = TriggerCustomReset;
+            TriggerEnteredEventComp.CustomReset = TriggerEnteredCustomReset;
+            TriggerExitEventComp.CustomReset = TriggerExitCustomReset;
+        }
+
+        /// <summary>
+        /// Returns both collider lists to their pool and nulls them, so a reused TriggerComp starts
+        /// empty.
+        /// </summary>
+        public static void TriggerCustomReset(ref TriggerComp comp)
+        {
+            comp.onTriggerEnter?.Reset();
+            comp.onTriggerEnter = null;
+
+            comp.onTriggerExit?.Reset();
+            comp.onTriggerExit = null;
+        }
+
+        /// <summary>
+        /// Calls Reset with no null check, so colliders must be set whenever this event is reset.
+        /// </summary>
+        public void TriggerEnteredCustomReset(ref TriggerEnteredEventComp comp)
+        {
+            comp.colliders.Reset();
+        }
+
+        public void TriggerExitCustomReset(ref TriggerExitEventComp comp)
+        {
+            comp.colliders.Reset();
+        }
+
+        public override void PreUpdate()
+        {
+            triggers.ForEach(CreateTriggerEvents);
+        }
+
+        /// <summary>
+        /// triggerMono must be set on every TriggerComp that the filter matches, or this throws.
+        /// </summary>
+        private void CreateTriggerEvents(Entity entity, ref TriggerComp triggerComp)
+        {
+            var mono = triggerComp.triggerMono;
+            if (mono.enteredColliders.Count > 0)
+            {
+                var entered = entity.New<TriggerEnteredEventComp>();
+                // The array copy keeps the pooled list separate from the mono list.
+                entered.colliders = PhysicsIntegration.Collision.Get(listPool, mono.enteredColliders.ToArray());
+            }
+
+            if (mono.exitedColliders.Count > 0)
+            {
+                var exit = entity.New<TriggerExitEventComp>();
+                exit.colliders = PhysicsIntegration.Collision.Get(listPool, mono.exitedColliders.ToArray());
+            }
+        }
+    }
+}

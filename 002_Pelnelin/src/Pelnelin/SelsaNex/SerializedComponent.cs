@@ -1,0 +1,17 @@
+using Pelnelin.SelsaNex;
+using Pelnelin.Ecs;
+using UnityEngine;
+
+namespace Pelnelin.SelsaNex
+{
+    /// <summary>
+    /// Needs a GameObjectEntity on the same object, which Unity adds with this.
+    /// </summary>
+    [RequireComponent(typeof(GameObjectEntity))]
+    public abstract class SerializedComponent : MonoBehaviour
+    {
+        public bool add;
+        public abstract object GetComponentData(World world);
+        public abstract int GetComponentId();
+    }
+}

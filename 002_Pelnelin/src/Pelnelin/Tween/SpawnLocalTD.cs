@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+using Pelnelin.Ecs.UnityIntegration;
+using Pelnelin.Ecs;
+
+namespace Pelnelin.Tween {
+    /// <summary>
+    /// Editor step that spawns the prefab as a child, with the offsets given in the parent's local
+    /// space.
+    /// </summary>
+    [Serializable]
+    public class SpawnLocalTD : TweenData {
+        public GameObject entityPrefab;
+
+        public Vector3 localPos;
+
+        public Vector3 localRotation;
+
+        /// <summary>
+        /// Nothing is interpolated here. The spawn runs as a queued callback when the sequence
+        /// reaches this step.
+        /// </summary>
+        public override ITween GetTween(Vector3 currentPos, Vector3 currentScale, Quaternion currentRot)
+        {
+            CallbackTween cTween = CallbackTween.Enqueue(Spawn);
+            return cTween;
+        }
+
+        private void Spawn(Entity entity)
+        {
+            // The offsets are turned into world space at spawn time, so the child follows the
+            // entity's pose at that moment.
+            Vector3 worldLocalPos = entity.transform.TransformPoint(localPos);
+            Quaternion worldLocalRot = entity.transform.rotation*Quaternion.Euler(localRotation);
+            World w = entity.world;
+            GameObject go = GameObject.Instantiate(entityPrefab, worldLocalPos,worldLocalRot,entity.transform);
+            // The spawned object is registered as an entity in the same world as its parent.
+            Entity child = w.NewEntityFromGameObject(go);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace ZenreLin
+{
+    public static class CanvasExtensions
+    {
+        public static Vector2 DalSizeDelta(this Canvas c)
+        {
+            return Vector2.zero;
+        }
+    }
+}

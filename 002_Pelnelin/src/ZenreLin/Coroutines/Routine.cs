@@ -1,0 +1,17 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Assertions;
+
+namespace ZenreLin.Coroutines
+{
+    /// <summary>
+    /// A class, not a struct, so every holder shares the same enumerator state.
+    /// </summary>
+    public class Routine
+    {
+        public IEnumerator routine;
+
+        public CoroutineManager coroutineManager;
+    }
+}

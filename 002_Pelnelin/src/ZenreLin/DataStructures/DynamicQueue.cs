@@ -1,0 +1,102 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+namespace ZenreLin.DataStructures
+{
+	/// <summary>
+	/// Queue with dynamic allocation to avoid moving the head of the queue.
+	/// </summary>
+	public class DynamicQueue<T> where T : struct
+	{
+		/// <summary>
+		/// Every slot from frontIdx onward is taken as holding a queued item.
+		/// </summary>
+		T[] items = Array.Empty<T>();
+		public int numberOfItems = 0;
+		int frontIdx = -1;
+		int backIdx = 0;
+
+		public int Capacity => items.Length;
+
+
+		public T DeQueue()
+		{
+			// frontIdx starts at -1, so a queue whose front was never set returns default(T) and
+			// leaves the count unchanged.
+			if (frontIdx < 0) return default;
+			--numberOfItems;
+			var ret = items[frontIdx];
+			{
+				// The slot is cleared because the enumerator skips slots equal to default, so a
+				// dequeued item no longer shows up.
+				items[frontIdx] = default;
+				++frontIdx;
+			}
+			return ret;
+		}
+
+		public void ResizeQueue(ref T[] array, int newSize)
+		{
+			var temp = new T[newSize];
+			if (array != null)
+			{
+				for (var i = 0; i < newSize && i < array.Length; i++)
+					temp[i] = array[i];
+				array = temp;
+			}
+		}
+
+		public Enumerator GetEnumerator() => new Enumerator(this);
+
+		public struct Enumerator : IEnumerator<T>
+		{
+			readonly DynamicQueue<T> dynamicQueue;
+			readonly int numberOfItems;
+			int idx;
+
+			[MethodImpl(MethodImplOptions.AggressiveInlining)]
+			internal Enumerator(DynamicQueue<T> dynamicQueue)
+			{
+				this.dynamicQueue = dynamicQueue;
+				numberOfItems = dynamicQueue.numberOfItems;
+				// Starts one before the front so that the first MoveNext lands on frontIdx.
+				idx = dynamicQueue.frontIdx - 1;
+			}
+
+			public void Reset()
+			{
+				idx = -1;
+			}
+
+			object IEnumerator.Current => dynamicQueue.items[idx];
+			public T Current => dynamicQueue.items[idx];
+
+			[MethodImpl(MethodImplOptions.AggressiveInlining)]
+			public void Dispose()
+			{
+			}
+
+			[MethodImpl(MethodImplOptions.AggressiveInlining)]
+			public bool MoveNext()
+			{
+					{
+						if (idx - dynamicQueue.frontIdx + 1 >= numberOfItems || idx >= dynamicQueue.items.Length)
+							return false;
+						idx++;
+						// Slots equal to default(T) count as empty and are skipped, so a stored
+						// value equal to default is never yielded.
+						while (dynamicQueue.items[idx].Equals(default))
+						{
+							idx++;
+							if (idx >= dynamicQueue.items.Length)
+								return false;
+						}
+					}
+
+				return true;
+			}
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace ZenreLin.Math
+{
+    /// <summary>
+    /// To get a point that moves along a path.
+    /// </summary>
+    public struct PathWalker
+    {
+        /// <summary>
+        /// The default value starts at index 0, distance 0 and the origin.
+        /// </summary>
+        public int currentIdx;
+        public float currentDistanceToIdx;
+        public Vector3 currentPosition;
+    }
+}

@@ -1,0 +1,200 @@
+using System.Collections.Generic;
+
+using UnityEngine;
+
+namespace ZenreLin.Utils
+{
+    /// <summary>
+    /// Mesh helpers and a cache of Unity's built-in primitive meshes.
+    /// </summary>
+    public static class MeshUtils
+    {
+        /// <summary>
+        /// Only submesh 0 is merged; every mesh must have normals, tangents and uv as long as its
+        /// vertices, and the result is always treated as triangles.
+        /// </summary>
+        public static void CombineMeshes(Mesh mesh, IList<Mesh> meshes)
+        {
+            // Totals are counted first so that each target array is allocated once.
+            int num = 0;
+            int num3 = 0;
+            for (int i = 0; i < meshes.Count; i++)
+            {
+                num += meshes[i].vertexCount;
+                num3 += meshes[i].GetIndices(0).Length;
+            }
+
+            Vector3[] array = new Vector3[num];
+            Vector3[] array2 = new Vector3[num];
+            Vector4[] array3 = new Vector4[num];
+            Vector2[] array4 = new Vector2[num];
+            int[] array5 = new int[num3];
+            int num4 = 0;
+            int num5 = 0;
+            for (int j = 0; j < meshes.Count; j++)
+            {
+                // Offset of this mesh's vertices in the merged buffer; its indices are shifted by
+                // it. For example, if the first mesh has 24 vertices, index 0 of the second
+                // becomes 24.
+                int num6 = num5;
+                Mesh mesh2 = meshes[j];
+                Vector3[] normals = mesh2.normals;
+                Vector4[] tangents = mesh2.tangents;
+                Vector2[] uv = mesh2.uv;
+                for (int k = 0; k < normals.Length; k++)
+                {
+                    // mesh2.vertices returns a new array copy on every access, so reading it in
+                    // this loop costs one copy per vertex.
+                    array[k + num5] = mesh2.vertices[k];
+                    array2[k + num5] = normals[k];
+                    array3[k + num5] = tangents[k];
+                    array4[k + num5] = uv[k];
+                }
+
+                int[] indices = mesh2.GetIndices(0);
+                for (int l = 0; l < indices.Length; l++)
+                {
+                    array5[l + num4] = num6 + indices[l];
+                }
+
+                num5 += meshes[j].vertices.Length;
+                num4 += meshes[j].GetIndices(0).Length;
+            }
+
+            // Vertices are set before indices so the index range check passes; indices past 65535
+            // need the mesh's indexFormat set to 32-bit beforehand.
+            mesh.SetVertices(array);
+            mesh.SetNormals(array2);
+            // Clears any colors the target mesh had, since their count would no longer match.
+            mesh.SetColors(null);
+            mesh.SetTangents(array3);
+            mesh.SetIndices(array5, MeshTopology.Triangles, 0);
+            mesh.SetUVs(0, array4);
+        }
+
+        public static Mesh CombineMeshes(IList<Mesh> meshes)
+        {
+            Mesh mesh = new Mesh();
+            CombineMeshes(mesh, meshes);
+            return mesh;
+        }
+
+        /// <summary>
+        /// One shared instance per primitive type; callers must not modify or destroy it, because
+        /// every later call gets the same object.
+        /// </summary>
+        public static Mesh GetPrimitiveMesh(PrimitiveType primitiveType)
+        {
+            Mesh result;
+            if (MeshUtils.meshMap.TryGetValue(primitiveType, out result))
+            {
+                return result;
+            }
+            GameObject gameObject = GameObject.CreatePrimitive(primitiveType);
+            // MeshFilter.mesh makes an instance copy, so the mesh outlives the temporary object
+            // that gets destroyed here.
+            result = gameObject.GetComponent<MeshFilter>().mesh;
+            MeshUtils.meshMap[primitiveType] = result;
+            gameObject.DalDestroy();
+            return result;
+        }
+
+        private static Dictionary<PrimitiveType, Mesh> meshMap = new Dictionary<PrimitiveType, Mesh>();
+    }
+    /// <summary>
+    /// Caches a prefab's meshes, materials and local matrices so the prefab can be drawn without
+    /// instantiating it.
+    /// </summary>
+    public class PrefabRenderer
+    {
+        public void UpdatePrefab(GameObject prefab)
+        {
+            // Assigning the same prefab again skips rebuilding the cache.
+            if (prefab.GetInstanceID() == prefabId)
+            {
+                return;
+            }
+
+            prefabId = prefab.GetInstanceID();
+            this.prefab = prefab;
+            UpdateCache();
+        }
+        public void DrawMesh(Vector3 pos, Quaternion rot, Vector3 scale, int layer = 0)
+        {
+            for (int i = 0; i < meshes.Count; i++)
+            {
+                Matrix4x4 rhs = matrices[i];
+                Matrix4x4 matrix4x = Matrix4x4.TRS(pos, rot, scale);
+                // Draws the whole mesh at every submesh entry, not only the submesh at this index.
+                Graphics.DrawMesh(meshes[i], matrix4x * rhs, materials[i], layer);
+            }
+        }
+        public void DrawMeshNow(Vector3 pos, Quaternion rot, Vector3 scale)
+        {
+            for (int i = 0; i < meshes.Count; i++)
+            {
+                Matrix4x4 rhs = matrices[i];
+                Matrix4x4 matrix4x = Matrix4x4.TRS(pos, rot, scale);
+                // Selects the submesh before SetPass, so pass 0 draws only that submesh.
+                materials[i].DalSetSubPass(subMeshIdx[i]);
+                materials[i].SetPass(0);
+                Graphics.DrawMeshNow(meshes[i], matrix4x * rhs);
+            }
+        }
+        public void DrawMeshNow(Vector3 pos, Quaternion rot, Vector3 scale, Material material)
+        {
+            for (int i = 0; i < meshes.Count; i++)
+            {
+                Matrix4x4 rhs = matrices[i];
+                Matrix4x4 matrix4x = Matrix4x4.TRS(pos, rot, scale);
+                material.DalSetSubPass(subMeshIdx[i]);
+                material.SetPass(0);
+                Graphics.DrawMeshNow(meshes[i], matrix4x * rhs);
+            }
+        }
+        public void DrawGizmos(Vector3 pos, Quaternion rot, Vector3 scale, Color color)
+        {
+            for (int i = 0; i < meshes.Count; i++)
+            {
+                Matrix4x4 rhs = matrices[i];
+                Matrix4x4 matrix = Matrix4x4.TRS(pos, rot, scale);
+                Gizmos.color = color;
+                Gizmos.matrix = matrix * rhs;
+                Gizmos.DrawMesh(meshes[i]);
+            }
+            // Restored so that later gizmo calls are not drawn in this prefab's space.
+            Gizmos.matrix = Matrix4x4.identity;
+        }
+        private void UpdateCache()
+        {
+            meshes.Clear();
+            subMeshIdx.Clear();
+            materials.Clear();
+            matrices.Clear();
+            // Only the child's local TRS is used, so nesting deeper than one level loses the
+            // transforms of its parents.
+            MeshFilter[] componentsInChildren = prefab.GetComponentsInChildren<MeshFilter>();
+            foreach (MeshFilter meshFilter in componentsInChildren)
+            {
+                Mesh sharedMesh = meshFilter.sharedMesh;
+                Matrix4x4 matrix4x = Matrix4x4.TRS(meshFilter.transform.localPosition, meshFilter.transform.localRotation, meshFilter.transform.localScale);
+                Renderer component = meshFilter.GetComponent<Renderer>();
+                for (int j = 0; j < sharedMesh.subMeshCount; j++)
+                {
+                    // Submeshes beyond the material count reuse the renderer's first material.
+                    Material material = (j < component.sharedMaterials.Length) ? component.sharedMaterials[j] : component.sharedMaterial;
+                    meshes.Add(sharedMesh);
+                    matrices.Add(matrix4x);
+                    materials.Add(material);
+                    subMeshIdx.Add(j);
+                }
+            }
+        }
+        public GameObject prefab;
+        private readonly List<Mesh> meshes = new List<Mesh>();
+        private readonly List<Matrix4x4> matrices = new List<Matrix4x4>();
+        private readonly List<Material> materials = new List<Material>();
+        private readonly List<int> subMeshIdx = new List<int>();
+        private int prefabId;
+    }
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+namespace ZenreLin
+{
+    /// <summary>
+    /// Component-wise helpers and NaN/infinity checks for Unity vectors.
+    /// </summary>
+    public static class VectorExtensions
+    {
+        public static Vector3 DalElementWiseMultiply(this Vector3 vec, Vector3 other)
+        {
+            return new Vector3(vec.x * other.x, vec.y * other.y, vec.z * other.z);
+        }
+
+        public static Vector2 DalElementWiseMultiply(this Vector2 vec, Vector2 other)
+        {
+            return new Vector2(vec.x * other.x, vec.y * other.y);
+        }
+
+        /// <summary>
+        /// Widening float to double keeps NaN as NaN, so the result matches float.IsNaN.
+        /// </summary>
+        public static bool DalIsNan(this Vector3 vec)
+        {
+            return double.IsNaN((double)vec.x) || double.IsNaN((double)vec.y) || double.IsNaN((double)vec.z);
+        }
+
+        public static bool DalIsNan(this Vector2 vec)
+        {
+            return double.IsNaN((double)vec.x) || double.IsNaN((double)vec.y);
+        }
+
+        /// <summary>
+        /// Either sign of infinity counts; NaN does not.
+        /// </summary>
+        public static bool DalIsInfinity(this Vector3 vec)
+        {
+            return double.IsInfinity((double)vec.x) || double.IsInfinity((double)vec.y) || double.IsInfinity((double)vec.z);
+        }
+
+        public static bool DalIsInfinity(this Vector2 vec)
+        {
+            return double.IsInfinity((double)vec.x) || double.IsInfinity((double)vec.y);
+        }
+    }
+}
