@@ -126,6 +126,10 @@ namespace BelmeLia
 
 		private static List<int> randomLevels;
 
+		/// <summary>
+		/// A static class cannot be a MonoBehaviour, so any component behaviour sits in this nested
+		/// type.
+		/// </summary>
 		private partial class SceneLoaderMono : MonoBehaviour
 		{
 			private void Awake()

@@ -1,7 +1,26 @@
+using TheGame.Scripts.Dish;
 using UnityEngine;
 
 namespace DefaultNamespace
 {
+	[System.Serializable]
+	public class PriceSetup
+	{
+		public string name;
+		/// <summary>
+		/// Hidden in the inspector but still serialized, so values set from code persist.
+		/// </summary>
+		[HideInInspector] public int unlockerId;
+		[HideInInspector] public int tableId;
+	}
+	
+	[System.Serializable]
+	public class DishPriceSetup
+	{
+		public DishComp.Type dishType;
+		public int price;
+	}
+
     /// <summary>
     /// SerializeReference saves the type name, so renaming these classes or their namespace breaks
     /// saved PriceScriptable assets.

@@ -1,8 +1,0 @@
-using UnityEngine;
-
-namespace BelmeLia
-{
-    public class Preload : MonoBehaviour
-    {
-    }
-}

@@ -1,8 +1,0 @@
-using TMPro;
-
-namespace BelmeLia.UI
-{
-    public class InGameUISystem : Pelnelin.Ecs.System
-    {
-    }
-}

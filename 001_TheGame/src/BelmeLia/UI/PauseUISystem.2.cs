@@ -1,8 +1,0 @@
-using TMPro;
-
-namespace BelmeLia.UI
-{
-    public class PauseUISystem : Pelnelin.Ecs.System
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace TheGame
-{
-    public class LevelEndSystem : Pelnelin.Ecs.System
-    {
-    }
-}

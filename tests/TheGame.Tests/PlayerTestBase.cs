@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TheGame.Tests
+{
+    /// <summary>
+    /// Each test starts a fresh player: no objects, scenes or preferences, a new persistent folder, and
+    /// exceptions from messages reach the test.
+    /// </summary>
+    public abstract class PlayerTestBase : IDisposable
+    {
+        protected readonly string persistentFolder = Path.Combine(Path.GetTempPath(), "thegame-tests", Guid.NewGuid().ToString("N"));
+
+        protected PlayerTestBase()
+        {
+            EngineHost.Reset();
+            EngineHost.rethrowExceptions = true;
+            EngineHost.logSink = null;
+            Application.persistentDataPath = persistentFolder;
+        }
+
+        public virtual void Dispose()
+        {
+            EngineHost.Reset();
+            if (Directory.Exists(persistentFolder)) Directory.Delete(persistentFolder, true);
+        }
+    }
+}
