@@ -26,12 +26,12 @@ namespace Pelnelin.Ecs
 
         public static BitSet CreateComponentBitSet()
         {
-            return new BitSet(new uint[singleMaskLength]);
+            return new BitSet { sets = new int[singleMaskLength] };
         }
 
         public static BitSet CreateTagBitSet()
         {
-            return new BitSet(new uint[singleMaskLength]);
+            return new BitSet { sets = new int[singleMaskLength] };
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace Pelnelin.Ecs
             var hash = 0x7894563;
             for (uint i = 0; i < TagNumberOfSets; i++)
             {
-                hash = hash * 599 + (int)bitSet.Get(bitSet.NumBits - i, bitSet.NumBits - i);
+                hash = hash * 599 + bitSet.sets[i];
             }
 
             return hash;
@@ -58,12 +58,12 @@ namespace Pelnelin.Ecs
             var hash = 0x7894563;
             for (uint i = 0; i < ComponentNumberOfSets; i++)
             {
-                hash = hash * 599 + (int)componentBitSet.Get(componentBitSet.NumBits - i, componentBitSet.NumBits - i);
+                hash = hash * 599 + componentBitSet.sets[i];
             }
 
             for (uint i = 0; i < TagNumberOfSets; i++)
             {
-                hash = hash * 599 + (int)tagBitSet.Get(tagBitSet.NumBits - i, tagBitSet.NumBits - i);
+                hash = hash * 599 + tagBitSet.sets[i];
             }
 
             return hash;

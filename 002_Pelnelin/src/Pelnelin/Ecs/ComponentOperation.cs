@@ -1,4 +1,3 @@
-using ZenreLin.Debug;
 using UnityEngine;
 using UnityEngine.Assertions;
 using static ZenreLin.Utils.PelnelinActions;

@@ -1,4 +1,3 @@
-using ZenreLin.Debug;
 using ZenreLin.Utils;
 using UnityEngine;
 using static UnityEngine.Assertions.Assert;

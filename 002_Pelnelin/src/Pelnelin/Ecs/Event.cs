@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Pelnelin.Ecs
 {
@@ -28,21 +29,42 @@ namespace Pelnelin.Ecs
         readonly List<IEvent>[] waitingEvents;
         readonly List<IEvent>[] events;
 
+        public EventManager()
+        {
+            waitingEvents = new List<IEvent>[MaxNumberOfEvents];
+            events = new List<IEvent>[MaxNumberOfEvents];
+            for (int i = 0; i < MaxNumberOfEvents; i++)
+            {
+                waitingEvents[i] = new List<IEvent>();
+                events[i] = new List<IEvent>();
+            }
+        }
+
+        /// <summary>The event waits until the next DispatchEvents, then it can be listened to until the one after.</summary>
         public void SendEvent<T>(T e) where T: IEvent
         {
+            waitingEvents[EventId<T>.id].Add(e);
         }
 
         public IEnumerable<T> ListenEvent<T>() where T: IEvent
         {
-            return null;
+            return events[EventId<T>.id].Cast<T>().ToArray();
         }
 
+        /// <summary>Listeners after this one no longer see the dispatched events of T.</summary>
         public void ConsumeEvent<T>() where T: IEvent
         {
+            events[EventId<T>.id].Clear();
         }
         
         public void DispatchEvents()
         {
+            for (int i = 0; i < MaxNumberOfEvents; i++)
+            {
+                events[i].Clear();
+                events[i].AddRange(waitingEvents[i]);
+                waitingEvents[i].Clear();
+            }
         }
     }
 }

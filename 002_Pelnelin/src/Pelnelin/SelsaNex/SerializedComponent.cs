@@ -14,4 +14,17 @@ namespace Pelnelin.SelsaNex
         public abstract object GetComponentData(World world);
         public abstract int GetComponentId();
     }
+
+    /// <summary>
+    /// Hands the inspector value of T to the entity. A subclass overrides GetComponentData where the
+    /// value needs converting (references to other GameObjects become entities).
+    /// </summary>
+    public abstract class SerializedComponent<T> : SerializedComponent where T : struct
+    {
+        public T serializedData;
+
+        public override object GetComponentData(World world) => serializedData;
+
+        public override int GetComponentId() => EcsModule.Instance.GetComponentId(typeof(T));
+    }
 }
