@@ -430,14 +430,3 @@ namespace UnityEngine
     }
     public class AudioClip : Object { }
 }
-
-namespace UnityEngine.Rendering { public enum ShadowCastingMode { Off, On } }
-namespace UnityEngine.Profiling { public static class Profiler { public static void BeginSample(string name) { } public static void EndSample() { } } }
-namespace UnityEngine.Pool { }
-namespace UnityEngine.UIElements { }
-namespace UnityEngine.Serialization
-{
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
-}
-namespace UnityEngine.Purchasing { }

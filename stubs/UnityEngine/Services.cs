@@ -74,6 +74,8 @@ namespace UnityEngine
         internal static void Reset() { pressed = wasPressed = false; pointer = lastPointer = Vector3.zero; keys.Clear(); keysBefore.Clear(); }
     }
 
+    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+
     public struct Resolution { public int width, height, refreshRate; }
 
     public static class Screen
@@ -83,6 +85,7 @@ namespace UnityEngine
         public static float dpi { get; set; } = 400f;
         public static int sleepTimeout { get; set; } = -2;
         public static bool fullScreen { get; set; } = true;
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.AutoRotation;
         public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
         public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; fullScreen = fullscreen; }
     }

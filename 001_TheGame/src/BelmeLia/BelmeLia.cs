@@ -1,8 +1,33 @@
 using System;
+using Pelnelin.Ecs;
+using Pelnelin.SelsaNex.Input;
 using UnityEngine;
 
 namespace BelmeLia
 {
+	/// <summary>
+	/// The level scene's singleton: what code outside the ECS reads of the level, such as the
+	/// on-screen joystick and the world of entities.
+	/// </summary>
+	public class BelmeLia : MonoBehaviour
+	{
+		public static BelmeLia Instance { get; private set; }
+
+		public Joystick Joystick;
+
+		public World EcsContext => World.Active;
+
+		private void Awake()
+		{
+			Instance = this;
+		}
+
+		private void OnDestroy()
+		{
+			if (Instance == this) Instance = null;
+		}
+	}
+
 	public class Temp
 	{
 		public Collider[] colliderBuffer;

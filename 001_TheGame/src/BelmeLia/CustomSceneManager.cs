@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -73,16 +75,15 @@ namespace BelmeLia
 
 		public static void LoadNextLevel()
 		{
-			// Indexes randomLevels with currentLevel + 1 and passes the stored value to
-			// LoadLevelScene, which subtracts 1 again.
+			// The level number after the current one; LoadLevelScene finds its scene in
+			// randomLevels.
 			int num = CustomSceneManager.currentLevel + 1;
-			// Wraps to index 0 past the end, so the sequence loops after the last level.
-			if (num >= CustomSceneManager.randomLevels.Count)
+			// Wraps to level 1 past the end, so the sequence loops after the last level.
+			if (num > CustomSceneManager.randomLevels.Count)
 			{
-				num = 0;
+				num = 1;
 			}
-			int num2 = CustomSceneManager.randomLevels[num];
-			CustomSceneManager.LoadLevelScene(num2);
+			CustomSceneManager.LoadLevelScene(num);
 		}
 
 		public static void RestartLevel()
@@ -93,13 +94,29 @@ namespace BelmeLia
 
 		public static void LoadLastUnlockedLevel()
 		{
-			// With the default 0, LoadLevelScene indexes -1 and throws.
-			int lastUnlockedLevel = CustomSceneManager.LastUnlockedLevel;
+			// A first run has nothing unlocked yet (0) and starts at level 1.
+			int lastUnlockedLevel = Math.Max(1, CustomSceneManager.LastUnlockedLevel);
 			CustomSceneManager.LoadLevelScene(lastUnlockedLevel);
 		}
 
-		private static void EditorFixCurrentLevel()
+		/// <summary>
+		/// A level scene that was loaded some other way (started on its own) sets the current
+		/// level from its name.
+		/// </summary>
+		public static void EditorFixCurrentLevel()
 		{
+			int idx = CustomSceneManager.randomLevels.IndexOf(LevelNumber(SceneManager.GetActiveScene().name));
+			if (idx >= 0)
+			{
+				CustomSceneManager.currentLevel = idx + 1;
+			}
+		}
+
+		/// <summary>The number at the end of a level scene's name or path: "Scenes/Level 3.unity" gives 3.</summary>
+		private static int LevelNumber(string scenePath)
+		{
+			Match match = Regex.Match(scenePath, "(\\d+)(\\.unity)?$");
+			return match.Success ? int.Parse(match.Groups[1].Value) : -1;
 		}
 
 		public static void LoadLevelScene(int levelNo)
@@ -114,17 +131,21 @@ namespace BelmeLia
 
 		private static void LoadScene(string sceneName)
 		{
-			// A fresh GameObject runs the load; sceneName is assigned after AddComponent, so Awake
-			// has already run by then.
-			CustomSceneManager.SceneLoaderMono sceneLoaderMono = new GameObject("SceneLoaderMono").AddComponent<CustomSceneManager.SceneLoaderMono>();
+			// A fresh GameObject runs the load. It stays inactive until sceneName is set, since its
+			// Awake starts the load.
+			GameObject loader = new GameObject("SceneLoaderMono");
+			loader.SetActive(false);
+			CustomSceneManager.SceneLoaderMono sceneLoaderMono = loader.AddComponent<CustomSceneManager.SceneLoaderMono>();
 			sceneLoaderMono.sceneName = sceneName;
+			loader.SetActive(true);
 		}
 
 		private const float FakeLoadingDuration = 0.5f;
 
 		private static int currentLevel;
 
-		private static List<int> randomLevels;
+		/// <summary>The numbers of the level scenes, in the order of the level list asset.</summary>
+		private static List<int> randomLevels => LoadLevelList().levels.Select(level => LevelNumber(level.ScenePath)).ToList();
 
 		/// <summary>
 		/// A static class cannot be a MonoBehaviour, so any component behaviour sits in this nested
@@ -145,6 +166,13 @@ namespace BelmeLia
 			{
 				yield return null;
 				yield break;
+			}
+
+			/// <summary>The loading screen shows for FakeLoadingDuration, then the scene activates.</summary>
+			private IEnumerator SceneCoroutine(AsyncOperation asyncOperation)
+			{
+				yield return new WaitForSeconds(CustomSceneManager.FakeLoadingDuration);
+				asyncOperation.allowSceneActivation = true;
 			}
 
 			public string sceneName;

@@ -1,33 +1,40 @@
-using Adjust;
-using Pelnelin;
-using Pelnelin.SelsaNex;
+using Pelnelin.CameraSystems;
 using Pelnelin.SelsaNex.Input;
+using Pelnelin.SelsaNex.Systems;
 using Pelnelin.Ecs;
 using PellaLin;
-using BelmeLia.Extensions;
-using BelmeLia.Services;
-using DefaultNamespace;
-using TheGame.Scripts.Haptic;
-using TheGame.Scripts.Restaurant.EvolvePanel;
-using TheGame.Scripts.StaffTabMechanics;
-using TheGame.Scripts.Utilities;
-using TheGame.UI;
-using TheGame.Unlock;
-using TheGame.Unlock.UI;
+using SelsaNex.Systems;
+using TheGame.Scripts;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 namespace BelmeLia
 {
     public class LevelController : EasyLevelController
     {
         public PrefabReferences prefabReferences;
 
+        /// <summary>
+        /// Registers what the systems read by type: the scene's prefab references and the level
+        /// settings of the LevelSettingsMono beside this controller.
+        /// </summary>
         public override void OnInject()
         {
+            manager.Inject(prefabReferences);
+            manager.Inject(GetComponent<LevelSettingsMono>().levelSettings);
         }
 
+        /// <summary>
+        /// Systems run in the order added, each in the states given. A level without a start
+        /// screen begins in Game.
+        /// </summary>
         public override void AddSystems()
         {
+            manager.Add(new CustomLevelLoadingSystem(), States.All);
+            manager.Add(new PauseHandler(), new[] { States.Paused });
+            manager.Add(new UnPauseHandler(), new[] { States.Game });
+            manager.Add(new TransformSystem(), States.All);
+            manager.Add(new SimpleMeshRenderingSystem(), States.All);
+            manager.Add(new CameraSystem(), States.All);
+            manager.state = prefabReferences.startUI != null ? States.Start : States.Game;
         }
 
         /// <summary>
@@ -35,6 +42,7 @@ namespace BelmeLia
         /// </summary>
         void OnApplicationQuit()
         {
+            PlayerData.Save();
         }
 
         /// <summary>
@@ -56,10 +64,11 @@ namespace BelmeLia
             /// <summary>
             /// readonly stops reassigning these arrays but not writing into their elements.
             /// </summary>
-            public static readonly int[] All;
-            public static readonly int[] AllButStart;
+            public static readonly int[] All = { Start, Game, Paused, LevelCompleted, LevelFailed };
+            public static readonly int[] AllButStart = { Game, Paused, LevelCompleted, LevelFailed };
         }
 
+        /// <summary>While paused, the joysticks read nothing and no finger input reaches the listeners.</summary>
         private class PauseHandler : Pelnelin.Ecs.System
         {
             readonly Filter<InputListenerComp> inputListenerFilter;
@@ -67,13 +76,20 @@ namespace BelmeLia
 
             public override void Update()
             {
+                inputListenerFilter.ForEach((ref InputListenerComp listener) => listener.input = default);
+                joystickListenerFilter.ForEach((ref JoystickListenerComp listener) =>
+                {
+                    if (listener.parameters.joystick != null) listener.parameters.joystick.enabled = false;
+                });
             }
         }
 
+        /// <summary>In play the joystick reads input again.</summary>
         private class UnPauseHandler : Pelnelin.Ecs.System
         {
             public override void Update()
             {
+                if (BelmeLia.Instance != null && BelmeLia.Instance.Joystick != null) BelmeLia.Instance.Joystick.enabled = true;
             }
         }
     }

@@ -62,7 +62,7 @@ namespace BelmeLia
 
 		public static string Dump()
 		{
-			return PlayerData.saveFile.DumpAllGroupsAsString();
+			return PlayerData.saveFile.Dump();
 		}
 
 		public static bool SoundOn

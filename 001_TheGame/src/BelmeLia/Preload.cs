@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using ZenreLin;
-using ZenreLin.Utils;
+using TheGame.Scripts.Localization;
 using UnityEngine;
 
 namespace BelmeLia
@@ -59,6 +59,10 @@ namespace BelmeLia
 		{
 			yield return null;
 			Debug.Log("LOADED");
+			// The services start once Awake has loaded the player data, then the player's level
+			// loads.
+			LocalizationManager.Load();
+			CustomSceneManager.LoadLastUnlockedLevel();
 			yield break;
 		}
 

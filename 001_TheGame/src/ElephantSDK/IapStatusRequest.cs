@@ -1,7 +1,6 @@
 using System;
 using ElephantSDK.Model;
 using ElephantSDK.Utils;
-using UnityEngine.Purchasing;
 
 namespace ElephantSDK
 {

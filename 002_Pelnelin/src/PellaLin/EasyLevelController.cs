@@ -1,4 +1,5 @@
 using Pelnelin.Ecs;
+using Pelnelin.SelsaNex;
 using UnityEngine;
 
 namespace PellaLin
@@ -21,32 +22,40 @@ namespace PellaLin
         /// </summary>
         private void Awake()
         {
-            
+            world = new World(this);
+            manager = new SystemManager(world);
+            OnInject();
+            AddSystems();
+            GameObjectEntity.ConvertScene(world, gameObject.scene);
         }
 
+        /// <summary>
+        /// The systems' PreAwake, Awake and Start run here, after every object of the scene is
+        /// awake and an entity.
+        /// </summary>
         private void Start()
         {
-            
+            manager.Start();
         }
 
         private void Update()
         {
-            
+            manager.Update();
         }
 
         private void FixedUpdate()
         {
-            
+            manager.FixedUpdate();
         }
 
         private void LateUpdate()
         {
-            
+            manager.LateUpdate();
         }
 
         private void OnDestroy()
         {
-            
+            world.Destroy();
         }
     }
 }

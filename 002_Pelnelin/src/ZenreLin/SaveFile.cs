@@ -46,6 +46,12 @@ namespace ZenreLin
             /// </summary>
             [NonSerialized] public int backupNumber;
 
+            /// <summary>
+            /// Where the slot folders are: SaveFolderPath unless the file was made for the
+            /// persistent data folder.
+            /// </summary>
+            [NonSerialized] private string rootPath;
+
             public static SaveFile Empty(string fileName, int backupNumber)
             {
                 var gs = new SaveFile();
@@ -83,7 +89,7 @@ namespace ZenreLin
 
             public string DirectoryPath()
             {
-                return SaveFolderPath + "/" + fileName;
+                return (rootPath ?? SaveFolderPath) + "/" + fileName;
             }
 
             public static SaveFile Load(string fileName, int backupNumber)
@@ -92,36 +98,7 @@ namespace ZenreLin
                     Directory.Exists(SaveFolderPath + "/" + fileName))
                 {
                     //Load the last save in the file
-                    var filesInfo = new DirectoryInfo(SaveFolderPath + "/" + fileName).GetFiles("*.*");
-
-	                // This throws if the slot folder exists but contains no files, because
-	                // filesInfo[0] is read unconditionally.
-	                FileInfo selectedFileInfo = filesInfo[0];
-	                if (backupNumber <= 1)
-	                {
-		                // Sorts newest first by creation time. Both branches choose the newest
-		                // file; only this one reorders the array.
-		                Array.Sort(filesInfo, (f, f1) => f1.CreationTime.CompareTo(f.CreationTime));
-		                selectedFileInfo = filesInfo[0];
-	                }
-	                else
-	                {
-		                DateTime date = DateTime.MinValue;
-		                for (int i = 0; i < filesInfo.Length; i++)
-		                {
-			                var creationTime = filesInfo[i].CreationTime;
-			                // The strict comparison keeps the earliest-listed file among those
-			                // with equal creation times.
-			                if (creationTime <= date) continue;
-			                date = creationTime;
-			                selectedFileInfo = filesInfo[i];
-		                }
-	                }
-                        
-                    // The file is chosen by creation time, not by the number in its name. Content
-                    // that is not valid SaveFile JSON fails here.
-                    return JsonUtility.FromJson<SaveFile>(
-                        File.ReadAllText(SaveFolderPath + "/" + fileName + "/" + selectedFileInfo.Name));
+                    return JsonUtility.FromJson<SaveFile>(File.ReadAllText(SelectSave(SaveFolderPath + "/" + fileName, backupNumber)));
                 }
 
                 // Reached when the saves folder or the slot folder is absent. A new empty save is
@@ -134,19 +111,83 @@ namespace ZenreLin
                 return ret;
             }
 
+            /// <summary>
+            /// The path of the save to read in a slot folder: the newest for backupNumber 1 or
+            /// less, else the backupNumber-th newest (the oldest when there are fewer).
+            /// </summary>
+            private static string SelectSave(string folder, int backupNumber)
+            {
+                    var filesInfo = new DirectoryInfo(folder).GetFiles("*.*");
+
+	                // This throws if the slot folder exists but contains no files, because
+	                // filesInfo[0] is read unconditionally.
+	                FileInfo selectedFileInfo = filesInfo[0];
+	                // Sorts newest first by creation time, then by the number in the name for
+	                // saves made within the same clock tick.
+	                Array.Sort(filesInfo, (f, f1) => f1.CreationTime != f.CreationTime
+		                ? f1.CreationTime.CompareTo(f.CreationTime)
+		                : SaveNumber(f1).CompareTo(SaveNumber(f)));
+	                if (backupNumber <= 1)
+	                {
+		                selectedFileInfo = filesInfo[0];
+	                }
+	                else
+	                {
+		                selectedFileInfo = filesInfo[Mathf.Min(backupNumber, filesInfo.Length) - 1];
+	                }
+                        
+                    // The file is chosen by creation time. Content that is not valid SaveFile
+                    // JSON fails when it is read.
+                    return folder + "/" + selectedFileInfo.Name;
+            }
+
+            private static int SaveNumber(FileInfo file) =>
+                int.TryParse(Path.GetFileNameWithoutExtension(file.Name), out var n) ? n : 0;
+
+            /// <summary>A save slot in the player's persistent data folder, not yet read or written.</summary>
+            public static SaveFile CreateInPersistantData(string fileName)
+            {
+                var saveFile = new SaveFile { fileName = fileName, rootPath = Application.persistentDataPath.AddPelnelinToPath() };
+                saveFile.ResetData();
+                return saveFile;
+            }
+
+            public bool Exists => Directory.Exists(DirectoryPath()) && Directory.GetFiles(DirectoryPath()).Length > 0;
+
+            /// <summary>Reads the slot's newest save into this file (its backupNumber-th newest, if set).</summary>
+            public void Load()
+            {
+                var folder = rootPath;
+                JsonUtility.FromJsonOverwrite(File.ReadAllText(SelectSave(DirectoryPath(), backupNumber)), this);
+                rootPath = folder;
+            }
+
+            /// <summary>Removes the slot's saves from disk and empties the tables.</summary>
+            public void Delete()
+            {
+                if (Directory.Exists(DirectoryPath())) Directory.Delete(DirectoryPath(), true);
+                fileIdx = 0;
+                ResetData();
+            }
+
             public void Save()
             {
-                if (!Directory.Exists(SaveFolderPath))
-                    Directory.CreateDirectory(SaveFolderPath);
+                if (!Directory.Exists(DirectoryPath()))
+                    Directory.CreateDirectory(DirectoryPath());
 
-                if (!Directory.Exists(SaveFolderPath + "/" + fileName))
-                    Directory.CreateDirectory(SaveFolderPath + "/" + fileName);
-
-	            // The counter is incremented before writing, and the name uses fileIdx + 1. For
-	            // example, starting from fileIdx 0, the first write is "2.save". A loaded save
-	            // keeps its serialized fileIdx, so numbering continues from that value.
+	            // The counter is incremented before writing, and the name uses it. For example,
+	            // starting from fileIdx 0, the first write is "1.save". A loaded save keeps its
+	            // serialized fileIdx, so numbering continues from that value.
 	            ++fileIdx;
-                File.WriteAllText(SaveFolderPath + "/" + fileName + "/" + (fileIdx + 1) + ".save", Dump());
+                File.WriteAllText(DirectoryPath() + "/" + fileIdx + ".save", Dump());
+            }
+
+            /// <summary>Deletes the slot's older saves so that only the newest savesKept remain.</summary>
+            private void KeepNewest(int savesKept)
+            {
+                foreach (var file in new DirectoryInfo(DirectoryPath()).GetFiles("*.save"))
+                    if (SaveNumber(file) <= fileIdx - savesKept)
+                        file.Delete();
             }
 
             public string Dump()
@@ -217,6 +258,27 @@ namespace ZenreLin
             public bool GetBool(string key, bool val)
             {
                 return Get(stringBoolSerializedDic.dictionary, key, val);
+            }
+
+            /// <summary>A value in a named group; a missing group or key gives the default.</summary>
+            public bool GetBool(string group, string key, bool val)
+            {
+                return Get(DicStringBool(group), key, val);
+            }
+
+            /// <summary>
+            /// Sets a value in a named group. With save the file is written at once, and only the
+            /// newest savesKept saves of the slot stay on disk.
+            /// </summary>
+            public void SetBool(string group, string key, bool val, bool save, int savesKept)
+            {
+                var values = stringToStringBoolSerializedDic.dictionary;
+                if (!values.ContainsKey(group))
+                    values[group] = new Dictionary<string, bool>();
+                values[group][key] = val;
+                if (!save) return;
+                Save();
+                KeepNewest(savesKept);
             }
 
             public long GetLong(string key, long val)

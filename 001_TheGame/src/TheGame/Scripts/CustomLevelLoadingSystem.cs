@@ -1,14 +1,16 @@
-using Pelnelin.Ecs;
+using BelmeLia;
 
 namespace TheGame.Scripts
 {
     /// <summary>
-    /// Placeholder system with no behaviour; Awake does nothing.
+    /// When a level has loaded, the scene manager's current level is the one on screen, however
+    /// the scene was loaded.
     /// </summary>
     public class CustomLevelLoadingSystem : Pelnelin.Ecs.System
     {
         public override void Awake()
         {
+            CustomSceneManager.EditorFixCurrentLevel();
         }
     }
 }

@@ -1,5 +1,4 @@
 using Pelnelin.SelsaNex.Input;
-using UnityEngine.Profiling;
 using TheGame.Scripts.Character;
 using BelmeLia;
 using Pelnelin.SelsaNex.Components;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Pelnelin.Ecs;
 using BelmeLia;
 using UnityEngine;
-using UnityEngine.Pool;
 
 namespace TheGame.Scripts
 {

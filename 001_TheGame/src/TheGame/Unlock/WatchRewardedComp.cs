@@ -1,4 +1,3 @@
-using UnityEngine.Serialization;
 
 namespace TheGame.Unlock{
 public struct WatchRewardedComp:Pelnelin.Ecs.IComponent{

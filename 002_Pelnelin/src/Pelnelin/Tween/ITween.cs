@@ -3,7 +3,6 @@ using UnityEngine.Assertions;
 using Pelnelin.Ecs;
 using ZenreLin.Debug;
 using Pelnelin.SelsaNex;
-using UnityEngine.Rendering;
 
 namespace Pelnelin.Tween
 {

@@ -8,7 +8,6 @@ using Pelnelin.SelsaNex.Components;
 using TheGame.Scripts.Character;
 using TheGame.Scripts.Interaction;
 using UnityEngine;
-using UnityEngine.UIElements;
 using Object = System.Object;
 
 namespace TheGame.Scripts.CameraControl

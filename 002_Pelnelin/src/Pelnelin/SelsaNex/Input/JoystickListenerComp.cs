@@ -4,10 +4,12 @@ using UnityEngine;
 namespace Pelnelin.SelsaNex.Input
 {
     /// <summary>
-    /// Holds joystick entities and an array of JoystickInputData.
+    /// Holds joystick entities and an array of JoystickInputData; parameters is what the
+    /// entity reads of the joystick that drives it.
     /// </summary>
     public struct JoystickListenerComp : IComponent
     {
+        public JoystickInputData parameters;
         public Entity[] joystickEntities;
         public JoystickInputData[] inputs;
     }

@@ -31,3 +31,28 @@ public class SerializedDictionary<K, V> : Dictionary<K, V>, ISerializationCallba
                 this[this.keys[i]] = this.values[i];
     }
 }
+
+/// <summary>
+/// A named table for SaveFile: a class around a SerializedDictionary, so each key and value type
+/// has its own serializable type.
+/// </summary>
+[System.Serializable]
+public class SerializedDic<K, V>
+{
+    public SerializedDictionary<K, V> dictionary = new SerializedDictionary<K, V>();
+}
+
+[System.Serializable] public class StringStringSerializedDic : SerializedDic<string, string> { }
+[System.Serializable] public class StringIntSerializedDic : SerializedDic<string, int> { }
+[System.Serializable] public class StringFloatSerializedDic : SerializedDic<string, float> { }
+[System.Serializable] public class StringBoolSerializedDic : SerializedDic<string, bool> { }
+[System.Serializable] public class StringLongSerializedDic : SerializedDic<string, long> { }
+[System.Serializable] public class StringStringListSerializedDic : SerializedDic<string, List<string>> { }
+[System.Serializable] public class StringIntListSerializedDic : SerializedDic<string, List<int>> { }
+[System.Serializable] public class StringFloatListSerializedDic : SerializedDic<string, List<float>> { }
+[System.Serializable] public class StringLongListSerializedDic : SerializedDic<string, List<long>> { }
+[System.Serializable] public class StringBoolListSerializedDic : SerializedDic<string, List<bool>> { }
+[System.Serializable] public class StringToStringStringSerializedDic : SerializedDic<string, Dictionary<string, string>> { }
+[System.Serializable] public class StringToStringIntSerializedDic : SerializedDic<string, Dictionary<string, int>> { }
+[System.Serializable] public class StringToStringFloatSerializedDic : SerializedDic<string, Dictionary<string, float>> { }
+[System.Serializable] public class StringToStringBoolSerializedDic : SerializedDic<string, Dictionary<string, bool>> { }
