@@ -8,11 +8,20 @@ public class DalBucket<T>
     private readonly List<Element> list;
     private T buffer;
     private bool bufferEmpty;
+
+    public DalBucket()
+    {
+        pickList = new List<Element>();
+        list = new List<Element>();
+        bufferEmpty = true;
+    }
     
-    
+    /// <summary>The element goes in number times, so it is drawn number times before a Reset.</summary>
     public void Add(T element, int number)
     {
-        
+        var entry = new Element { element = element, number = number };
+        list.Add(entry);
+        for (int i = 0; i < number; i++) pickList.Add(entry);
     }
 
     public T PickRandom()
@@ -44,9 +53,13 @@ public class DalBucket<T>
         return buffer;
     }
 
+    /// <summary>Puts every added element back, as many times as it was added.</summary>
     public void Reset()
     {
-        
+        pickList.Clear();
+        foreach (var entry in list)
+            for (int i = 0; i < entry.number; i++) pickList.Add(entry);
+        bufferEmpty = true;
     }
 
     /// <summary>

@@ -107,6 +107,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
+            if (type == typeof(RectTransform) && !(components[0] is RectTransform)) return transform.BecomeRect();
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var r in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (r != null && GetComponent(r) == null && !r.IsAbstract) AddComponent(r);
@@ -325,6 +326,17 @@ namespace UnityEngine
         public void LookAt(Vector3 target, Vector3 worldUp) { var d = target - position; if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, worldUp); }
         public void LookAt(Transform target) => LookAt(target.position);
         public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
+
+        /// <summary>Adding a RectTransform replaces the Transform, keeping its place and pose, as in Unity.</summary>
+        internal RectTransform BecomeRect()
+        {
+            var rect = new RectTransform { gameObjectValue = gameObjectValue, localPos = localPos, localRot = localRot, localScl = localScl, parentValue = parentValue };
+            rect.children.AddRange(children);
+            foreach (var child in children) child.parentValue = rect;
+            if (parentValue != null) parentValue.children[parentValue.children.IndexOf(this)] = rect;
+            gameObjectValue.components[0] = rect;
+            return rect;
+        }
     }
 
     public sealed class RectTransform : Transform

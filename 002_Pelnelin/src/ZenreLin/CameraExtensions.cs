@@ -4,19 +4,22 @@ namespace ZenreLin
 {
     public static class CameraExtensions
     {
+        /// <summary>
+        /// The world position of the view's top right corner, for a 2D (orthographic) camera.
+        /// </summary>
         public static Vector2 DalTopRight(this Camera c)
         {
-            return Vector2.zero;
+            return c.ViewportToWorldPoint(new Vector3(1f, 1f, c.nearClipPlane));
         }
         
         public static Vector2 DalBottomLeft(this Camera c)
         {
-            return Vector2.zero;
+            return c.ViewportToWorldPoint(new Vector3(0f, 0f, c.nearClipPlane));
         }
 
         public static Vector2 DalSize(this Camera c)
         {
-            return Vector2.zero;
+            return c.DalTopRight() - c.DalBottomLeft();
         }
         
         /// <summary>
@@ -24,7 +27,8 @@ namespace ZenreLin
         /// </summary>
         public static bool DalContainsPoint(this Camera c,Vector2 worldPos)
         {
-            return false;
+            Vector2 bottomLeft = c.DalBottomLeft(), topRight = c.DalTopRight();
+            return worldPos.x >= bottomLeft.x && worldPos.x <= topRight.x && worldPos.y >= bottomLeft.y && worldPos.y <= topRight.y;
         }
 
         /// <summary>
@@ -32,7 +36,7 @@ namespace ZenreLin
         /// </summary>
         public static Vector3 DalScreenToWorldPoint(this Camera c,Vector3 screenPos,float distanceToCamera)
         {
-            return Vector3.zero;
+            return c.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, distanceToCamera));
         }
     }
 }

@@ -6,7 +6,7 @@ namespace ZenreLin
     {
         public static Vector2 DalSizeDelta(this Canvas c)
         {
-            return Vector2.zero;
+            return ((RectTransform)c.transform).sizeDelta;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace ZenreLin
         /// </summary>
         public static Color DalChangeAlpha(this Color c,float newAlpha)
         {
-            return default(Color);
+            return new Color(c.r, c.g, c.b, newAlpha);
         }
     }
 }

@@ -7,22 +7,24 @@ namespace ZenreLin
     {
         public static void DalRemoveComponent<T>(this GameObject go) where T:Component
         {
-            
+            var component = go.GetComponent<T>();
+            if (component != null) Object.Destroy(component);
         }
 
         public static void DalRemoveComponentImmediate<T>(this GameObject go) where T:Component
         {
-            
+            var component = go.GetComponent<T>();
+            if (component != null) Object.DestroyImmediate(component);
         }
         
         public static void DalRemoveComponents<T>(this GameObject go) where T:Component
         {
-            
+            foreach (var component in go.GetComponents<T>()) Object.Destroy(component);
         }
         
         public static void DalRemoveComponentsImmediate<T>(this GameObject go) where T:Component
         {
-            
+            foreach (var component in go.GetComponents<T>()) Object.DestroyImmediate(component);
         }
 
         /// <summary>
@@ -30,17 +32,18 @@ namespace ZenreLin
         /// </summary>
         public static T DalAddComponentOnce<T>(this GameObject go) where T:class
         {
-            return null;
+            return go.GetComponent<T>() ?? go.AddComponent(typeof(T)) as T;
         }
 
         public static RectTransform DalRectTransform(this GameObject go)
         {
-            return null;
+            return go.transform as RectTransform;
         }
         
+        /// <summary>Makes the buttons among the children (not on this object) unclickable.</summary>
         public static void DalDisableChildButtons(this GameObject go)
         {
-            
+            foreach (var button in go.DalGetComponentsInChildOnly<Button>()) button.interactable = false;
         }
         
         /// <summary>
@@ -48,7 +51,8 @@ namespace ZenreLin
         /// </summary>
         public static void DalSetLayerApplyToChildren(this GameObject go, int layer)
         {
-            
+            go.layer = layer;
+            foreach (Transform child in go.transform) child.gameObject.DalSetLayerApplyToChildren(layer);
         }
         
         /// <summary>
@@ -56,7 +60,14 @@ namespace ZenreLin
         /// </summary>
         public static T[] DalGetComponentsInChildOnly<T>(this GameObject go) where T:Component
         {
-            return null;
+            return go.transform.DalGetComponentsInChildOnly<T>();
+        }
+
+        /// <summary>Destroys the object: at the end of the frame in play, at once in the editor.</summary>
+        public static void DalDestroy(this GameObject go)
+        {
+            if (Application.isPlaying) Object.Destroy(go);
+            else Object.DestroyImmediate(go);
         }
 
         /// <summary>
@@ -64,7 +75,7 @@ namespace ZenreLin
         /// </summary>
         public static GameObject DalEmptyChild(this GameObject gameObject,string name)
         {
-            return default(GameObject);
+            return gameObject.transform.DalEmptyChild(name).gameObject;
         }
     }
 }

@@ -13,6 +13,15 @@ namespace ZenreLin
 			private readonly List<GameObject> availableCubeViews;
 			private readonly List<GameObject> unavailableCubeViews;
 
+			/// <summary>New views are instances of prefab, made under container.</summary>
+			public GameObjectPool(GameObject prefab, Transform container)
+			{
+				this.prefab = prefab;
+				this.container = container;
+				availableCubeViews = new List<GameObject>();
+				unavailableCubeViews = new List<GameObject>();
+			}
+
 			public GameObject GetView()
 			{
 				GameObject view;

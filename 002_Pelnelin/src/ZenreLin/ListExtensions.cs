@@ -23,17 +23,20 @@ namespace ZenreLin
         
         public static void DalRemoveLast<T>(this IList<T> list)
         {
-            
+            list.RemoveAt(list.Count - 1);
         }
         
+        /// <summary>
+        /// An index below 0 reads the first item and one past the end reads the last.
+        /// </summary>
         public static T DalGetClamped<T>(this IList<T> list,int idx)
         {
-            return default(T);
+            return list[idx < 0 ? 0 : idx >= list.Count ? list.Count - 1 : idx];
         }
 
         public static List<T> DalCopy<T>(this IList<T> list)
         {
-            return null;
+            return new List<T>(list);
         }
         
         /// <summary>
@@ -41,7 +44,8 @@ namespace ZenreLin
         /// </summary>
         public static void DalForeach<T>(this IList<T> list, ListAction<T> t) where T:struct
         {
-            
+            for (var i = 0; i < list.Count; i++)
+                list[i] = t(list[i]);
         }
 
         /// <summary>

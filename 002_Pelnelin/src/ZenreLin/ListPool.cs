@@ -10,15 +10,27 @@ namespace ZenreLin
     {
         private readonly List<List<T>> pool;
         private readonly int listCapacity;
+
+        public ListPool(int listCapacity = 16)
+        {
+            pool = new List<List<T>>();
+            this.listCapacity = listCapacity;
+        }
         
+        /// <summary>A pooled list, or a new one when none is left.</summary>
         public List<T> Get()
         {
-            return null;
+            if (pool.Count == 0)
+                return new List<T>(listCapacity);
+            var list = pool[pool.Count - 1];
+            pool.RemoveAt(pool.Count - 1);
+            return list;
         }
         
         public void Release(List<T> list)
         {
-            
+            list.Clear();
+            pool.Add(list);
         }
         
         /// <summary>
@@ -26,7 +38,7 @@ namespace ZenreLin
         /// </summary>
         public void ReleaseWithoutClear(List<T> list)
         {
-            
+            pool.Add(list);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace ZenreLin
     {
         public static RectTransform DalRectTransform(this MonoBehaviour m)
         {
-            return null;
+            return m.transform as RectTransform;
         }
         
         /// <summary>
@@ -14,7 +14,7 @@ namespace ZenreLin
         /// </summary>
         public static void RemoveComponent<T> (this MonoBehaviour go) where T:Component
         {
-            
+            go.gameObject.DalRemoveComponent<T>();
         }
     }
 }

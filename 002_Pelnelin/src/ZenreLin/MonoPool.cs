@@ -17,6 +17,15 @@ namespace ZenreLin
 			private readonly List<T> availableCubeViews;
 			private readonly List<T> unavailableCubeViews;
 
+			/// <summary>New views are instances of prefab, made under container.</summary>
+			public MonoPool(GameObject prefab, Transform container)
+			{
+				this.prefab = prefab;
+				this.container = container;
+				availableCubeViews = new List<T>();
+				unavailableCubeViews = new List<T>();
+			}
+
 
 			public T GetView()
 			{

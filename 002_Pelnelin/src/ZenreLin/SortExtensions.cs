@@ -14,20 +14,29 @@ namespace ZenreLin
             this IList<T> list,
             Comparison<T> comparison)
         {
-            
+            if (list is List<T> concrete)
+            {
+                concrete.Sort(comparison);
+                return;
+            }
+            var sorted = new List<T>(list);
+            sorted.Sort(comparison);
+            for (var i = 0; i < sorted.Count; i++)
+                list[i] = sorted[i];
         }
         
         public static void Sort<T>(
             this IList<T> list) where T:IComparable<T>
         {
-            
+            list.Sort((a, b) => a.CompareTo(b));
         }
 
+        /// <summary>A sorted copy; items that compare equal keep their order.</summary>
         public static IEnumerable<T> OrderBy<T>(
             this IEnumerable<T> list,
             Comparison<T> comparison)
         {
-            return null;
+            return System.Linq.Enumerable.OrderBy(list, item => item, new ComparisonComparer<T>(comparison));
         }
     }
     
@@ -38,9 +47,15 @@ namespace ZenreLin
     public class ComparisonComparer<T> : IComparer<T>, IComparer
     {
         private readonly Comparison<T> _comparison;
+
+        public ComparisonComparer(Comparison<T> comparison)
+        {
+            _comparison = comparison;
+        }
+
         public int Compare(T x, T y)     
         {
-            return 0;
+            return _comparison(x, y);
         }    
   
         /// <summary>
@@ -48,7 +63,7 @@ namespace ZenreLin
         /// </summary>
         public int Compare(object o1, object o2)    
         {
-            return 0;
+            return _comparison((T)o1, (T)o2);
         }
     }
 }

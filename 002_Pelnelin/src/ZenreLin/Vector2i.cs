@@ -30,7 +30,7 @@ namespace ZenreLin
             {
                 // x*x + y*y is computed in int, so a component above about 46340 overflows before
                 // the square root is taken. For example, (3,4) gives 5.
-                return (float) Math.Sqrt(x * x + y * y);
+                return (float) System.Math.Sqrt(x * x + y * y);
             }
 
             public Vector2 ToVector2()

@@ -14,4 +14,9 @@ namespace ZenreLin.Coroutines
 
         public CoroutineManager coroutineManager;
     }
+
+    /// <summary>The MonoBehaviour that runs routines as coroutines.</summary>
+    public class CoroutineManager : MonoBehaviour
+    {
+    }
 }

@@ -21,11 +21,24 @@ namespace ZenreLin.DataStructures
 		public int Capacity => items.Length;
 
 
+		/// <summary>
+		/// Adds at the back. When the back reaches the end of the array, the array grows; the
+		/// front stays where it is.
+		/// </summary>
+		public void Enqueue(T item)
+		{
+			if (backIdx == items.Length)
+				ResizeQueue(ref items, System.Math.Max(4, items.Length * 2));
+			items[backIdx++] = item;
+			if (frontIdx < 0) frontIdx = 0;
+			++numberOfItems;
+		}
+
 		public T DeQueue()
 		{
-			// frontIdx starts at -1, so a queue whose front was never set returns default(T) and
+			// An empty queue (frontIdx is -1 until the first Enqueue) returns default(T) and
 			// leaves the count unchanged.
-			if (frontIdx < 0) return default;
+			if (frontIdx < 0 || numberOfItems == 0) return default;
 			--numberOfItems;
 			var ret = items[frontIdx];
 			{
@@ -44,8 +57,8 @@ namespace ZenreLin.DataStructures
 			{
 				for (var i = 0; i < newSize && i < array.Length; i++)
 					temp[i] = array[i];
-				array = temp;
 			}
+			array = temp;
 		}
 
 		public Enumerator GetEnumerator() => new Enumerator(this);
@@ -67,7 +80,7 @@ namespace ZenreLin.DataStructures
 
 			public void Reset()
 			{
-				idx = -1;
+				idx = dynamicQueue.frontIdx - 1;
 			}
 
 			object IEnumerator.Current => dynamicQueue.items[idx];

@@ -1,7 +1,3 @@
-using ZenreLin.Collections;
-using ZenreLin.Coroutines;
-using ZenreLin.Debug;
-using ZenreLin.Shapes;
 using UnityEngine;
 
 namespace ZenreLin.Mono
@@ -16,8 +12,32 @@ namespace ZenreLin.Mono
         public Material swapWithMaterial;
     }
 
+    /// <summary>
+    /// While enabled, the renderers of this object and its children show each pair's
+    /// swapWithMaterial where they had its material; disabled, they show the material again.
+    /// </summary>
     public class MaterialSwapperMono : MonoBehaviour
     {
         public MaterialPair[] materialPairs;
+
+        private void OnEnable() => Swap(true);
+
+        private void OnDisable() => Swap(false);
+
+        private void Swap(bool toSwapped)
+        {
+            foreach (var renderer in GetComponentsInChildren<Renderer>(true))
+            {
+                var materials = renderer.sharedMaterials;
+                for (var i = 0; i < materials.Length; i++)
+                    foreach (var pair in materialPairs)
+                        if (materials[i] == (toSwapped ? pair.material : pair.swapWithMaterial))
+                        {
+                            materials[i] = toSwapped ? pair.swapWithMaterial : pair.material;
+                            break;
+                        }
+                renderer.sharedMaterials = materials;
+            }
+        }
     }
 }

@@ -10,13 +10,16 @@ namespace ZenreLin.Tune
     /// Gathers fields marked with TunedInSerializer from every system so their values can be
     /// adjusted at runtime.
     /// </summary>
+    /// <summary>Marks a system's field whose value TuneMono lets a tester adjust.</summary>
+    [System.AttributeUsage(System.AttributeTargets.Field)]
+    public sealed class TunedInSerializer : System.Attribute
+    {
+    }
+
     public class TuneMono : MonoBehaviour
     {
         private SystemManager systemManager;
 
-        /// <summary>
-        /// Only this list is filled. The int and bool lists are never set here.
-        /// </summary>
         public List<TunedValue> floatValues;
         public List<TunedValue> intValues;
         public List<TunedValue> boolValues;
@@ -39,6 +42,8 @@ namespace ZenreLin.Tune
         {
             systemManager      = sysManager;
             floatValues = new();
+            intValues = new();
+            boolValues = new();
             foreach (var system in systemManager.allSystems)
             {
                 var systemType = system.GetType();
@@ -50,16 +55,14 @@ namespace ZenreLin.Tune
                 foreach (var prop in fields.Where(prop => prop.IsDefined(typeof(TunedInSerializer))))
                 {
                     var type = prop.FieldType;
-                    // The field must be exactly float. Other types are skipped even when they
-                    // carry the attribute.
-                    if (type == typeof(float))
+                    // The field must be exactly float, int or bool. Other types are skipped even when
+                    // they carry the attribute.
+                    var list = type == typeof(float) ? floatValues : type == typeof(int) ? intValues : type == typeof(bool) ? boolValues : null;
+                    list?.Add(new()
                     {
-                        floatValues.Add(new()
-                        {
-                            fieldInfo = prop,
-                            system = system,
-                        });
-                    }
+                        fieldInfo = prop,
+                        system = system,
+                    });
                 }
             }
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Pelnelin.Tween.Easing;
+using static Pelnelin.Tween.Easing;
 using ZenreLin.Utils;
 using UnityEngine;
 using UnityEngine.UI;
@@ -99,7 +99,7 @@ namespace ZenreLin.UI
         {
             Vector2 closedPosition = Vector2.zero;
             Vector3 closedScale = Vector3.zero;
-            EasingFunction easingFunction = Easing.Get(animationEaseEnum);
+            EasingFunction easingFunction = GetEasingFunction(animationEaseEnum);
             if (type == AnimationType.SlideFromBottom)
             {
                 // Bottom closed y is canvas height plus half the container height, e.g. 1080 + 400
@@ -107,6 +107,19 @@ namespace ZenreLin.UI
                 Rect canvasRect = ((RectTransform) transform).rect;
                 closedPosition =
                     new Vector3(container.anchoredPosition.x, canvasRect.height + container.rect.height * 0.5f);
+            }
+
+            if (type == AnimationType.SlideFromRight)
+            {
+                // Right closed x mirrors the bottom case: canvas width plus half the container
+                // width, with y kept.
+                closedPosition = new Vector2(((RectTransform) transform).rect.width + container.rect.width * 0.5f, container.anchoredPosition.y);
+            }
+
+            if (type == AnimationType.SlideFromTop)
+            {
+                // Top closed y mirrors the left case: half the container height, with x kept.
+                closedPosition = new Vector2(container.anchoredPosition.x, container.rect.height * 0.5f);
             }
 
             if (type == AnimationType.SlideFromLeft)
@@ -136,12 +149,12 @@ namespace ZenreLin.UI
                         case AnimationType.SlideFromTop:
                             container.anchoredPosition =
                                 Vector2.Lerp(openPosition, closedPosition,
-                                    easingFunction(0, 1, timer.GetAsPercent()));
+                                    easingFunction(timer.GetAsPercent()));
                             break;
 
                         case AnimationType.Scale:
                             container.localScale =
-                                Vector3.Lerp(openScale, closedScale, easingFunction(0, 1, timer.GetAsPercent()));
+                                Vector3.Lerp(openScale, closedScale, easingFunction(timer.GetAsPercent()));
                             break;
                     }
                 }
@@ -155,12 +168,12 @@ namespace ZenreLin.UI
                         case AnimationType.SlideFromTop:
                             container.anchoredPosition =
                                 Vector2.Lerp(closedPosition, openPosition,
-                                    easingFunction(0, 1, timer.GetAsPercent()));
+                                    easingFunction(timer.GetAsPercent()));
                             break;
 
                         case AnimationType.Scale:
                             container.localScale =
-                                Vector3.Lerp(closedScale, openScale, easingFunction(0, 1, timer.GetAsPercent()));
+                                Vector3.Lerp(closedScale, openScale, easingFunction(timer.GetAsPercent()));
                             break;
                     }
                 }

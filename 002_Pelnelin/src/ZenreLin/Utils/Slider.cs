@@ -15,7 +15,7 @@ namespace ZenreLin.Utils
                 min = min,
                 max = max,
                 lenght = max - min,
-                value = MathHelper.Clamp01(initValue) * (max - min) + min
+                value = Mathf.Clamp01(initValue) * (max - min) + min
             };
         }
         public static Slider New01(float initValue)

@@ -55,7 +55,7 @@ namespace TheGame.Scripts.Interaction
                 
                 // Hits are copied into a pooled list so the shared results buffer can be reused
                 // for the next area.
-                List<Entity> interactableEntities = entityListPool.GetPooledList();
+                List<Entity> interactableEntities = entityListPool.Get();
                 
                 // The buffer holds 32 hits; extra colliders are ignored this frame.
                 for (int i = 0; i < Mathf.Min(size, results.Length); i++)

@@ -18,7 +18,7 @@ namespace Pelnelin.SelsaNex.SerializedComponents
         public override object GetComponentData(World world) => new AnimatorComp
         {
             animator = animator,
-            ikListener = listenIk ? gameObject.AddOrGetComponent<IKListenerMono>() : null
+            ikListener = listenIk ? gameObject.DalAddComponentOnce<IKListenerMono>() : null
         };
 
         private void OnValidate()

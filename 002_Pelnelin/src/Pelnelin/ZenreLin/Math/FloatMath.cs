@@ -104,11 +104,9 @@ public static class FloatMath
 
     public static float ScaleBetween(float input, float rangeMin, float rangeMax, float scaleMin, float scaleMax)
     {
-        float rangeMean = (rangeMax + rangeMin) / 2;
-        // scaleMin is used as a divisor, so ScaleBetween01 passes scaleMin 0 and gets an infinite
-        // scale here.
-        float scale = scaleMax * (1f / scaleMin);
-        float completeScale = rangeMean - rangeMin + scale;
+        // The input's place in its range carries over to the scale: 0.5 in 0..1 gives the middle
+        // of scaleMin..scaleMax.
+        float completeScale = rangeMax - rangeMin;
         return scaleMin + ((input - rangeMin) * (scaleMax - scaleMin) / completeScale);
     }
 }

@@ -3,12 +3,11 @@ namespace Pelnelin.ZenreLin.Math;
 public static class IdxMath
 {
     /// <summary>
-    /// Wraps modulo arrayLength - 1, not modulo arrayLength. With from 3, to 1 and length 5: (1 + 4
-    /// - 3) % 4 = 2.
+    /// Steps forward from one index to another, wrapping modulo arrayLength. With from 3, to 1
+    /// and length 5: (1 + 5 - 3) % 5 = 3.
     /// </summary>
     public static int Distance(int from, int to, int arrayLength)
     {
-        arrayLength--; // idxs are 1 less than len
         return ((to + arrayLength) - from) % arrayLength;
     }
 

@@ -109,14 +109,15 @@ public static class LineMath
         // ud is the cross product of the two directions; zero means the lines are parallel or
         // collinear.
         float ud = (p2.x- p1.x) * (p4.y- p3.y) - (p2.y - p1.y) * (p4.x-p3.x);
+        float ua = 0f, ub = 0f;
         
          //if ud is 0 then the two lines are parallel, otherwise, they intersect
         if ( ud != 0f )
         {
             //Calculate ua and ub, the ratios along each line where they meet
-            float ua = ((p4.x-p3.x) * (p1.y-p3.y) - (p4.y-p3.y) * (p1.x-p3.x))/ ud ;
+            ua = ((p4.x-p3.x) * (p1.y-p3.y) - (p4.y-p3.y) * (p1.x-p3.x))/ ud ;
             // ub is used only for the segment test; the point itself is taken from line 1 with ua.
-            float ub = ((p2.x-p1.x) * (p1.y-p3.y) - (p2.y-p1.y) * (p1.x-p3.x))/ ud ;
+            ub = ((p2.x-p1.x) * (p1.y-p3.y) - (p2.y-p1.y) * (p1.x-p3.x))/ ud ;
         
             //Find the point of intersection
             intersection = new Vector2(p1.x + ua * (p2.x - p1.x), p1.y + ua * (p2.y - p1.y));
@@ -136,9 +137,10 @@ public static class LineMath
             intersection = new Vector2(0, 0);
         }
 
-        // These use ud, not ua or ub, as the fraction, so they are usually not on the segments.
-        closeP1 = new Vector2(p1.x + ud * (p2.x - p1.x), p1.y + ud * (p2.y - p1.y));
-        closeP2 = new Vector2(p3.x + ud * (p4.x - p3.x), p3.y + ud * (p4.y - p3.y));
+        // The points of each segment closest to the meeting point: ua and ub clamped to the
+        // segments (both are 0 for parallel lines).
+        closeP1 = new Vector2(p1.x + Mathf.Clamp01(ua) * (p2.x - p1.x), p1.y + Mathf.Clamp01(ua) * (p2.y - p1.y));
+        closeP2 = new Vector2(p3.x + Mathf.Clamp01(ub) * (p4.x - p3.x), p3.y + Mathf.Clamp01(ub) * (p4.y - p3.y));
     }
 
     public static bool FindLineSegmentIntersection(Vector2 p1, Vector2 p2, Vector2 p3, Vector2 p4, out Vector2 intersection)

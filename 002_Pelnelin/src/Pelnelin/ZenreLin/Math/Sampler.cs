@@ -31,19 +31,24 @@ public class Sampler<T>
         currentValue = path[currentIdx];
         // Index currentIdx + 1 wraps to 0 at the last point, so the last segment leads back to
         // path[0].
-        while ((currentDistanceToIdx + distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx + 1, path.Count)]) * (1 - t)) < movement)
+        var segmentLength = distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx + 1, path.Count)]);
+        // While the movement reaches past the end of this segment, the state moves on to the next
+        // point.
+        while (segmentLength - currentDistanceToIdx < movement)
         {
-            movement -= currentDistanceToIdx + (distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx + 1, path.Count)]) * (1 - t));
-            // The recursive call with movement 1 is what moves the state on to the next point.
-            Move(path, 1);
-            currentValue = path[currentIdx];
+            movement -= segmentLength - currentDistanceToIdx;
 
             // If movement is larger than path than skip the rest
-            if (currentIdx >= path.Count-1 && currentDistanceToIdx < movement)
+            if (currentIdx >= path.Count - 1)
             {
                 MoveToEnd(path);
                 return false;
             }
+
+            currentIdx++;
+            currentDistanceToIdx = 0;
+            currentValue = path[currentIdx];
+            segmentLength = distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx + 1, path.Count)]);
         }
 
         // Zero movement reports false even when the state changed inside the loop.
@@ -55,16 +60,8 @@ public class Sampler<T>
         // currentDistanceToIdx Control
         {
             // With a segment length of 4, currentDistanceToIdx 1 and movement 2, t = 3 / 4 = 0.75.
-            t = (currentDistanceToIdx + movement) / distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx + 1, path.Count)]);
-            if (t > 1)
-            {
-                currentDistanceToIdx += (1 - t) * distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx + 1, path.Count)]);
-                t = 1;
-            }
-            else
-            {
-                currentDistanceToIdx += movement;
-            }
+            currentDistanceToIdx += movement;
+            t = currentDistanceToIdx / segmentLength;
         }
 
 
@@ -77,20 +74,22 @@ public class Sampler<T>
             return false;
 
         currentValue = path[currentIdx];
-        // Mirror of Move, but the loop uses the distance to the previous point while t is computed
-        // from the next point.
-        while (currentDistanceToIdx - (distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx - 1, path.Count)]) * (t)) < movement)
+        // Mirror of Move: while the movement reaches back past the start of this segment, the
+        // state moves on to the previous point, whose segment ends at this one.
+        while (currentDistanceToIdx < movement)
         {
-            movement -= currentDistanceToIdx - (distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx - 1, path.Count)]) * t);
-            MoveBack(path, 1);
-            currentValue = path[currentIdx];
+            movement -= currentDistanceToIdx;
 
             // If movement is larger than path than skip the rest
-            if (currentIdx <= 0 && currentDistanceToIdx + movement > distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx + 1, path.Count)]))
+            if (currentIdx <= 0)
             {
                 MoveToStart(path);
                 return false;
             }
+
+            currentIdx--;
+            currentValue = path[currentIdx];
+            currentDistanceToIdx = distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx + 1, path.Count)]);
         }
 
         if (movement == 0)
@@ -100,19 +99,10 @@ public class Sampler<T>
 
         // currentDistanceToIdx Control
         {
-            // [1.0, 0.0] Works - when moving backwards it 'reverses' t
-            // So the first value of t represents the value that would be on the 'path[currentIdx]' and the value of t when t = 0 then that would be it would be on the 'path[currentIdx - 1]'
-            t = (currentDistanceToIdx - movement) / distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx + 1, path.Count)]);
-            if (t < 0)
-            {
-                // A negative t wraps the distance into the previous segment, for example t = -0.25
-                // over length 4 gives 3.
-                currentDistanceToIdx = (t + 1) * distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx + 1, path.Count)]);
-            }
-            else
-            {
-                currentDistanceToIdx -= movement;
-            }
+            // t is taken on the segment that starts at path[currentIdx]: with a segment length of
+            // 4, currentDistanceToIdx 3 and movement 2, t = 1 / 4 = 0.25.
+            currentDistanceToIdx -= movement;
+            t = currentDistanceToIdx / distanceFunc(currentValue, path[IdxMath.RepeatIdx(currentIdx + 1, path.Count)]);
         }
 
         return true;

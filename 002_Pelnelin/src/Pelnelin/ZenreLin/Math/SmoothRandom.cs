@@ -1,4 +1,4 @@
-using Pelnelin.Tween.Easing;
+using static Pelnelin.Tween.Easing;
 using UnityEngine;
 
 namespace Pelnelin.ZenreLin.Math;
@@ -11,6 +11,13 @@ public class SmoothRandom
     /// </summary>
     public readonly float[] values;
     private readonly float stepLength;
+
+    /// <summary>The values are spread evenly over [0, 1]: n values make n - 1 steps.</summary>
+    public SmoothRandom(params float[] values)
+    {
+        this.values = values;
+        stepLength = 1f / (values.Length - 1);
+    }
 
     public float Sample(float t)
     {        
@@ -38,6 +45,6 @@ public class SmoothRandom
         }
         
         float rest = t - (position * stepLength);
-        return ease(values[position], values[position+1], (rest / stepLength) );
+        return Mathf.LerpUnclamped(values[position], values[position+1], ease(rest / stepLength));
     }
 }

@@ -13,7 +13,6 @@ public static class TriangleMath
         Vector3 a = triangleB - triangleA, b = triangleC - triangleA, c = p - triangleA;
         float aLen    = a.magnitude;
         float bLen    = b.magnitude;
-        float cLen    = c.magnitude;
         float ab = Vector3.Dot(a, b);
         float ac = Vector3.Dot(a, c);
         float bc = Vector3.Dot(b, c);
@@ -21,10 +20,11 @@ public static class TriangleMath
         float ab_bc = ab * bc;
         float ba_bc = aLen * aLen * bc;
         float ca_cb = bLen * bLen * ac;
-        float bc_ca = cLen * cLen * ab;
+        // x, y and z weigh C, B and A; each is the true weight times |a|^2 |b|^2 - (a.b)^2, so
+        // their signs tell inside from outside.
         float x = ba_bc - ab_ac;
         float y = ca_cb - ab_bc;
-        float z = bc_ca - ab_ac;
+        float z = aLen * aLen * bLen * bLen - ab * ab - x - y;
 
         return new Vector3(x, y, z);
     }
@@ -65,17 +65,19 @@ public static class TriangleMath
 
     public static Vector3 GetClosestPointOnTriangle(Vector3 triangleA, Vector3 triangleB, Vector3 triangleC, Vector3 point)
     {
-        // The plane built from the direction to the point and a corner is compared with the
-        // triangle plane. At 90 degrees or less the infinite edge line is used, otherwise the
-        // clamped segment.
-        Vector3 tOnL  = PlaneMath.AngleBetweenPlanes(new Plane(triangleA, triangleB, triangleC), new Plane((point - triangleA).normalized, triangleA)) <= 90 ? LineMath.GetClosestPointOnLine(point, triangleA, triangleB) : LineMath.GetClosestPointOnLineSegment(point, triangleA, triangleB);
-        Vector3 bOnL  = PlaneMath.AngleBetweenPlanes(new Plane(triangleA, triangleB, triangleC), new Plane((point - triangleC).normalized, triangleC)) <= 90 ? LineMath.GetClosestPointOnLine(point, triangleA, triangleC) : LineMath.GetClosestPointOnLineSegment(point, triangleA, triangleC);
-        Vector3 cOnL  = PlaneMath.AngleBetweenPlanes(new Plane(triangleA, triangleB, triangleC), new Plane((point - triangleB).normalized, triangleB)) <= 90 ? LineMath.GetClosestPointOnLine(point, triangleB, triangleC) : LineMath.GetClosestPointOnLineSegment(point, triangleB, triangleC);
+        // The point's projection on the triangle's plane is the answer when it falls inside the
+        // triangle (all three weights at least 0); otherwise the nearest point of the edges is.
+        Vector3 projected = new Plane(triangleA, triangleB, triangleC).ClosestPointOnPlane(point);
+        Vector3 bary = Barycentric(projected, triangleA, triangleB, triangleC);
+        if (bary.x >= 0 && bary.y >= 0 && bary.z >= 0)
+            return projected;
+        Vector3 tOnL  = LineMath.GetClosestPointOnLineSegment(point, triangleA, triangleB);
+        Vector3 bOnL  = LineMath.GetClosestPointOnLineSegment(point, triangleA, triangleC);
+        Vector3 cOnL  = LineMath.GetClosestPointOnLineSegment(point, triangleB, triangleC);
         
         Vector3 points = tOnL;
 
-        // Keeps whichever of the three edge candidates is nearest to the point. The triangle
-        // interior is never returned.
+        // Keeps whichever of the three edge candidates is nearest to the point.
         if ((point - bOnL).sqrMagnitude < (point - points).sqrMagnitude)
             points = bOnL;
         
