@@ -1,9 +1,11 @@
+using BelmeLia.Templates.Spline;
 using Pelnelin.Tween;
-using Pelnelin.Tween.Easing;
+using static Pelnelin.Tween.Easing;
 using UnityEngine;
 
 /// <summary>
-/// A tween that gives a position from a normalized time.
+/// A tween that gives a position from a normalized time, along cubic Bezier segments that share
+/// their end points (4, 7, 10... control points), each taking an equal share of the time.
 /// </summary>
 public class BezierTween : ITween, IPositionTween
 {
@@ -12,7 +14,7 @@ public class BezierTween : ITween, IPositionTween
 
     public static BezierTween FollowBezierPath(Vector3[] points, EasingFunction easingFunction)
     {
-        return null;
+        return new BezierTween { points = points, easingFunction = easingFunction };
     }
     
     /// <summary>
@@ -20,11 +22,14 @@ public class BezierTween : ITween, IPositionTween
     /// </summary>
     public static BezierTween FollowBezierPath(Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3, EasingFunction easingFunction)
     {
-        return null;
+        return FollowBezierPath(new[] { p0, p1, p2, p3 }, easingFunction);
     }
     
     public Vector3 Update(float nTime)
     {
-        return Vector3.zero;
+        int segments = (points.Length - 1) / 3;
+        float scaled = Mathf.Clamp01(easingFunction(nTime)) * segments;
+        int segment = Mathf.Min((int)scaled, segments - 1);
+        return BezierMath.GetPoint(points, segment * 3, scaled - segment);
     }
 }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Pelnelin.Tween;
-using Pelnelin.Tween.Easing;
+using static Pelnelin.Tween.Easing;
 using UnityEngine;
 
 /// <summary>
@@ -21,9 +21,34 @@ public class FollowAndRotatePathTween:ITween,IPositionTween,IRotationTween
     public Vector3 currentPos;
     public float currentDistanceToIdx;
     
+    /// <summary>
+    /// Moves along the path at an even speed (time shared by length) and faces along the segment
+    /// it is on.
+    /// </summary>
     public static FollowAndRotatePathTween FollowPathAndRotate(Vector3 localUpVec, IList<Vector3> path, EasingFunction easingFunction)
     {
-        return null;
+        var tween = new FollowAndRotatePathTween { pathList = path, easingFunction = easingFunction, localUpVector = localUpVec };
+        for (int i = 0; i < path.Count - 1; i++)
+            tween.totalDistance += Vector3.Distance(path[i], path[i + 1]);
+        return tween;
+    }
+
+    /// <summary>
+    /// Finds the point at the eased share of the path's length: pathLastIdx is the start of its
+    /// segment, currentDistanceToIdx how far along that segment it is.
+    /// </summary>
+    private void Locate(float nTime)
+    {
+        var distance = Mathf.Clamp01(easingFunction(nTime)) * totalDistance;
+        pathLastIdx = 0;
+        while (pathLastIdx < pathList.Count - 2 && distance > Vector3.Distance(pathList[pathLastIdx], pathList[pathLastIdx + 1]))
+        {
+            distance -= Vector3.Distance(pathList[pathLastIdx], pathList[pathLastIdx + 1]);
+            pathLastIdx++;
+        }
+        currentDistanceToIdx = distance;
+        var segmentLength = Vector3.Distance(pathList[pathLastIdx], pathList[pathLastIdx + 1]);
+        currentPos = Vector3.Lerp(pathList[pathLastIdx], pathList[pathLastIdx + 1], segmentLength > 0f ? distance / segmentLength : 1f);
     }
     
     /// <summary>
@@ -31,7 +56,8 @@ public class FollowAndRotatePathTween:ITween,IPositionTween,IRotationTween
     /// </summary>
     Vector3 IPositionTween.Update(float nTime)
     {
-        return Vector3.zero;
+        Locate(nTime);
+        return currentPos;
     }
     
     /// <summary>
@@ -39,7 +65,8 @@ public class FollowAndRotatePathTween:ITween,IPositionTween,IRotationTween
     /// </summary>
     Quaternion IRotationTween.Update(float nTime)
     {
-        return default(Quaternion);
+        Locate(nTime);
+        return Quaternion.LookRotation(pathList[pathLastIdx + 1] - pathList[pathLastIdx], localUpVector);
     }
 
     

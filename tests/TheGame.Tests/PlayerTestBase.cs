@@ -23,6 +23,9 @@ namespace TheGame.Tests
             Application.persistentDataPath = persistentFolder;
         }
 
+        protected static void AssertNear(Vector3 expected, Vector3 actual, float tolerance = 1e-3f) =>
+            Assert.True(Vector3.Distance(expected, actual) <= tolerance, $"expected {expected}, got {actual}");
+
         public virtual void Dispose()
         {
             EngineHost.Reset();

@@ -2,6 +2,7 @@ using Pelnelin.CameraSystems;
 using Pelnelin.SelsaNex.Input;
 using Pelnelin.SelsaNex.Systems;
 using Pelnelin.Ecs;
+using Pelnelin.Tween;
 using PellaLin;
 using SelsaNex.Systems;
 using TheGame.Scripts;
@@ -32,6 +33,7 @@ namespace BelmeLia
             manager.Add(new PauseHandler(), new[] { States.Paused });
             manager.Add(new UnPauseHandler(), new[] { States.Game });
             manager.Add(new TransformSystem(), States.All);
+            manager.Add(new TweenSystem(), States.All);
             manager.Add(new SimpleMeshRenderingSystem(), States.All);
             manager.Add(new CameraSystem(), States.All);
             manager.state = prefabReferences.startUI != null ? States.Start : States.Game;

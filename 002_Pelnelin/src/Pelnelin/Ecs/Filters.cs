@@ -11,14 +11,9 @@ namespace Pelnelin.Ecs
 
         public void ForEach(EntityRefAction<T1> action)
         {
-            World.BeginIteration();
-            try
-            {
-                var p1 = World.GetPool<T1>();
-                foreach (var e in Snapshot())
-                    if (p1.Has(e)) action(e, ref p1.Ref(e));
-            }
-            finally { World.EndIteration(); }
+            var p1 = World.GetPool<T1>();
+            foreach (var e in Snapshot())
+                if (p1.Has(e)) action(e, ref p1.Ref(e));
         }
     }
 
@@ -31,15 +26,10 @@ namespace Pelnelin.Ecs
 
         public void ForEach(EntityRefAction<T1,T2> action)
         {
-            World.BeginIteration();
-            try
-            {
-                var p1 = World.GetPool<T1>();
-                var p2 = World.GetPool<T2>();
-                foreach (var e in Snapshot())
-                    if (p1.Has(e) && p2.Has(e)) action(e, ref p1.Ref(e), ref p2.Ref(e));
-            }
-            finally { World.EndIteration(); }
+            var p1 = World.GetPool<T1>();
+            var p2 = World.GetPool<T2>();
+            foreach (var e in Snapshot())
+                if (p1.Has(e) && p2.Has(e)) action(e, ref p1.Ref(e), ref p2.Ref(e));
         }
     }
 
@@ -52,16 +42,11 @@ namespace Pelnelin.Ecs
 
         public void ForEach(EntityRefAction<T1,T2,T3> action)
         {
-            World.BeginIteration();
-            try
-            {
-                var p1 = World.GetPool<T1>();
-                var p2 = World.GetPool<T2>();
-                var p3 = World.GetPool<T3>();
-                foreach (var e in Snapshot())
-                    if (p1.Has(e) && p2.Has(e) && p3.Has(e)) action(e, ref p1.Ref(e), ref p2.Ref(e), ref p3.Ref(e));
-            }
-            finally { World.EndIteration(); }
+            var p1 = World.GetPool<T1>();
+            var p2 = World.GetPool<T2>();
+            var p3 = World.GetPool<T3>();
+            foreach (var e in Snapshot())
+                if (p1.Has(e) && p2.Has(e) && p3.Has(e)) action(e, ref p1.Ref(e), ref p2.Ref(e), ref p3.Ref(e));
         }
     }
 
@@ -74,17 +59,12 @@ namespace Pelnelin.Ecs
 
         public void ForEach(EntityRefAction<T1,T2,T3,T4> action)
         {
-            World.BeginIteration();
-            try
-            {
-                var p1 = World.GetPool<T1>();
-                var p2 = World.GetPool<T2>();
-                var p3 = World.GetPool<T3>();
-                var p4 = World.GetPool<T4>();
-                foreach (var e in Snapshot())
-                    if (p1.Has(e) && p2.Has(e) && p3.Has(e) && p4.Has(e)) action(e, ref p1.Ref(e), ref p2.Ref(e), ref p3.Ref(e), ref p4.Ref(e));
-            }
-            finally { World.EndIteration(); }
+            var p1 = World.GetPool<T1>();
+            var p2 = World.GetPool<T2>();
+            var p3 = World.GetPool<T3>();
+            var p4 = World.GetPool<T4>();
+            foreach (var e in Snapshot())
+                if (p1.Has(e) && p2.Has(e) && p3.Has(e) && p4.Has(e)) action(e, ref p1.Ref(e), ref p2.Ref(e), ref p3.Ref(e), ref p4.Ref(e));
         }
     }
 
@@ -97,18 +77,13 @@ namespace Pelnelin.Ecs
 
         public void ForEach(EntityRefAction<T1,T2,T3,T4,T5> action)
         {
-            World.BeginIteration();
-            try
-            {
-                var p1 = World.GetPool<T1>();
-                var p2 = World.GetPool<T2>();
-                var p3 = World.GetPool<T3>();
-                var p4 = World.GetPool<T4>();
-                var p5 = World.GetPool<T5>();
-                foreach (var e in Snapshot())
-                    if (p1.Has(e) && p2.Has(e) && p3.Has(e) && p4.Has(e) && p5.Has(e)) action(e, ref p1.Ref(e), ref p2.Ref(e), ref p3.Ref(e), ref p4.Ref(e), ref p5.Ref(e));
-            }
-            finally { World.EndIteration(); }
+            var p1 = World.GetPool<T1>();
+            var p2 = World.GetPool<T2>();
+            var p3 = World.GetPool<T3>();
+            var p4 = World.GetPool<T4>();
+            var p5 = World.GetPool<T5>();
+            foreach (var e in Snapshot())
+                if (p1.Has(e) && p2.Has(e) && p3.Has(e) && p4.Has(e) && p5.Has(e)) action(e, ref p1.Ref(e), ref p2.Ref(e), ref p3.Ref(e), ref p4.Ref(e), ref p5.Ref(e));
         }
     }
 
@@ -121,19 +96,14 @@ namespace Pelnelin.Ecs
 
         public void ForEach(EntityRefAction<T1,T2,T3,T4,T5,T6> action)
         {
-            World.BeginIteration();
-            try
-            {
-                var p1 = World.GetPool<T1>();
-                var p2 = World.GetPool<T2>();
-                var p3 = World.GetPool<T3>();
-                var p4 = World.GetPool<T4>();
-                var p5 = World.GetPool<T5>();
-                var p6 = World.GetPool<T6>();
-                foreach (var e in Snapshot())
-                    if (p1.Has(e) && p2.Has(e) && p3.Has(e) && p4.Has(e) && p5.Has(e) && p6.Has(e)) action(e, ref p1.Ref(e), ref p2.Ref(e), ref p3.Ref(e), ref p4.Ref(e), ref p5.Ref(e), ref p6.Ref(e));
-            }
-            finally { World.EndIteration(); }
+            var p1 = World.GetPool<T1>();
+            var p2 = World.GetPool<T2>();
+            var p3 = World.GetPool<T3>();
+            var p4 = World.GetPool<T4>();
+            var p5 = World.GetPool<T5>();
+            var p6 = World.GetPool<T6>();
+            foreach (var e in Snapshot())
+                if (p1.Has(e) && p2.Has(e) && p3.Has(e) && p4.Has(e) && p5.Has(e) && p6.Has(e)) action(e, ref p1.Ref(e), ref p2.Ref(e), ref p3.Ref(e), ref p4.Ref(e), ref p5.Ref(e), ref p6.Ref(e));
         }
     }
 

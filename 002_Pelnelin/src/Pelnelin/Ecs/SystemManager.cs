@@ -33,10 +33,10 @@ namespace Pelnelin.Ecs
         public void Start()
         {
             foreach (var (system, _) in systems) Inject(system);
-            foreach (var (system, _) in systems) system.PreAwake();
+            foreach (var (system, _) in systems) Run(system.PreAwake);
             world.ApplyCustomResets();
-            foreach (var (system, _) in systems) system.Awake();
-            foreach (var (system, _) in systems) system.Start();
+            foreach (var (system, _) in systems) Run(system.Awake);
+            foreach (var (system, _) in systems) Run(system.Start);
         }
 
         void Inject(System system)
@@ -63,31 +63,38 @@ namespace Pelnelin.Ecs
 
         bool Runs(int[] states) => states == null || Array.IndexOf(states, state) >= 0;
 
+        /// <summary>Runs one hook of a system, then tidies the world's storage.</summary>
+        void Run(Action hook)
+        {
+            try { hook(); }
+            finally { world.Flush(); }
+        }
+
         /// <summary>PreUpdate then Update of the systems that run in the current state.</summary>
         public void Update()
         {
             world.frame++;
             world.events.DispatchEvents();
-            foreach (var (system, states) in systems.ToArray()) if (Runs(states)) system.PreUpdate();
+            foreach (var (system, states) in systems.ToArray()) if (Runs(states)) Run(system.PreUpdate);
             var all = systems.ToArray();
             foreach (var (system, states) in all)
             {
                 world.BeforeSystemUpdate(all.Length);
                 if (!Runs(states)) continue;
                 world.inSystemUpdate = true;
-                try { system.Update(); }
+                try { Run(system.Update); }
                 finally { world.inSystemUpdate = false; }
             }
         }
 
         public void LateUpdate()
         {
-            foreach (var (system, states) in systems.ToArray()) if (Runs(states)) system.LateUpdate();
+            foreach (var (system, states) in systems.ToArray()) if (Runs(states)) Run(system.LateUpdate);
         }
 
         public void FixedUpdate()
         {
-            foreach (var (system, states) in systems.ToArray()) if (Runs(states)) system.FixedUpdate();
+            foreach (var (system, states) in systems.ToArray()) if (Runs(states)) Run(system.FixedUpdate);
         }
     }
 }

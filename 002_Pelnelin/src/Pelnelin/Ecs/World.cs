@@ -7,7 +7,8 @@ namespace Pelnelin.Ecs
 {
     /// <summary>
     /// The entities and their components. Adding is immediate; removing a component or destroying an
-    /// entity is seen at once, while the storage is tidied when the outermost iteration ends.
+    /// entity is seen at once, while the storage is tidied after the system that did it, so refs
+    /// taken before stay good.
     /// </summary>
     public class World
     {
@@ -21,7 +22,6 @@ namespace Pelnelin.Ecs
         readonly List<DestroyOperation> destroyQueue = new List<DestroyOperation>();
         readonly List<(ComponentOperation op, int tick)> oneFrame = new List<(ComponentOperation, int)>();
         readonly Dictionary<int, int> tagIndices = new Dictionary<int, int>();
-        int iterationDepth;
         int updateTick;
         internal bool inSystemUpdate;
 
@@ -72,10 +72,19 @@ namespace Pelnelin.Ecs
             data.tags.ClearAll();
             data.alive = false;
             destroyQueue.Add(new DestroyOperation { entityId = entity.Id });
-            if (iterationDepth == 0) Flush();
         }
 
         public void DestroyObject(GameObject gameObject) => UnityEngine.Object.Destroy(gameObject);
+
+        /// <summary>
+        /// Unbound (false), the entity no longer has the GameObject it came from: its TransformComp
+        /// goes, so nothing moves or reads that transform through it. An entity made from a
+        /// GameObject is bound already.
+        /// </summary>
+        public void BindEntity(Entity entity, bool bound)
+        {
+            if (!bound) entity.DelComponent<Pelnelin.SelsaNex.Components.TransformComp>();
+        }
 
         public ComponentPool<T> GetComponentPool<T>() where T : struct => GetPool<T>();
 
@@ -131,20 +140,10 @@ namespace Pelnelin.Ecs
             }
         }
 
-        internal void BeginIteration() => iterationDepth++;
+        internal void QueueCompact(ComponentOperation op) => compactQueue.Add(op);
 
-        internal void EndIteration()
-        {
-            if (--iterationDepth == 0) Flush();
-        }
-
-        internal void QueueCompact(ComponentOperation op)
-        {
-            compactQueue.Add(op);
-            if (iterationDepth == 0) Flush();
-        }
-
-        void Flush()
+        /// <summary>Frees the storage of removed components and destroyed entities; the SystemManager calls it between systems.</summary>
+        internal void Flush()
         {
             foreach (var op in compactQueue) stores[op.componentId].Compact(op.entityId.index);
             compactQueue.Clear();

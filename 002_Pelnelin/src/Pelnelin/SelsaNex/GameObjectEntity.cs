@@ -26,6 +26,12 @@ namespace Pelnelin.SelsaNex
         }
 
         /// <summary>Turns every GameObjectEntity of the scene (active or not) into an entity of the world.</summary>
+        /// <summary>The GameObject no longer stands for its entity: destroying it leaves the entity.</summary>
+        public void Unbind()
+        {
+            Entity = Entity.Null;
+        }
+
         public static void ConvertScene(World world, Scene scene)
         {
             foreach (var root in scene.GetRootGameObjects())

@@ -9,6 +9,11 @@ namespace Pelnelin.Tween
 	public class CallBackTween : ITween, ICallbackTween
 	{
 		private readonly Action<Entity> onComplete;
+
+		public CallBackTween(Action<Entity> onComplete)
+		{
+			this.onComplete = onComplete;
+		}
 		
 		public void OnComplete(Entity entity) => onComplete(entity);
 	}
@@ -16,6 +21,11 @@ namespace Pelnelin.Tween
 	public class EmptyCallbackTween : ITween, ICallbackTween
 	{
 		private readonly Action onComplete;
+
+		public EmptyCallbackTween(Action onComplete)
+		{
+			this.onComplete = onComplete;
+		}
 		
 		public void OnComplete(Entity entity) => onComplete();
 	}
@@ -29,6 +39,6 @@ namespace Pelnelin.Tween
 		
 		public static DestroyEntityTween Instance() => t;
 		
-		public void OnComplete(Entity entity) => entity.Destroy();
+		public void OnComplete(Entity entity) => entity.world.DestroyEntity(entity);
 	}
 }

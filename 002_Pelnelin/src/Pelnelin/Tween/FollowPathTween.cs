@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Easing;
+using static Pelnelin.Tween.Easing;
 using UnityEngine;
 
 namespace Pelnelin.Tween
@@ -32,8 +32,8 @@ namespace Pelnelin.Tween
 		{
 			// The easing output is clamped to [0, 1] by Sample, so overshooting easings stop at
 			// the path ends.
-			Interpolations.Sample(pathList.ToArray(), easingFunction(0.0f, 1f, nTime), out Vector3 v1, out Vector3 v2, out float t);
-			return Interpolations.Interpolate(v1, v2, t, (a, b, nt) => Mathf.Lerp(a, b, nt));
+			Interpolations.Sample(pathList.ToArray(), easingFunction(nTime), out Vector3 v1, out Vector3 v2, out float t);
+			return Interpolations.Interpolate(v1, v2, t, nt => nt);
 		}
 	}
 }

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Easing;
+using static Pelnelin.Tween.Easing;
 using Pelnelin.Ecs;
 
 
@@ -11,13 +11,13 @@ namespace Pelnelin.Tween
 	/// </summary>
 	public static class Interpolations
 	{
-		public static float Interpolate(float start, float end, float nTime, EasingFunction f) => f(start, end, nTime);
+		public static float Interpolate(float start, float end, float nTime, EasingFunction f) => Mathf.LerpUnclamped(start, end, f(nTime));
 		
 		public static Vector2 Interpolate(Vector2 start, Vector2 end, float nTime, EasingFunction f) => 
-			new Vector2(f(start.x, end.x, nTime), f(start.y, end.y, nTime));
+			Vector2.LerpUnclamped(start, end, f(nTime));
 		
 		public static Vector3 Interpolate(Vector3 start, Vector3 end, float nTime, EasingFunction f) => 
-			new Vector3(f(start.x, end.x, nTime), f(start.y, end.y, nTime), f(start.z, end.z, nTime));
+			Vector3.LerpUnclamped(start, end, f(nTime));
 		
 		public static Vector3 Sample(Vector3[] values, float nTime)
 		{

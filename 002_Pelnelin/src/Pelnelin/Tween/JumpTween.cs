@@ -43,7 +43,7 @@ namespace Pelnelin.Tween
 			var middlePos = (endPos + startPos) / 2;
 			var jumpMoveToCalculate = jumpMovement + middlePos;
 			Interpolations.Sample(new Vector3[3] { startPos, jumpMoveToCalculate, endPos }, nTime, out Vector3 v1, out Vector3 v2, out float t);
-			return Interpolations.Interpolate(v1, v2, t, (a, b, nt) => Mathf.Lerp(a, b, nt));
+			return Interpolations.Interpolate(v1, v2, t, nt => nt);
         }
 	}
 }

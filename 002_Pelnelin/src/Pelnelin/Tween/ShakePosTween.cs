@@ -1,3 +1,4 @@
+using BelmeLia.Templates.Spline;
 using UnityEngine;
 using System;
 
@@ -26,10 +27,10 @@ namespace Pelnelin.Tween
         }
 
         /// <summary>
-        /// The curve runs through the stored random points.
+        /// A cubic curve shaped by the first four stored random points.
         /// </summary>
         public Vector3 Update(float nTime) {
-            return Curve.Bezier.GetPoint(nTime, positions);
+            return BezierMath.GetPoint(positions, 0, nTime);
         }
     }
 }

@@ -1,3 +1,4 @@
+using BelmeLia.Templates.Spline;
 using UnityEngine;
 using System;
 
@@ -26,7 +27,7 @@ namespace Pelnelin.Tween
         }
 
         public Vector3 Update(float nTime) {
-            return Curve.Bezier.GetPoint(nTime,scalePoints);
+            return BezierMath.GetPoint(scalePoints, 0, nTime);
         }
     }
 }

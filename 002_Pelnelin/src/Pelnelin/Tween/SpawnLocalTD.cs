@@ -1,7 +1,8 @@
 using System;
 using UnityEngine;
-using Pelnelin.Ecs.UnityIntegration;
 using Pelnelin.Ecs;
+using Pelnelin.SelsaNex;
+using Pelnelin.SelsaNex.Components;
 
 namespace Pelnelin.Tween {
     /// <summary>
@@ -22,7 +23,7 @@ namespace Pelnelin.Tween {
         /// </summary>
         public override ITween GetTween(Vector3 currentPos, Vector3 currentScale, Quaternion currentRot)
         {
-            CallbackTween cTween = CallbackTween.Enqueue(Spawn);
+            CallBackTween cTween = new CallBackTween(Spawn);
             return cTween;
         }
 
@@ -30,12 +31,13 @@ namespace Pelnelin.Tween {
         {
             // The offsets are turned into world space at spawn time, so the child follows the
             // entity's pose at that moment.
-            Vector3 worldLocalPos = entity.transform.TransformPoint(localPos);
-            Quaternion worldLocalRot = entity.transform.rotation*Quaternion.Euler(localRotation);
+            Transform parent = entity.GetComponent<TransformComp>().transform;
+            Vector3 worldLocalPos = parent.TransformPoint(localPos);
+            Quaternion worldLocalRot = parent.rotation*Quaternion.Euler(localRotation);
             World w = entity.world;
-            GameObject go = GameObject.Instantiate(entityPrefab, worldLocalPos,worldLocalRot,entity.transform);
+            GameObject go = GameObject.Instantiate(entityPrefab, worldLocalPos,worldLocalRot,parent);
             // The spawned object is registered as an entity in the same world as its parent.
-            Entity child = w.NewEntityFromGameObject(go);
+            go.GetComponent<GameObjectEntity>().Convert(w);
         }
     }
 }

@@ -21,7 +21,8 @@ namespace Pelnelin.Tween
 			t.startRotation = currentRotation;
             t.midRotation = currentRotation * amount;
             t.endRotation = currentRotation;
-            t.easingFunction = easingFunction;
+            // Without an easing the swing runs linearly.
+            t.easingFunction = easingFunction ?? (x => x);
             return t;
         }
 

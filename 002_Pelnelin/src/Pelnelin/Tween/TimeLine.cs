@@ -40,6 +40,15 @@ namespace Pelnelin.Tween
 
 		bool reverse = false;
 
+		public TimeLine(bool local, LoopType loopType, int loopCount)
+		{
+			tweens = new List<ITween>();
+			durations = new List<float>();
+			this.local = local;
+			this.loopType = loopType;
+			loopCounter = loopCount;
+		}
+
 		public void AddTween(ITween tween, float duration)
 		{
 			tweens.Add(tween);
@@ -107,24 +116,9 @@ namespace Pelnelin.Tween
 			// it. So it fires on the first frame with deltaTime above 0.
 			while(tempCurrentTime > currentDuration)
 			{
-				switch (currentTween)
-				{
-					case IPositionTween positionTween:
-						pos = positionTween.Update(1.0f);
-						break;
-
-					case IRotationTween rotationTween:
-						rot = rotationTween.Update(1.0f);
-						break;
-
-					case IScaleTween scaleTween:
-						scale = scaleTween.Update(1.0f);
-						break;
-
-					case ICallbackTween callbackTween:
-						callbackTween.OnComplete(entity);
-						break;
-				}
+				Apply(currentTween, 1.0f, ref pos, ref rot, ref scale);
+				if (currentTween is ICallbackTween callbackTween)
+					callbackTween.OnComplete(entity);
 
 				currentIdx++;
 				// Keeps the overshoot so that the next tween starts partway in, e.g. 0.3 left on a
@@ -166,20 +160,7 @@ namespace Pelnelin.Tween
 			currentTime = tempCurrentTime;
 
 			float normalizedTime = currentTime / currentDuration;
-			switch(currentTween)
-			{
-				case IPositionTween positionTween:
-					pos = positionTween.Update(normalizedTime);
-					break;
-
-				case IRotationTween rotationTween:
-					rot = rotationTween.Update(normalizedTime);
-					break;
-
-				case IScaleTween scaleTween:
-					scale = scaleTween.Update(normalizedTime);
-					break;
-			}
+			Apply(currentTween, normalizedTime, ref pos, ref rot, ref scale);
 		}
 
 		/// <summary>
@@ -199,26 +180,22 @@ namespace Pelnelin.Tween
 
 			while (tempCurrentTime < 0)
 			{
-				switch (currentTween)
-				{
-					case IPositionTween positionTween:
-						pos = positionTween.Update(0.0f);
-						break;
-
-					case IRotationTween rotationTween:
-						rot = rotationTween.Update(0.0f);
-						break;
-
-					case IScaleTween scaleTween:
-						scale = scaleTween.Update(0.0f);
-						break;
-				}
+				Apply(currentTween, 0.0f, ref pos, ref rot, ref scale);
 				currentIdx--;
 
-				// Reaching the front always ends the timeline.
+				// Reaching the front ends the timeline, unless loops remain: then it plays forward
+				// again on the next frame.
 				if (currentIdx < 0)
 				{
-					Done = true;
+					if (loopCounter <= 0)
+					{
+						Done = true;
+						return;
+					}
+					loopCounter--;
+					reverse = false;
+					currentIdx = 0;
+					currentTime = 0;
 					return;
 				}
 
@@ -229,20 +206,21 @@ namespace Pelnelin.Tween
 			currentTime = tempCurrentTime;
 
 			float normalizedTime = currentTime / currentDuration;
-			switch (currentTween)
-			{
-				case IPositionTween positionTween:
-					pos = positionTween.Update(normalizedTime);
-					break;
+			Apply(currentTween, normalizedTime, ref pos, ref rot, ref scale);
+		}
 
-				case IRotationTween rotationTween:
-					rot = rotationTween.Update(normalizedTime);
-					break;
-
-				case IScaleTween scaleTween:
-					scale = scaleTween.Update(normalizedTime);
-					break;
-			}
+		/// <summary>
+		/// Sets what the tween drives; one that drives several parts (a path with its rotation)
+		/// sets each of them.
+		/// </summary>
+		internal static void Apply(ITween tween, float normalizedTime, ref Vector3 pos, ref Quaternion rot, ref Vector3 scale)
+		{
+			if (tween is IPositionTween positionTween)
+				pos = positionTween.Update(normalizedTime);
+			if (tween is IRotationTween rotationTween)
+				rot = rotationTween.Update(normalizedTime);
+			if (tween is IScaleTween scaleTween)
+				scale = scaleTween.Update(normalizedTime);
 		}
 	}
 }

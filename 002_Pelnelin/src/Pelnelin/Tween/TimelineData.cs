@@ -1,4 +1,3 @@
-using ZenreLin.Debug;
 using UnityEngine;
 
 namespace Pelnelin.Tween

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Easing;
 using Pelnelin.Ecs;
 using Pelnelin.SelsaNex.Components;
 
@@ -28,7 +27,7 @@ namespace Pelnelin.Tween
 				}
 				timeLines.RemoveAt(j);
 			}
-			entity.RemoveIfExists<TweenComp>();
+			entity.DelComponent<TweenComp>();
 		}
 	}
 }

@@ -21,11 +21,11 @@ namespace Pelnelin.Tween
 		}
 
 		/// <summary>
-		/// Needs a BindableEntity on the GameObject to resolve the entity in `world`.
+		/// Needs a GameObjectEntity on the GameObject, made an entity of `world`.
 		/// </summary>
 		public static TweenFactory Tween(this GameObject gameObject, World world, bool isLocal=false)
 		{
-			var entity = gameObject.GetComponent<BindableEntity>().entityRef.Unpack(world);
+			var entity = gameObject.GetComponent<GameObjectEntity>().Entity;
 			return entity.Tween(isLocal);
 		}
 
@@ -35,15 +35,15 @@ namespace Pelnelin.Tween
 		/// </summary>
 		public static void TweenRemove(this Entity entity, bool forceComplete=true)
 		{
-			if (entity.IsNull())
+			if (entity == Entity.Null)
 				return;
 
-			if(entity.Has<TweenComp>())
+			if(entity.HasComponent<TweenComp>())
 			{
 				if (forceComplete)
-					entity.GetRef<TweenComp>().ForceComplete(entity);
+					entity.GetComponent<TweenComp>().ForceComplete(entity);
 				else
-					entity.RemoveIfExists<TweenComp>();
+					entity.DelComponent<TweenComp>();
 			}
 		}
 	}

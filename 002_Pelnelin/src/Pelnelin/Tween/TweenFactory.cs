@@ -4,7 +4,7 @@ using UnityEngine;
 using Pelnelin.Ecs;
 using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.Components;
-using Easing;
+using static Pelnelin.Tween.Easing;
 
 namespace Pelnelin.Tween
 {
@@ -16,7 +16,7 @@ namespace Pelnelin.Tween
 		/// </summary>
 		private static readonly TweenFactory instance = new TweenFactory();
 		private static bool free = true;
-		private readonly List<TimeLine> timeLines;
+		private readonly List<TimeLine> timeLines = new List<TimeLine>();
 		
 		private Entity entity;
 		private Vector3 currentPos;
@@ -25,8 +25,9 @@ namespace Pelnelin.Tween
 
 		public static TweenFactory GetTweenFactory(Entity entity, bool isLocal, TimeLine.LoopType loopType, int loopCount)
 		{
-            // Entities without a TweenComp always get a fresh factory.
-            if (!entity.Has<TweenComp>())
+            // Entities already tweening always get a fresh factory, since a chain may be built
+            // from one of their running callbacks.
+            if (entity.HasComponent<TweenComp>())
             {
 				TweenFactory newFactory = new TweenFactory();
 				newFactory.Setup(entity, isLocal, loopType, loopCount);
@@ -46,15 +47,17 @@ namespace Pelnelin.Tween
 		}
 
 		/// <summary>
-		/// Start values come from the local transform no matter what `isLocal` says. Relative moves
-		/// build on these cached values rather than on the live transform.
+		/// Start values come from the transform in the space `isLocal` says (scale is always
+		/// local), as the timeline reads them. Relative moves build on these cached values rather
+		/// than on the live transform.
 		/// </summary>
 		private void Setup(Entity e, bool local, TimeLine.LoopType loopType, int loopCount)
 		{
 			entity = e;
-			currentPos = entity.GetComponent<TransformComp>().transform.localPosition;
-			currentRot = entity.GetComponent<TransformComp>().transform.localRotation;
-			currentScale = entity.GetComponent<TransformComp>().transform.localScale;
+			var transform = entity.GetComponent<TransformComp>().transform;
+			currentPos = local ? transform.localPosition : transform.position;
+			currentRot = local ? transform.localRotation : transform.rotation;
+			currentScale = transform.localScale;
 			
 			var timeline = new TimeLine(local, loopType, loopCount);
 
@@ -69,17 +72,10 @@ namespace Pelnelin.Tween
 			int loopCount = 0
 		)
 		{
-			TweenFactory nextStep;
-
-			if (free)
-			{
-				free = false;
-				nextStep = this;
-            }
-			else
-				nextStep = GetTweenFactory(entity, isLocal, loopType, loopCount);
-			
-			return nextStep;
+			// The new timeline joins this factory, so Start hands it over with the others; it starts
+			// from the entity's present pose.
+			Setup(entity, isLocal, loopType, loopCount);
+			return this;
 		}
 
 		public TweenFactory AddTween(ITween tween, float duration)
@@ -88,14 +84,27 @@ namespace Pelnelin.Tween
             return this;
 		}
 
+		/// <summary>
+		/// Adds an inspector step, made from the pose the chain has reached; the chain then goes on
+		/// from where the step ends.
+		/// </summary>
+		public TweenFactory AddTween(TweenData data)
+		{
+			var tween = data.GetTween(currentPos, currentScale, currentRot);
+			AddTween(tween, data.duration);
+			TimeLine.Apply(tween, 1f, ref currentPos, ref currentRot, ref currentScale);
+			return this;
+		}
+
         /// <summary>
         /// Moves the built timelines onto the component, creating it if needed. The factory's list
         /// is cleared so that it can be reused, and the shared instance is released.
         /// </summary>
         public void Start()
         {
-			ref TweenComp tc = ref entity.GetRef<TweenComp>();
-			Debug.Log("Start");
+			ref TweenComp tc = ref entity.HasComponent<TweenComp>()
+				? ref entity.GetComponent<TweenComp>()
+				: ref entity.AddComponent<TweenComp>();
 
 			if (tc.timeLines == null)
 				tc.timeLines = new List<TimeLine>(timeLines);
@@ -110,7 +119,7 @@ namespace Pelnelin.Tween
 
 		public TweenFactory Move(float duration, Vector3 movement, EasingFunction easingFunction)
 		{
-			var move = MoveTween.Move(currentPos, movement, easingFunction);
+			var move = PositionTween.Move(currentPos, movement, easingFunction);
 			AddTween(move, duration);
 			// Later steps in the chain start from where this move ends. PunchMove and Shake leave
 			// it unchanged because they return to the start.
@@ -120,7 +129,7 @@ namespace Pelnelin.Tween
 		
 		public TweenFactory MoveTo(float duration, Vector3 targetPos, EasingFunction easingFunction)
 		{		
-			var move =  MoveTween.MoveTo(currentPos, targetPos, easingFunction);
+			var move =  PositionTween.MoveTo(currentPos, targetPos, easingFunction);
 			AddTween(move, duration);
 			currentPos = targetPos;
 			return this;
@@ -128,14 +137,14 @@ namespace Pelnelin.Tween
 
 		public TweenFactory PunchMove(float duration, Vector3 movement, EasingFunction easingFunction)
 		{
-			var move = MoveTween.PunchMove(currentPos, movement, easingFunction);
+			var move = PunchMoveTween.PunchMove(currentPos, movement, easingFunction);
 			AddTween(move, duration);
 			return this;
 		}
 		
 		public TweenFactory ShakePosition(float duration, float minDistance, float maxDistance, int nSamples = 5)
 		{
-			var shake = MoveTween.Shake(currentPos, minDistance, maxDistance, nSamples);
+			var shake = ShakePosTween.Shake(currentPos, minDistance, maxDistance, nSamples);
 			AddTween(shake, duration);
 			return this;
 		}
@@ -167,7 +176,8 @@ namespace Pelnelin.Tween
 		{
 			var scale = ScaleTween.Scale(currentScale, scaleAmount, easingFunction);
 			AddTween(scale, duration);
-			currentScale += scaleAmount;
+			// ScaleTween.Scale ends at the given amount, so later steps start from it.
+			currentScale = scaleAmount;
 			return this;
 		}
 		
@@ -181,30 +191,29 @@ namespace Pelnelin.Tween
 
 		public TweenFactory PunchScale(float duration, Vector3 scaleAmount, EasingFunction easingFunction)
 		{
-			var punchScale = ScaleTween.PunchScale(currentScale, scaleAmount, easingFunction);
+			var punchScale = PunchScaleTween.PunchScale(currentScale, scaleAmount, easingFunction);
 			AddTween(punchScale, duration);
 			return this;
 		}
 
 		public TweenFactory ShakeScale(float duration, float minScaleDif, float maxScaleDif, int nSamples = 5)
 		{
-			var shakeScale = ScaleTween.Shake(currentScale, minScaleDif, maxScaleDif, nSamples);
+			var shakeScale = ShakeScaleTween.Shake(currentScale, minScaleDif, maxScaleDif, nSamples);
 			AddTween(shakeScale, duration);
 			return this;
 		}
 
 		public TweenFactory ShakeRotation(float duration, Quaternion amount, int numberOfShakes)
 		{
-			// The shake starts from identity, not from the current rotation.
-			Quaternion currentQuaternation = Quaternion.identity;
-			var shake = RotationShakeTween.ShakeRotation(currentQuaternation, amount, numberOfShakes);
+			// The shake swings around the current rotation.
+			var shake = ShakeRotationTween.Swing(currentRot, amount, numberOfShakes);
 			AddTween(shake, duration);
 			return this;
 		}
 
 		public TweenFactory Swing(float duration, Quaternion amount, EasingFunction easingFunction = null)
 		{
-			var swing = RotationShakeTween.Swing(currentRot, amount, easingFunction);
+			var swing = SwingTween.Swing(currentRot, amount, easingFunction);
 			AddTween(swing, duration);
 			return this;
 		}
@@ -220,9 +229,8 @@ namespace Pelnelin.Tween
 
 		public TweenFactory JumpTo(float duration, Vector3 endPos, Vector3 jumpMovement)
 		{
-			// The apex offset is half the way to endPos plus jumpMovement, measured from startPos.
-			var currentJump = (endPos - currentPos) / 2;
-			var jumpTo = JumpTween.JumpTo(currentPos, endPos, currentJump + jumpMovement);
+			// The apex is jumpMovement above the midpoint of the way to endPos.
+			var jumpTo = JumpTween.JumpTo(currentPos, endPos, jumpMovement);
 			AddTween(jumpTo, duration);
 			currentPos = endPos;
 
@@ -253,23 +261,23 @@ namespace Pelnelin.Tween
 		}
 
 		/// <summary>
-		/// Clears the entity references on the BindableEntity components under the transform before
-		/// the destroy, so that those GameObjects no longer point at the entity.
+		/// Clears the entity references on the GameObjectEntity components under the transform
+		/// before the unbind, so that those GameObjects no longer point at the entity.
 		/// </summary>
 		public TweenFactory UnbindEntity()
 		{
-			var destroyCallback = DestroyEntityTween.Instance();
+			var unbindCallback = UnbindEntityTween.Instance();
 			AddCallback((e) =>
 			{
-                foreach (var entityRefGO in e.GetRef<Pelnelin.SelsaNex.Components.TransformComp>().transform.GetComponentsInChildren<BindableEntity>())
-                    entityRefGO.entityRef = default;
+                foreach (var entityRefGO in e.GetComponent<Pelnelin.SelsaNex.Components.TransformComp>().transform.GetComponentsInChildren<GameObjectEntity>())
+                    entityRefGO.Unbind();
             });
-			AddTween(destroyCallback, 0.0f);
+			AddTween(unbindCallback, 0.0f);
 			return this;
 		}
 
 		public TweenFactory Wait(float duration)
-			=> AddTween(EmptyTween.Instance(), duration);
+			=> AddTween(WaitTween.Instance(), duration);
 
 		public TweenFactory FollowPath(float duration, IList<Vector3> path, EasingFunction easing)
 		{
@@ -284,12 +292,14 @@ namespace Pelnelin.Tween
 			Vector3 localUpVector, 
 			EasingFunction easing)
 		{
+			var followPath = FollowAndRotatePathTween.FollowPathAndRotate(localUpVector, path, easing);
+			AddTween(followPath, duration);
 			return this;
 		}
 
 		public TweenFactory FollowBezierPath(float duration, IList<Vector3> points, EasingFunction easing)
 		{
-			var followBezierPath = FollowPathTween.FollowPath(points, easing);
+			var followBezierPath = BezierTween.FollowBezierPath(new List<Vector3>(points).ToArray(), easing);
 			AddTween(followBezierPath, duration);
 			return this;
 		}
@@ -305,7 +315,7 @@ namespace Pelnelin.Tween
 			Vector3 p3, 
 			EasingFunction easing)
 		{
-			var followBezierPath = FollowPathTween.FollowPath(new List<Vector3> { p0, p1, p2, p3 }, easing);
+			var followBezierPath = BezierTween.FollowBezierPath(p0, p1, p2, p3, easing);
 			AddTween(followBezierPath, duration);
 			return this;
 		}

@@ -1,6 +1,4 @@
 using Pelnelin.SelsaNex;
-using UnityEngine;
-using Pelnelin.Ecs.UnityIntegration;
 using Pelnelin.Ecs;
 
 namespace Pelnelin.Tween {
@@ -9,14 +7,18 @@ namespace Pelnelin.Tween {
         public TimelineData[] timeLineDataList;
 
         /// <summary>
-        /// The sequence starts from a zero position and unit scale, so position and scale steps are
-        /// relative to those values. Only the rotation comes from this transform.
+        /// Each timeline plays on the entity as the chain API would build it, with its own space,
+        /// loop type and loop count, starting from the entity's pose.
         /// </summary>
         public override void Action(World world, Entity entity)
         {
-            ITween tween = Easing.Concatenate(timeLineDataList, new Vector3(0, 0, 0),
-                new Vector3(1, 1, 1), transform.rotation);
-            entity.Set(new AnimatorData.Tween(tween));
+            foreach (var timeLineData in timeLineDataList)
+            {
+                var factory = entity.Tween(timeLineData.isLocal, timeLineData.loopType, timeLineData.loopCount);
+                foreach (var tweenData in timeLineData.tweens)
+                    factory.AddTween(tweenData);
+                factory.Start();
+            }
         }
     }
 }

@@ -9,8 +9,7 @@ namespace Pelnelin.Tween
 
 		public override void Update()
 		{
-			foreach (var record in tweenFilter.Entries)
-				UpdateTween(record.entity, ref record.comp0, ref record.comp1);
+			tweenFilter.ForEach(UpdateTween);
 		}
 
 		/// <summary>
@@ -22,12 +21,12 @@ namespace Pelnelin.Tween
 			ref TransformComp transformComp,
 			ref TweenComp tweenComp)
 		{
-			float deltaTime = world.DeltaTime;
+			float deltaTime = World.DeltaTime;
 
 			var timeLines = tweenComp.timeLines;
 			if(timeLines == null)
 			{
-				entity.RemoveIfExists<TweenComp>();
+				entity.DelComponent<TweenComp>();
 				return;
             }
 
@@ -59,7 +58,7 @@ namespace Pelnelin.Tween
 			
 
 			if (tweenComp.timeLines.Count==0)
-				entity.RemoveIfExists<TweenComp>();
+				entity.DelComponent<TweenComp>();
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace Pelnelin.Tween
         }
 
         /// <summary>
-        /// Runs when the tween finishes and unbinds the entity from its world.
+        /// Runs when the tween finishes and unbinds the entity from its GameObject.
         /// </summary>
         public void OnComplete(Ecs.Entity entity)
         {

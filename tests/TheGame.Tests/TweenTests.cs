@@ -1,0 +1,93 @@
+using Pelnelin.Ecs;
+using Pelnelin.SelsaNex;
+using Pelnelin.Tween;
+using UnityEngine;
+using Xunit;
+using static Pelnelin.Tween.Easing;
+
+namespace TheGame.Tests
+{
+    public class TweenTests : PlayerTestBase
+    {
+        static readonly EasingFunction Linear = GetEasingFunction(EaseEnum.Linear);
+        readonly Transform box;
+        readonly Entity entity;
+
+        public TweenTests()
+        {
+            StartTests.StartPlayer();
+            var go = new GameObject("box");
+            go.AddComponent<GameObjectEntity>();
+            box = go.transform;
+            entity = go.GetComponent<GameObjectEntity>().Entity;
+        }
+
+        static void Run(float seconds) => EngineHost.Run(seconds, 0.05f);
+
+        [Fact]
+        public void ChainMovesRotatesAndScalesInTurn()
+        {
+            entity.Tween().Move(1f, new Vector3(2, 0, 0), Linear).Rotate(1f, 90f, Vector3.up, Linear).ScaleTo(1f, new Vector3(2, 2, 2), Linear).Start();
+
+            Run(0.5f);
+            AssertNear(new Vector3(1, 0, 0), box.position);
+            Run(1f);
+            AssertNear(new Vector3(2, 0, 0), box.position);
+            Assert.InRange(Quaternion.Angle(Quaternion.identity, box.rotation), 44f, 46f);
+            Run(1.6f);
+            Assert.InRange(Quaternion.Angle(Quaternion.Euler(0, 90, 0), box.rotation), 0f, 0.5f);
+            AssertNear(new Vector3(2, 2, 2), box.localScale);
+            Assert.False(entity.HasComponent<TweenComp>());
+        }
+
+        [Fact]
+        public void JumpPeaksAboveTheMiddleAndFollowPathGoesThroughThePoints()
+        {
+            entity.Tween().JumpTo(1f, new Vector3(4, 0, 0), new Vector3(0, 2, 0))
+                .FollowPath(2f, new[] { new Vector3(4, 0, 0), new Vector3(4, 0, 4), new Vector3(0, 0, 4) }, Linear).Start();
+
+            Run(0.5f);
+            AssertNear(new Vector3(2, 2, 0), box.position);
+            Run(1f);
+            AssertNear(new Vector3(4, 0, 2), box.position);
+            Run(1f);
+            AssertNear(new Vector3(2, 0, 4), box.position);
+        }
+
+        [Fact]
+        public void PingPongTimelineComesBackAndPlaysEachLoop()
+        {
+            entity.Tween(false, TimeLine.LoopType.PingPong, 2).Move(1f, new Vector3(2, 0, 0), Linear).Start();
+
+            Run(1.5f);
+            Assert.Equal(1f, box.position.x, 3);
+            Run(1f);
+            Assert.Equal(1f, box.position.x, 1);
+            Assert.True(entity.HasComponent<TweenComp>());
+            Run(1.1f);
+            Assert.Equal(2f, box.position.x, 3);
+            Assert.False(entity.HasComponent<TweenComp>());
+        }
+
+        [Fact]
+        public void TweenRemoveWithForceCompleteRunsThePendingCallbacks()
+        {
+            var calls = 0;
+            entity.Tween().Wait(5f).AddCallback(() => calls++).AddCallback(e => calls += 10).DestroyEntity().Start();
+            Run(0.5f);
+            Assert.Equal(0, calls);
+
+            entity.TweenRemove(true);
+            Assert.Equal(11, calls);
+            Assert.False(entity.world.Exists(entity));
+
+            var other = new GameObject("other");
+            other.AddComponent<GameObjectEntity>();
+            var otherEntity = other.GetComponent<GameObjectEntity>().Entity;
+            otherEntity.Tween().Wait(1f).AddCallback(() => calls++).Start();
+            otherEntity.TweenRemove(false);
+            Run(1.5f);
+            Assert.Equal(11, calls);
+        }
+    }
+}
