@@ -1,12 +1,17 @@
 using Pelnelin.CameraSystems;
+using Pelnelin.SelsaNex.DestroySystems;
 using Pelnelin.SelsaNex.Input;
+using Pelnelin.SelsaNex.Parent;
+using Pelnelin.SelsaNex.PhysicsIntegration;
 using Pelnelin.SelsaNex.Systems;
+using Pelnelin.SelsaNex.UI;
 using Pelnelin.Ecs;
 using Pelnelin.Tween;
 using PellaLin;
 using SelsaNex.Systems;
 using TheGame.Scripts;
 using UnityEngine;
+using ZenreLin;
 namespace BelmeLia
 {
     public class LevelController : EasyLevelController
@@ -14,13 +19,16 @@ namespace BelmeLia
         public PrefabReferences prefabReferences;
 
         /// <summary>
-        /// Registers what the systems read by type: the scene's prefab references and the level
-        /// settings of the LevelSettingsMono beside this controller.
+        /// Registers what the systems read by type: the scene's prefab references, the level
+        /// settings of the LevelSettingsMono beside this controller, and the list pools.
         /// </summary>
         public override void OnInject()
         {
             manager.Inject(prefabReferences);
             manager.Inject(GetComponent<LevelSettingsMono>().levelSettings);
+            manager.Inject(new ListPool<Collider>());
+            manager.Inject(new ListPool<Collider2D>());
+            manager.Inject(new ListPool<Collision>());
         }
 
         /// <summary>
@@ -30,10 +38,19 @@ namespace BelmeLia
         public override void AddSystems()
         {
             manager.Add(new CustomLevelLoadingSystem(), States.All);
+            manager.Add(new InputSystem(), States.All);
+            manager.Add(new UISystem(), States.All);
+            manager.Add(new PhysicsSystem(), States.All);
+            manager.Add(new TriggerSystem(), States.All);
+            manager.Add(new TriggerSystem2D(), States.All);
+            manager.Add(new CollisionSystem(), States.All);
+            manager.Add(new CallLaterSystem(), States.All);
             manager.Add(new PauseHandler(), new[] { States.Paused });
             manager.Add(new UnPauseHandler(), new[] { States.Game });
             manager.Add(new TransformSystem(), States.All);
             manager.Add(new TweenSystem(), States.All);
+            manager.Add(new DestroySystem(), States.All);
+            manager.Add(new ParentSystem(), States.All);
             manager.Add(new SimpleMeshRenderingSystem(), States.All);
             manager.Add(new CameraSystem(), States.All);
             manager.state = prefabReferences.startUI != null ? States.Start : States.Game;

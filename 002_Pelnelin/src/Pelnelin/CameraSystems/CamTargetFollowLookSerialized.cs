@@ -18,8 +18,8 @@ namespace Pelnelin.CameraSystems
         {
             if (useTransform)
             {
-                comp.camLocalRotation = transform.rotation;
-                comp.camLocalPos = new CamTargetFollowComp() { camInitLocalRotation = Quaternion.identity }.camOffset *
+                serializedData.camLocalRotation = transform.rotation;
+                serializedData.camLocalPos = serializedData.camLocalPos *
                      -1 + transform.position;
             }
         }

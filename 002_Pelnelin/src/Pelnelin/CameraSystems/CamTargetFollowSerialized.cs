@@ -12,8 +12,8 @@ namespace Pelnelin.CameraSystems
         /// </summary>
         private void UpdateLocalPosAndRot()
         {
-            comp.camInitLocalPos =  transform.position - comp.camOffset;
-            comp.camInitLocalRotation = transform.rotation;
+            serializedData.camInitLocalPos =  transform.position - serializedData.camOffset;
+            serializedData.camInitLocalRotation = transform.rotation;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Pelnelin.CameraSystems
         private void OnDrawGizmosSelected()
         {
             Gizmos.color = Color.red;
-            Gizmos.DrawWireCube(comp.offset + transform.position, comp.size);
+            Gizmos.DrawWireCube(serializedData.offset + transform.position, serializedData.size);
         }
     }
 }

@@ -12,10 +12,9 @@ namespace Pelnelin.CameraSystems
     public class CameraSystem : Ecs.System
     {
         /// <summary>
-        /// This matches every entity with a TransformComp. When several match, the last one visited
-        /// becomes the camera.
+        /// The camera's entity. When several match, the last one visited becomes the camera.
         /// </summary>
-        private readonly Filter<TransformComp> followerCameraFilter;
+        private readonly Filter<CameraComp, TransformComp> followerCameraFilter;
         private readonly Filter<CameraComp, TransformComp> cameraFilter;
         private readonly Filter<CamTargetFollowLookComp, TransformComp> targetFollowLookFilter;
         private readonly Filter<CamTargetFollowComp, TransformComp> targetFollowFilter;
@@ -81,7 +80,7 @@ namespace Pelnelin.CameraSystems
         private void InitTargetFollowCamPos()
         {
             Transform camTransform = null;
-            followerCameraFilter.ForEach((ref TransformComp transformComp) =>
+            followerCameraFilter.ForEach((ref CameraComp cameraComp, ref TransformComp transformComp) =>
             {
                 camTransform = transformComp.transform;
             });
@@ -97,6 +96,8 @@ namespace Pelnelin.CameraSystems
                 camTargetFollowComp.camInitLocalRotation = camTransform.localRotation;
                 camTargetFollowComp.camOffset = camTargetFollowComp.camInitLocalPos +
                     targetTransformComp.transform.position;
+                // Snaps at once to the start pose; following starts from LateUpdate.
+                camTransform.position = camTargetFollowComp.camOffset;
             });
 
             targetFollowLookFilter.ForEach((ref CamTargetFollowLookComp camTargetFollowLookComp, ref TransformComp targetTransformComp) =>
@@ -110,7 +111,7 @@ namespace Pelnelin.CameraSystems
         public override void LateUpdate()
         {
             Transform camTransform = null;
-            followerCameraFilter.ForEach((ref TransformComp transformComp) =>
+            followerCameraFilter.ForEach((ref CameraComp cameraComp, ref TransformComp transformComp) =>
             {
                 camTransform = transformComp.transform;
             });
@@ -158,13 +159,15 @@ namespace Pelnelin.CameraSystems
                 var camInitRot = camTargetFollowComp.camInitLocalRotation;
                 var camMinSpeed = camTargetFollowComp.camMinSpeed;
                 var camExtraSpeedFromDistanceMultiplier = camTargetFollowComp.camExtraSpeedFromDistanceMultiplier;
-                // The goal is camInitLocalPos plus the target position, not camOffset.
+                // The goal is camInitLocalPos plus the target position; the camera keeps the
+                // rotation it started with.
                 Vector3 targetPos = camInitPos + targetTransform.position;
                 var dt = Time.deltaTime;
                 var moveAmountPerSec = camMinSpeed + Vector3.Distance(camTransform.position, targetPos)
                      * camExtraSpeedFromDistanceMultiplier;
                 camTransform.position = Vector3.MoveTowards(
                     camTransform.position, targetPos, dt * moveAmountPerSec);
+                camTransform.localRotation = camInitRot;
             });
 
             // Matches the target's world rotation rather than aiming at the target.

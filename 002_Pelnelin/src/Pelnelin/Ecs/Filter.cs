@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Pelnelin.Ecs
@@ -11,7 +12,16 @@ namespace Pelnelin.Ecs
     {
         public World World { get; internal set; }
 
-        protected virtual IComponentStore[] Stores => new IComponentStore[0];
+        /// <summary>
+        /// The plain Filter, as the UI systems declare it: the entities whose button was clicked
+        /// this frame.
+        /// </summary>
+        protected virtual IComponentStore[] Stores => new IComponentStore[] { World.GetPool<Pelnelin.SelsaNex.UI.Events.ButtonClickedEvent>() };
+
+        public void ForEach(Action<Entity> action)
+        {
+            foreach (var e in Snapshot()) action(e);
+        }
 
         protected List<Entity> Snapshot()
         {

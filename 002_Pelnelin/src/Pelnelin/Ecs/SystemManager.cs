@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using UnityEngine;
 
 namespace Pelnelin.Ecs
 {
@@ -74,6 +75,7 @@ namespace Pelnelin.Ecs
         public void Update()
         {
             world.frame++;
+            DTime.deltaTime = Time.deltaTime;
             world.events.DispatchEvents();
             foreach (var (system, states) in systems.ToArray()) if (Runs(states)) Run(system.PreUpdate);
             var all = systems.ToArray();
@@ -94,6 +96,7 @@ namespace Pelnelin.Ecs
 
         public void FixedUpdate()
         {
+            DTime.fixedDeltaTime = Time.fixedDeltaTime;
             foreach (var (system, states) in systems.ToArray()) if (Runs(states)) Run(system.FixedUpdate);
         }
     }

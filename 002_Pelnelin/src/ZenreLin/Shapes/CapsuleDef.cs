@@ -30,10 +30,10 @@ namespace ZenreLin.Shapes
                 Gizmos.DrawWireSphere(p1, r);
             }
 
-            Vector3 start = shape.trigger.offset.ToVector3();
+            Vector3 start = shape.localPos;
             // End is size plus 0.5 on each axis, so the mid point is half of offset + size + 0.5.
-            Vector3 end   = shape.trigger.size.ToVector3() + Vector3.one * 0.5f;
-            DrawCapsuleGizmoLocal(start, end, shape.transform.localToWorldMatrix);
+            Vector3 end   = shape.size + Vector3.one * 0.5f;
+            DrawCapsuleGizmoLocal(start, end, shape.parent.localToWorldMatrix);
         }
 
         /// <summary>
@@ -42,9 +42,9 @@ namespace ZenreLin.Shapes
         /// </summary>
         public int Overlap(Shape shape, Collider[] results, LayerMask mask)
         {
-            Vector3 pos  = shape.transform.TransformPoint(shape.trigger.offset.ToVector3());
-            Vector3 size = shape.trigger.size.ToVector3();
-            return Physics.OverlapBoxNonAlloc(pos, size * 0.5f, results, shape.transform.rotation, mask);
+            Vector3 pos  = shape.parent.TransformPoint(shape.localPos);
+            Vector3 size = shape.size;
+            return Physics.OverlapBoxNonAlloc(pos, size * 0.5f, results, shape.parent.rotation, mask);
         }
     }
 }

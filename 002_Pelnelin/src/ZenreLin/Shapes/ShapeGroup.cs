@@ -15,7 +15,8 @@ namespace ZenreLin.Shapes
 
         public Shape[] shapes;
 
-        private readonly IShapeDefinition[] shapeDefinitions;
+        /// <summary>The definition of each ShapeType, indexed by it.</summary>
+        private readonly IShapeDefinition[] shapeDefinitions = { new BoxDef(), new SphereDef(), new CapsuleDef() };
         /// <summary>
         /// One static buffer is shared by every group, so overlap results must be read before the
         /// next query reuses it.
@@ -26,31 +27,21 @@ namespace ZenreLin.Shapes
         /// Draws nothing until shapeDefinitions is set; the array is readonly, so only a
         /// constructor can supply it.
         /// </summary>
+        /// <summary>Draws each shape with the definition of its type, in the given colour.</summary>
         public void DrawGizmos(Color color)
         {
-            if (this.shapeDefinitions == null)
+            if (this.shapes == null)
                 return;
 
-            for (int definitionIndex = 0; definitionIndex < this.shapeDefinitions.Length; ++definitionIndex)
-            {
-                IShapeDefinition shapeDefinition = this.shapeDefinitions[definitionIndex];
-                // Shapes pair with definitions by index, and a definition with no matching shape
-                // still draws itself.
-                if (this.shapes != null && definitionIndex < this.shapes.Length)
-                {
-                    Shape shape = this.shapes[definitionIndex];
-                    for (int segmentIndex = 0; segmentIndex < shape.GetSegmentCount(); ++segmentIndex)
-                    {
-                        Vector2 segment = shape.GetSegment(segmentIndex);
-                        // Segments are 2D points on the XZ plane, drawn at height zero as small
-                        // spheres.
-                        Dal.Draw.WireSphere(new Vector3(segment.x, 0.0f, segment.y), 0.02f, color);
-                    }
-                    foreach (IShapeDefinition constraint in shape.GetConstraints())
-                        constraint.DrawGizmos(color);
-                }
-                shapeDefinition.DrawGizmos(color);
-            }
+            Gizmos.color = color;
+            foreach (Shape shape in this.shapes)
+                this.shapeDefinitions[(int)shape.type].DrawGizmosLocal(shape);
         }
+    }
+
+    /// <summary>Sizes of the shapes' query buffers.</summary>
+    public static class ShapeConfig
+    {
+        public const int MaxFryoutHits = 32;
     }
 }

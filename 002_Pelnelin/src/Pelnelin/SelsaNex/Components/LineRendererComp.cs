@@ -12,5 +12,11 @@ namespace Pelnelin.SelsaNex.Components
     public struct LineRendererComp : IComponent
     {
         public LineRenderer lineRenderer;
+
+        /// <summary>The renderer draws with its materials' own values: any property block goes.</summary>
+        public void DisableAutoPropertyBlock()
+        {
+            if (lineRenderer != null) lineRenderer.SetPropertyBlock(null);
+        }
     }
 }

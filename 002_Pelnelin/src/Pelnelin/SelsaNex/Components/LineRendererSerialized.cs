@@ -14,7 +14,7 @@ namespace Pelnelin.SelsaNex.Components
             // OnValidate also runs on inspector edits outside play mode, so the call is made only
             // while playing.
             if (Application.isPlaying)
-                Comp.DisableAutoPropertyBlock();
+                serializedData.DisableAutoPropertyBlock();
         }
     }
 }

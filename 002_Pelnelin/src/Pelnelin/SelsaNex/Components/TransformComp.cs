@@ -8,6 +8,9 @@ namespace Pelnelin.SelsaNex.Components
     /// </summary>
     public struct TransformComp : IComponent
     {
+        /// <summary>Runs on the component when it is removed from its entity; TransformSystem sets it.</summary>
+        public static RefAction<TransformComp> CustomReset;
+
         public Transform transform;
         public GameObjectEntity gameObjectEntity;
     }

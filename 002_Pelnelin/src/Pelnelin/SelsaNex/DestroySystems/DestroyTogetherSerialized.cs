@@ -4,7 +4,6 @@ using ZenreLin;
 using Pelnelin.Ecs;
 using Pelnelin.SelsaNex.SerializedComponents;
 using Pelnelin.SelsaNex.DestroySystems;
-using Pelnelin.SelsaNex.Extensions;
 
 namespace Pelnelin.SelsaNex.DestroySystems
 {
@@ -13,9 +12,13 @@ namespace Pelnelin.SelsaNex.DestroySystems
         public GameObjectEntity gameObjectEntity;
 
         /// <summary>
-        /// Returns null instead of a DestroyTogetherComp, so gameObjectEntity is not passed on from
-        /// this method.
+        /// The paired object is made an entity first if it is not one yet, so its entity can be
+        /// passed on.
         /// </summary>
-        public override object GetComponentData(Pelnelin.Ecs.World world) => null;
+        public override object GetComponentData(Pelnelin.Ecs.World world)
+        {
+            gameObjectEntity.Convert(world);
+            return new DestroyTogetherComp { entity = gameObjectEntity.Entity };
+        }
     }
 }

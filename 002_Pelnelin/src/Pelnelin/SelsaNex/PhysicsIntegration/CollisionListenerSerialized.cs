@@ -1,4 +1,5 @@
 using Pelnelin.Ecs;
+using ZenreLin;
 using System;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -37,8 +38,9 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
 
         public override object GetComponentData(World world)
         {
+            // Unity sends collision messages to the rigidbody's object, so the listener sits there.
             var collisionListener = new CollisionListenerComp();
-            collisionListener.rigidBody = rigidBody;
+            collisionListener.listenerMono = (rigidBody != null ? rigidBody.gameObject : gameObject).DalAddComponentOnce<CollisionListenerMono>();
             return collisionListener;
         }
     }

@@ -32,11 +32,9 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
         /// </summary>
         private static void CollisionListenerCustomReset(ref CollisionListenerComp comp)
         {
-            comp.onCollisionEnter?.Reset();
-            comp.onCollisionEnter = null;
-
-            comp.onCollisionExit?.Reset();
-            comp.onCollisionExit = null;
+            comp.listenerMono?.onCollisionEnter.Clear();
+            comp.listenerMono?.onCollisionExit.Clear();
+            comp.listenerMono = null;
         }
 
         /// <summary>
@@ -45,12 +43,12 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
         /// </summary>
         private void OnCollisionEnterEventCustomReset(ref OnCollisionEnterEventComp comp)
         {
-            comp.collisions.Reset();
+            listPool.Release(comp.collisions);
         }
 
         private void OnCollisionExitCustomReset(ref OnCollisionExitEventComp comp)
         {
-            comp.collisions.Reset();
+            listPool.Release(comp.collisions);
         }
 
         /// <summary>
@@ -67,19 +65,22 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
         /// </summary>
         void CreateEvents(Entity entity, ref CollisionListenerComp listenerComp)
         {
-            var mono = listenerComp.collisionListenerMono;
+            var mono = listenerComp.listenerMono;
             if (mono.onCollisionEnter.Count > 0)
             {
-                var onEnter = entity.New<OnCollisionEnterEventComp>();
-                // ToArray takes a copy, so the pooled list does not change when the mono list
-                // changes later.
-                onEnter.collisions = PhysicsIntegration.Collision.Get(listPool, mono.onCollisionEnter.ToArray());
+                ref var onEnter = ref entity.AddOneFrame<OnCollisionEnterEventComp>();
+                // The pooled list takes a copy, and the mono's buffer starts the next frame empty.
+                onEnter.collisions = listPool.Get();
+                onEnter.collisions.AddRange(mono.onCollisionEnter);
+                mono.onCollisionEnter.Clear();
             }
 
             if (mono.onCollisionExit.Count > 0)
             {
-                var onExit = entity.New<OnCollisionExitEventComp>();
-                onExit.collisions = PhysicsIntegration.Collision.Get(listPool, mono.onCollisionExit.ToArray());
+                ref var onExit = ref entity.AddOneFrame<OnCollisionExitEventComp>();
+                onExit.collisions = listPool.Get();
+                onExit.collisions.AddRange(mono.onCollisionExit);
+                mono.onCollisionExit.Clear();
             }
         }
     }

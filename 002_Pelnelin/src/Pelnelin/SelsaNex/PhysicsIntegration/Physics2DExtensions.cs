@@ -6,8 +6,8 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
     public static class Physics2DExtensions
     {
         /// <summary>
-        /// Finds the entity that owns a 2D collider. The nearest ancestor with a RigidbodyLink
-        /// wins; otherwise it uses the collider's own GameObjectLink.
+        /// Finds the entity that owns a 2D collider. The nearest ancestor entity with a rigidbody
+        /// wins; otherwise it uses the collider's own GameObjectEntity.
         /// </summary>
         public static Entity DalGetEntity(this Collider2D collider2D, bool searchParents = true)
         {
@@ -16,21 +16,18 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
             var target = searchParents ? collider2D.transform.parent : null;
             while (target != null)
             {
-                var link = target.GetComponent<RigidbodyLink>();
-                if (link != null)
+                // An ancestor whose rigidbody carries the collider, and which is an entity.
+                if (target.GetComponent<Rigidbody2D>() != null && target.GetComponent<GameObjectEntity>() != null)
                     break;
                 target = target.parent;
             }
 
             if (target != null)
             {
-                // Assumes the object with RigidbodyLink also has a RigidbodyGameObjectLinkComp. If
-                // it does not, this line throws.
-                var rigidbodyGameObjectLink = target.GetComponent<RigidbodyGameObjectLinkComp>();
-                return rigidbodyGameObjectLink.entity;
+                return target.GetComponent<GameObjectEntity>().Entity;
             }
 
-            return collider2D.GetComponent<GameObjectLink>().entity;
+            return collider2D.GetComponent<GameObjectEntity>().Entity;
         }
 
         /// <summary>

@@ -6,30 +6,28 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
     public static class PhysicsExtensions
     {
         /// <summary>
-        /// The 3D version of the 2D lookup: the nearest ancestor with a RigidbodyLink wins,
-        /// otherwise the collider's own GameObjectLink is used.
+        /// The 3D version of the 2D lookup: the nearest ancestor entity with a rigidbody wins,
+        /// otherwise the collider's own GameObjectEntity is used.
         /// </summary>
         public static Entity DalGetEntity(this Collider collider, bool searchParents = true)
         {
-            // Starts at the parent, so a RigidbodyLink on the collider's own object is never found
-            // by this search.
+            // Starts at the parent, so the collider's own object is never found by this search.
             Transform target = searchParents ? collider.transform.parent : null;
             while (target != null)
             {
-                var link = target.GetComponent<RigidbodyLink>();
-                if (link != null)
+                // An ancestor whose rigidbody carries the collider, and which is an entity.
+                if (target.GetComponent<Rigidbody>() != null && target.GetComponent<GameObjectEntity>() != null)
                     break;
                 target = target.parent;
             }
 
             if (target != null)
             {
-                var rigidbodyGameObjectLink = target.GetComponent<RigidbodyGameObjectLinkComp>();
-                return rigidbodyGameObjectLink.entity;
+                return target.GetComponent<GameObjectEntity>().Entity;
             }
 
-            // Throws if the collider has no GameObjectLink and no linked ancestor.
-            return collider.GetComponent<GameObjectLink>().entity;
+            // Throws if the collider has no GameObjectEntity and no entity ancestor.
+            return collider.GetComponent<GameObjectEntity>().Entity;
         }
 
         /// <summary>

@@ -8,6 +8,8 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
     /// </summary>
     public struct TriggerComp2D : IComponent
     {
+        /// <summary>Runs on the component when it is removed from its entity; its system sets it.</summary>
+        public static RefAction<TriggerComp2D> CustomReset;
         public TriggerMono2D triggerMono;
     }
 }

@@ -6,6 +6,8 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
 {
     public struct TriggerExitEventComp : IComponent
     {
+        /// <summary>Runs on the component when it is removed from its entity; its system sets it.</summary>
+        public static RefAction<TriggerExitEventComp> CustomReset;
         /// <summary>
         /// Null until assigned, and copies of this struct share one list.
         /// </summary>

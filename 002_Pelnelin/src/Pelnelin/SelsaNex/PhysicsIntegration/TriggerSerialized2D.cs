@@ -1,4 +1,5 @@
 using Pelnelin.Ecs;
+using ZenreLin;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -12,6 +13,7 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
         public override object GetComponentData(World world)
         {
             var comp = new TriggerComp2D();
+            comp.triggerMono = gameObject.DalAddComponentOnce<TriggerMono2D>();
 
             return comp;
         }

@@ -31,11 +31,9 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
         /// </summary>
         public static void TriggerCustomReset(ref TriggerComp comp)
         {
-            comp.onTriggerEnter?.Reset();
-            comp.onTriggerEnter = null;
-
-            comp.onTriggerExit?.Reset();
-            comp.onTriggerExit = null;
+            comp.triggerMono?.enteredColliders.Clear();
+            comp.triggerMono?.exitedColliders.Clear();
+            comp.triggerMono = null;
         }
 
         /// <summary>
@@ -43,12 +41,12 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
         /// </summary>
         public void TriggerEnteredCustomReset(ref TriggerEnteredEventComp comp)
         {
-            comp.colliders.Reset();
+            listPool.Release(comp.colliders);
         }
 
         public void TriggerExitCustomReset(ref TriggerExitEventComp comp)
         {
-            comp.colliders.Reset();
+            listPool.Release(comp.colliders);
         }
 
         public override void PreUpdate()
@@ -64,15 +62,19 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
             var mono = triggerComp.triggerMono;
             if (mono.enteredColliders.Count > 0)
             {
-                var entered = entity.New<TriggerEnteredEventComp>();
-                // The array copy keeps the pooled list separate from the mono list.
-                entered.colliders = PhysicsIntegration.Collision.Get(listPool, mono.enteredColliders.ToArray());
+                ref var entered = ref entity.AddOneFrame<TriggerEnteredEventComp>();
+                // The pooled list takes a copy, and the mono's buffer starts the next frame empty.
+                entered.colliders = listPool.Get();
+                entered.colliders.AddRange(mono.enteredColliders);
+                mono.enteredColliders.Clear();
             }
 
             if (mono.exitedColliders.Count > 0)
             {
-                var exit = entity.New<TriggerExitEventComp>();
-                exit.colliders = PhysicsIntegration.Collision.Get(listPool, mono.exitedColliders.ToArray());
+                ref var exit = ref entity.AddOneFrame<TriggerExitEventComp>();
+                exit.colliders = listPool.Get();
+                exit.colliders.AddRange(mono.exitedColliders);
+                mono.exitedColliders.Clear();
             }
         }
     }

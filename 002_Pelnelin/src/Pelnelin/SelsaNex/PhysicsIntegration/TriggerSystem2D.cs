@@ -30,11 +30,9 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
         /// </summary>
         public static void TriggerCustomReset(ref TriggerComp2D comp)
         {
-            comp.onTriggerEnter?.Reset();
-            comp.onTriggerEnter = null;
-
-            comp.onTriggerExit?.Reset();
-            comp.onTriggerExit = null;
+            comp.triggerMono?.enteredColliders.Clear();
+            comp.triggerMono?.exitedColliders.Clear();
+            comp.triggerMono = null;
         }
 
         /// <summary>
@@ -42,12 +40,12 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
         /// </summary>
         public void TriggerEnteredCustomReset(ref TriggerEnteredEventComp2D comp)
         {
-            comp.colliders.Reset();
+            listPool.Release(comp.colliders);
         }
 
         public void TriggerExitCustomReset(ref TriggerExitEventComp2D comp)
         {
-            comp.colliders.Reset();
+            listPool.Release(comp.colliders);
         }
 
         public override void PreUpdate()
@@ -63,15 +61,19 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
             var mono = triggerComp.triggerMono;
             if (mono.enteredColliders.Count > 0)
             {
-                var entered = entity.New<TriggerEnteredEventComp2D>();
-                // This goes through Collision2D, not Collision, because the items are Collider2D.
-                entered.colliders = PhysicsIntegration.Collision2D.Get(listPool, mono.enteredColliders.ToArray());
+                ref var entered = ref entity.AddOneFrame<TriggerEnteredEventComp2D>();
+                // The pooled list takes a copy, and the mono's buffer starts the next frame empty.
+                entered.colliders = listPool.Get();
+                entered.colliders.AddRange(mono.enteredColliders);
+                mono.enteredColliders.Clear();
             }
 
             if (mono.exitedColliders.Count > 0)
             {
-                var exit = entity.New<TriggerExitEventComp2D>();
-                exit.colliders = PhysicsIntegration.Collision2D.Get(listPool, mono.exitedColliders.ToArray());
+                ref var exit = ref entity.AddOneFrame<TriggerExitEventComp2D>();
+                exit.colliders = listPool.Get();
+                exit.colliders.AddRange(mono.exitedColliders);
+                mono.exitedColliders.Clear();
             }
         }
     }

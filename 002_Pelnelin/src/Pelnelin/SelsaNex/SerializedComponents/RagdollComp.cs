@@ -52,7 +52,6 @@ namespace Pelnelin.SelsaNex.SerializedComponents
 
         public void Activate(Vector3 force, ForceMode forceMode = ForceMode.VelocityChange)
         {
-            Activate();
             // The first rigidbody's position is the push point, so ragdollRigidbodies must not be
             // empty.
             Activate(ragdollRigidbodies[0].position, force, forceMode);

@@ -4,7 +4,7 @@ using Pelnelin.SelsaNex.Components;
 namespace Pelnelin.SelsaNex.Systems
 {
     /// <summary>
-    /// Runs each queued call once, on the update after it was queued.
+    /// Runs each queued call once, with its entity, when its timer (seconds) has run out.
     /// </summary>
     public class CallLaterSystem : Pelnelin.Ecs.System
     {
@@ -16,8 +16,12 @@ namespace Pelnelin.SelsaNex.Systems
             // once. A null action just removes the component.
             callLaterFilter.ForEach((Entity entity, ref CallLaterComp callLaterComp) =>
             {
-                callLaterComp.action?.Invoke();
-                entity.Del<CallLaterComp>();
+                callLaterComp.timer -= World.DeltaTime;
+                if (callLaterComp.timer > 0f)
+                    return;
+                var action = callLaterComp.action;
+                entity.DelComponent<CallLaterComp>();
+                action?.Invoke(entity);
             });
         }
     }
