@@ -3,6 +3,11 @@ using System.IO;
 using BelmeLia;
 using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.Input;
+using Pelnelin.SelsaNex.SerializedComponents;
+using TheGame.Scripts.CarrySystem;
+using TheGame.Scripts.Character;
+using TheGame.Scripts.Stack;
+using UnityEngine.AI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -45,7 +50,15 @@ namespace Example
             ui.AddComponent<BelmeLia.BelmeLia>().Joystick = ui.AddComponent<Joystick>();
 
             var player = new GameObject("Player") { tag = "Player" };
-            player.AddComponent<GameObjectEntity>();
+            player.AddComponent<NavMeshAgent>();
+            player.AddComponent<NavAgentSerialized>().serializedData.speedArc = 720f;
+            player.AddComponent<CharacterSerialized>();
+            player.AddComponent<JoystickListenerSerialized>();
+            player.AddComponent<StackSerialized>();
+            player.AddComponent<CarrySerialized>().serializedData.capacity = 4;
+            var model = new GameObject("Model");
+            model.transform.SetParent(player.transform);
+            player.AddComponent<AnimatorSerialized>().animator = model.AddComponent<Animator>();
         }
     }
 }

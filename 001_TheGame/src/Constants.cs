@@ -204,7 +204,7 @@ public static class PhysicsLayers
 
     public const string CharacterListener = "CharacterListener";
 
-    public static readonly int CharacterListenerLayer;
+    public static readonly int CharacterListenerLayer = LayerMask.NameToLayer(CharacterListener);
 
     public const string Ground = "Ground";
 

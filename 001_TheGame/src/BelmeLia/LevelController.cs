@@ -10,6 +10,9 @@ using Pelnelin.Tween;
 using PellaLin;
 using SelsaNex.Systems;
 using TheGame.Scripts;
+using TheGame.Scripts.Agent;
+using TheGame.Scripts.Character;
+using TheGame.Scripts.PlayerInput;
 using UnityEngine;
 using ZenreLin;
 namespace BelmeLia
@@ -38,6 +41,7 @@ namespace BelmeLia
         public override void AddSystems()
         {
             manager.Add(new CustomLevelLoadingSystem(), States.All);
+            manager.Add(new EditorHelperSystem(), States.All);
             manager.Add(new InputSystem(), States.All);
             manager.Add(new UISystem(), States.All);
             manager.Add(new PhysicsSystem(), States.All);
@@ -47,6 +51,9 @@ namespace BelmeLia
             manager.Add(new CallLaterSystem(), States.All);
             manager.Add(new PauseHandler(), new[] { States.Paused });
             manager.Add(new UnPauseHandler(), new[] { States.Game });
+            manager.Add(new PlayerInputSystem(), States.AllButStart);
+            manager.Add(new AgentSystem(), States.AllButStart);
+            manager.Add(new CharacterAnimationSystem(), States.All);
             manager.Add(new TransformSystem(), States.All);
             manager.Add(new TweenSystem(), States.All);
             manager.Add(new DestroySystem(), States.All);

@@ -1,7 +1,6 @@
 using BelmeLia;
 using Pelnelin.Ecs;
 using UnityEngine;
-using Pelnelin.Ecs.PelnelinIntegration;
 using Pelnelin.SelsaNex.Components;
 
 namespace TheGame.Scripts

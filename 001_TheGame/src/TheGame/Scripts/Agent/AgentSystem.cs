@@ -1,13 +1,7 @@
-using System;
-using ZenreLin.Extension;
 using Pelnelin.Ecs;
-using ZenreLin.Messaging;
-using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.SerializedComponents;
 using TheGame.Scripts.Character;
 using UnityEngine;
-using UnityEngine.AI;
-using Object = UnityEngine.Object;
 
 namespace TheGame.Scripts.Agent
 {
@@ -21,14 +15,14 @@ namespace TheGame.Scripts.Agent
 
         public override void Update()
         {
-            agentFilter.ForEachComponent((ref NavAgentComp navAgentComp, ref CharacterComp characterComp) =>
+            agentFilter.ForEach((ref NavAgentComp navAgentComp, ref CharacterComp characterComp) =>
             {
                 // Vertical input is dropped, so the agent only moves on the ground plane; a unit
                 // move vector gives full agent speed.
-                navAgentComp.agent.velocity =
+                navAgentComp.navMeshAgent.velocity =
                     new Vector3(characterComp.move.x, 0, characterComp.move.z) *
-                    navAgentComp.agent.speed;
-                navAgentComp.agent.angularSpeed = navAgentComp.speedArc;
+                    navAgentComp.navMeshAgent.speed;
+                navAgentComp.navMeshAgent.angularSpeed = navAgentComp.speedArc;
             });
         }
     }

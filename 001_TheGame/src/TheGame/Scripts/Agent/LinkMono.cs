@@ -1,6 +1,4 @@
-using Pelnelin.Ecs;
-using PelnelinEcs.Ecs;
-using TheGame.Scripts.Agent;
+using System.Collections.Generic;
 using UnityEngine;
 #if UNITY_EDITOR
 using UnityEditor;
@@ -8,11 +6,37 @@ using UnityEditor;
 
 namespace TheGame.Scripts.Agent
 {
+    /// <summary>A point on the ground where agents may link; locked while one is on it.</summary>
+    public class RaycastNode
+    {
+        private readonly Vector3 point;
+        public bool Nodeslocked;
+
+        public RaycastNode(Vector3 point)
+        {
+            this.point = point;
+        }
+
+        public Vector3 GetPath() => point;
+    }
+
+    /// <summary>The link nodes LinkMono lays in the level.</summary>
+    public static class Data
+    {
+        public static readonly List<RaycastNode> Nodes = new List<RaycastNode>();
+    }
+
     public class LinkMono : MonoBehaviour
     {
         public float lenght;
         public float width;
         public float stepLenght;
+
+        /// <summary>The link nodes are laid when the object wakes in the level.</summary>
+        private void Awake()
+        {
+            CreateLinks();
+        }
 
         private void CreateLinks()
         {

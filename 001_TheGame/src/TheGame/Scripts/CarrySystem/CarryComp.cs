@@ -15,5 +15,7 @@ namespace TheGame.Scripts.CarrySystem
         [NonSerialized]public List<Entity> entities;
         [NonSerialized]public List<Vector3>  movementPath;
         public int capacity;
+
+        public bool HasEntity => entities != null && entities.Count > 0;
     }
 }

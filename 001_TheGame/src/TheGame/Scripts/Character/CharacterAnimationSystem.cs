@@ -12,8 +12,8 @@ namespace TheGame.Scripts.Character
     /// </summary>
     public class CharacterAnimationSystem : Pelnelin.Ecs.System
     {
-        private readonly Filter<CharacterComp, AnimatorComp, NavAgentComp, CarryComp> characterMovementAnimFilter = Filter<CharacterComp, AnimatorComp, NavAgentComp, CarryComp>.Create();
-        private readonly Filter<CharacterComp, AnimatorComp, RequestInteractionComp> characterInteractionAnimFilter = Filter<CharacterComp, AnimatorComp, RequestInteractionComp>.Create();
+        private readonly Filter<CharacterComp, AnimatorComp, NavAgentComp, CarryComp> characterMovementAnimFilter;
+        private readonly Filter<CharacterComp, AnimatorComp, RequestInteractionComp> characterInteractionAnimFilter;
         /// <summary>
         /// Degrees per second. At 60 fps, a 60 degree turn takes 0.2 s.
         /// </summary>
@@ -24,7 +24,7 @@ namespace TheGame.Scripts.Character
 
         public override void Update()
         {
-            characterMovementAnimFilter.Iterate(((ref CharacterComp characterComp, ref AnimatorComp animatorComp,
+            characterMovementAnimFilter.ForEach(((ref CharacterComp characterComp, ref AnimatorComp animatorComp,
                 ref NavAgentComp navAgentComp, ref CarryComp carryComp) =>
             {
                 // Set animation based on carrying state
@@ -61,7 +61,7 @@ namespace TheGame.Scripts.Character
             // During an interaction request this runs after movement. It pulls the character
             // toward the initial rotation again in the same frame, so that rotation is applied
             // twice that frame.
-            characterInteractionAnimFilter.Iterate(((ref CharacterComp characterComp, ref AnimatorComp animatorComp, ref RequestInteractionComp interactingComp) =>
+            characterInteractionAnimFilter.ForEach(((ref CharacterComp characterComp, ref AnimatorComp animatorComp, ref RequestInteractionComp interactingComp) =>
             {
                 animatorComp.animator.transform.rotation = Quaternion.RotateTowards(animatorComp.animator.transform.rotation, characterComp.initialRotation, Time.deltaTime * PoseRotationSpeed);
             }));

@@ -15,5 +15,30 @@ namespace TheGame.Scripts.Character
         /// </summary>
         [NonSerialized] public float movementSpeed;
         [NonSerialized] public float cutSpeed;
+        /// <summary>The entity that holds the character's stack.</summary>
+        [NonSerialized] public Entity stackEntity;
+        /// <summary>The character's rotation when the level started, which it turns back to when idle.</summary>
+        [NonSerialized] public Quaternion initialRotation;
+        /// <summary>Where the character is steered this frame: the joystick's direction for the player.</summary>
+        [NonSerialized] public Vector3 move;
+    }
+
+    /// <summary>
+    /// Makes its entity a character: the stack it carries is on `stack` (this object when not
+    /// set), and its idle rotation is the one the character transform has at the start.
+    /// </summary>
+    public class CharacterSerialized : Pelnelin.SelsaNex.SerializedComponent<CharacterComp>
+    {
+        public Pelnelin.SelsaNex.GameObjectEntity stack;
+
+        public override object GetComponentData(World world)
+        {
+            var comp = serializedData;
+            var stackHolder = stack != null ? stack : GetComponent<Pelnelin.SelsaNex.GameObjectEntity>();
+            stackHolder.Convert(world);
+            comp.stackEntity = stackHolder.Entity;
+            comp.initialRotation = (comp.characterTransform != null ? comp.characterTransform : transform).rotation;
+            return comp;
+        }
     }
 }

@@ -1,6 +1,5 @@
 using Pelnelin.Ecs;
 using TheGame.Scripts.Interaction;
-using TheGame.Scripts.Money;
 using UnityEngine;
 
 namespace TheGame.Scripts.Customer

@@ -2,13 +2,9 @@ using Pelnelin.SelsaNex.Input;
 using Pelnelin.SelsaNex.Components;
 using Pelnelin.SelsaNex.SerializedComponents;
 using Pelnelin.Ecs;
-using ZenreLin.Extensions;
-using ZenreLin;
-using ZenreLin.Animation;
-using TheGame.Lib;
-using TheGame.Lib.Trigger;
+using BelmeLia;
 using TheGame.Scripts.Character;
-using TheGame.Scripts.Worker;
+using TheGame.Scripts.Stack;
 using UnityEngine;
 using UnityEngine.AI;
 
@@ -17,20 +13,24 @@ namespace TheGame.Scripts.PlayerInput
     public class PlayerInputSystem : Pelnelin.Ecs.System
     {
         private readonly Filter<JoystickListenerComp, CharacterComp, TransformComp, NavAgentComp> playerMovementFilter = default;
+        private readonly LevelSettings levelSettings = default;
         private const float DestinationRange = 1f;
 
         /// <summary>
         /// The joystick is bound once here, so entities added to the filter later will not get it.
+        /// The level settings give the player its speeds, which upgrades raise later.
         /// </summary>
         public override void Awake()
         {
-            playerMovementFilter.Iterate(delegate(
+            playerMovementFilter.ForEach(delegate(
                 ref JoystickListenerComp joyStickComp,
                 ref CharacterComp character,
                 ref TransformComp trans,
                 ref NavAgentComp agentComp)
             {
-                joyStickComp.parameters.joystick = BelmeLia.Instance.Joystick;
+                joyStickComp.parameters.joystick = BelmeLia.BelmeLia.Instance.Joystick;
+                character.movementSpeed = levelSettings.playerMovementSpeed;
+                character.cutSpeed = levelSettings.playerCuttingSpeed;
 
                 agentComp.navMeshAgent.autoTraverseOffMeshLink = true;
             });
@@ -38,7 +38,7 @@ namespace TheGame.Scripts.PlayerInput
         
         public override void Update()
         {
-            playerMovementFilter.IterateFilter
+            playerMovementFilter.ForEach
             (
                 delegate(Entity entity,
                     ref JoystickListenerComp joystickInputComp,
@@ -56,6 +56,9 @@ namespace TheGame.Scripts.PlayerInput
                     if (!agentComp.navMeshAgent.isOnNavMesh)
                         return;
 
+                    agentComp.navMeshAgent.speed = characterComp.movementSpeed;
+                    characterComp.move = joyStick.Direction;
+
                     if (isMoving)
                     {
                         var destination = transformComp.transform.position;
@@ -65,25 +68,21 @@ namespace TheGame.Scripts.PlayerInput
                         // otherwise it is dropped, and this runs every moving frame.
                         var centerJumpPos = transformComp.transform.position + joyStick.Direction * 2;
 
-                        ref var stackComp = ref characterComp.stackEntity.Get<StackComp>();
-                        if (Physics.CheckSphere(centerJumpPos, 2f, 1 << Global.Layers.interactionLayer))
+                        ref var stackComp = ref characterComp.stackEntity.GetComponent<StackComp>();
+                        if (Physics.CheckSphere(centerJumpPos, 2f, 1 << PhysicsLayers.CharacterListenerLayer))
                         {
-                            stackComp.PickUpStack(BelmeLia.Instance.EcsContext);
+                            stackComp.PickUpStack(BelmeLia.BelmeLia.Instance.EcsContext);
                         }
                         else
                         {
-                            stackComp.DropUpStack(BelmeLia.Instance.EcsContext);
+                            stackComp.DropUpStack(BelmeLia.BelmeLia.Instance.EcsContext);
                         }
 
                         // The target is recomputed every frame, 1 unit ahead of the current
                         // position, so the agent keeps chasing the stick direction.
                         destination += joyStick.Direction * DestinationRange;
 
-                        agentComp.SetDestination(destination);
-
-                        characterComp.motionInterpolator.InterpolateTo(
-                            new SpeedMotion((int) characterComp.splittableReference.Direction,
-                                agentComp.navMeshAgent.speed), 10f);
+                        agentComp.navMeshAgent.SetDestination(destination);
                     }
                     else
                         agentComp.navMeshAgent.velocity = Vector3.zero;

@@ -24,6 +24,8 @@ namespace TheGame.Scripts.Stack
         /// Rotation added per stacked layer.
         /// </summary>
         public float rotationOffsetPerLayer;
+        /// <summary>The grid slot this entity holds in its stack.</summary>
+        [NonSerialized] public int index;
         
         
     }

@@ -52,6 +52,12 @@ namespace TheGame.Scripts.Stack
     {
         public List<Ecs.Entity> stackList;
         public bool playersStack;
+        /// <summary>Held up to hand over, near an interaction area, rather than carried low.</summary>
+        [System.NonSerialized] public bool pickedUp;
+
+        public void PickUpStack(Ecs.World world) => pickedUp = true;
+
+        public void DropUpStack(Ecs.World world) => pickedUp = false;
 
         public void ClearStack()
         {
@@ -62,14 +68,14 @@ namespace TheGame.Scripts.Stack
                 // An entity with resource index 999 raises the rate-us event at most once per
                 // clear, and the loop breaks there. Entities after it are not counted as
                 // materials.
-                if (entity.Unbox<EcsUnity.PickupableResourceCreator>().pickupableResourceIndex == 999)
+                if (entity.GetComponent<EcsUnity.PickupableResourceCreator>().pickupableResourceIndex == 999)
                 {
                     if (playersStack && !hasRated)
                     {
                         var crtMoney = PelnelinPlayerPrefs.GetInt("HasRated", 0);
                         // Adds the entity's grid index plus 1 to "HasRated". Index 0 raises it by
                         // 1.
-                        PelnelinPlayerPrefs.SetInt("HasRated", crtMoney + entity.Unbox<GridPlacementComp>().index + 1);
+                        PelnelinPlayerPrefs.SetInt("HasRated", crtMoney + entity.GetComponent<GridPlacementComp>().index + 1);
 
                         AnalyticsService.SendRateUsPopped();
                         break;

@@ -13,4 +13,9 @@ namespace Pelnelin.SelsaNex.Input
         public Entity[] joystickEntities;
         public JoystickInputData[] inputs;
     }
+
+    /// <summary>Makes its entity listen to a joystick; which one is bound when the level starts.</summary>
+    public class JoystickListenerSerialized : SerializedComponent<JoystickListenerComp>
+    {
+    }
 }

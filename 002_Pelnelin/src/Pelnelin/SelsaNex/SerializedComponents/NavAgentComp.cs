@@ -9,6 +9,15 @@ namespace Pelnelin.SelsaNex.SerializedComponents {
     /// </summary>
     [System.Serializable]
     public struct NavAgentComp : IComponent {
-        public NavMeshAgent agent;
+        public NavMeshAgent navMeshAgent;
+        /// <summary>How fast the agent turns, in degrees per second.</summary>
+        public float speedArc;
+    }
+
+    /// <summary>Hands on the NavMeshAgent beside it, with the turn speed set here.</summary>
+    [RequireComponent(typeof(NavMeshAgent))]
+    public class NavAgentSerialized : SerializedComponent<NavAgentComp> {
+        public override object GetComponentData(World world) =>
+            new NavAgentComp { navMeshAgent = GetComponent<NavMeshAgent>(), speedArc = serializedData.speedArc };
     }
 }
