@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using BelmeLia;
+using BelmeLia.UI;
 using Pelnelin.SelsaNex;
+using Pelnelin.SelsaNex.UI;
 using Pelnelin.SelsaNex.Input;
 using Pelnelin.SelsaNex.SerializedComponents;
 using TheGame.Scripts.CarrySystem;
@@ -10,6 +12,7 @@ using TheGame.Scripts.Stack;
 using UnityEngine.AI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 namespace Example
 {
@@ -23,17 +26,78 @@ namespace Example
         public static void Register()
         {
             Resources.AddFolder(Path.Combine(AppContext.BaseDirectory, "Resources"));
-            SceneManager.Register("Preload", () => new GameObject("Preload").AddComponent<Preload>());
+            SceneManager.Register("Preload", BuildPreload);
             SceneManager.Register("Level 1", BuildLevel);
             SceneManager.Register("Level 2", BuildLevel);
         }
 
-        /// <summary>A level: its controller with prefab references and settings, a camera, the joystick and the player.</summary>
+        /// <summary>The first scene: Preload, the Firebase controller and the loading bar.</summary>
+        public static void BuildPreload()
+        {
+            new GameObject("Preload").AddComponent<Preload>();
+            new GameObject("Firebase").AddComponent<ControllerFirebase>();
+            var loading = new GameObject("Loading", typeof(RectTransform));
+            loading.AddComponent<Canvas>();
+            loading.AddComponent<BelmeLia.UI.LoadingMono>().bar = Child(loading, "Bar").AddComponent<Image>();
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            var child = new GameObject(name, typeof(RectTransform));
+            child.transform.SetParent(parent.transform);
+            return child;
+        }
+
+        static GameObject UIButton(GameObject parent, string name)
+        {
+            var button = Child(parent, name);
+            button.AddComponent<Image>();
+            button.AddComponent<Button>();
+            button.AddComponent<ButtonMono>();
+            return button;
+        }
+
+        /// <summary>A popup prefab: a canvas with one button.</summary>
+        static GameObject Popup(string name, string buttonName)
+        {
+            var popup = new GameObject(name, typeof(RectTransform));
+            popup.AddComponent<Canvas>();
+            UIButton(popup, buttonName);
+            return EngineHost.AsPrefab(popup);
+        }
+
+        /// <summary>The in-game UI: the level number, the pause button with its menu of settings toggles.</summary>
+        static void BuildUI()
+        {
+            var canvas = new GameObject("Canvas", typeof(RectTransform));
+            canvas.AddComponent<Canvas>();
+            var levelText = Child(canvas, "LevelText");
+            levelText.AddComponent<TextSerialized>().text = levelText.AddComponent<Text>();
+            var pauseMenu = Child(canvas, "PauseMenu");
+            pauseMenu.SetActive(false);
+            var tint = Child(canvas, "Tint").AddComponent<Image>();
+            tint.enabled = false;
+            UIButton(canvas, "PauseButton").AddComponent<PauseButtonSerialized>().serializedData =
+                new PauseButtonComp { pauseMenuContainer = (RectTransform)pauseMenu.transform, tintImage = tint };
+            foreach (SettingsToggleComp.SettingsType type in Enum.GetValues(typeof(SettingsToggleComp.SettingsType)))
+            {
+                var toggle = UIButton(pauseMenu, type + "Toggle");
+                toggle.AddComponent<SettingsToggleSerialized>().serializedData = new SettingsToggleComp
+                {
+                    type = type, icon = toggle.GetComponent<Image>(), enabledColor = Color.white, disabledColor = Color.gray
+                };
+            }
+        }
+
+        /// <summary>A level: its controller with prefab references and settings, a camera, the UI, the joystick and the player.</summary>
         public static void BuildLevel()
         {
             var controller = new GameObject("LevelController");
             var levelController = controller.AddComponent<LevelController>();
             levelController.prefabReferences = controller.AddComponent<PrefabReferences>();
+            levelController.prefabReferences.levelCompletePopup = Popup("LevelCompletePopup", "Continue");
+            levelController.prefabReferences.levelFailedPopup = Popup("LevelFailedPopup", "Restart");
+            BuildUI();
             controller.AddComponent<LevelSettingsMono>().levelSettings = new LevelSettings
             {
                 playerMovementSpeed = 5f,

@@ -1,5 +1,5 @@
 using ZenreLin.Core;
-using ZenreLin.Utils;
+using BelmeLia;
 using Lofelt.NiceVibrations;
 using UnityEngine;
 
@@ -8,11 +8,12 @@ public class VibrationManager : UnitySingleton<VibrationManager>
 {
 	private bool hapticSupport;
 
+	/// <summary>Haptics play only on a device that has them, and while the player has vibration on.</summary>
 	bool PlayHaptic
 	{
 		get
 		{
-			return default;
+			return hapticSupport && PlayerData.VibrationOn;
 		}
 	}
 
@@ -21,13 +22,16 @@ public class VibrationManager : UnitySingleton<VibrationManager>
 	/// </summary>
 	protected override void OnAwake()
 	{
+		hapticSupport = Application.isMobilePlatform;
 	}
 
 	public void LightImpact()
 	{
+		if (PlayHaptic) HapticPatterns.PlayPreset(HapticPatterns.PresetType.LightImpact);
 	}
 
 	public void MediumImpact()
 	{
+		if (PlayHaptic) HapticPatterns.PlayPreset(HapticPatterns.PresetType.MediumImpact);
 	}
 }

@@ -82,6 +82,15 @@ namespace ElephantSDK
     }
 }
 
+namespace ElephantSDK.Model
+{
+    /// <summary>What every Elephant request carries; the stand-in sends nothing, so it holds nothing.</summary>
+    [Serializable]
+    public class BaseData
+    {
+    }
+}
+
 namespace Google.Play.Common
 {
     /// <summary>An asynchronous Play operation; the stand-in's finish at once, after one yield.</summary>

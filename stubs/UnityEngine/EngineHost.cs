@@ -39,6 +39,22 @@ namespace UnityEngine
             Time.Reset(); Input.Reset(); SceneManager.Reset(); Resources.Reset(); PlayerPrefs.Reload(); Physics.Reset();
         }
 
+        /// <summary>
+        /// Makes a GameObject tree an asset, as a prefab is: it leaves the scene, gets no messages
+        /// and is found by no search; Instantiate makes live copies of it. Build it in a scene
+        /// builder (or inactive) so that it wakes only in its copies.
+        /// </summary>
+        public static GameObject AsPrefab(GameObject root)
+        {
+            foreach (var t in root.GetComponentsInChildren<Transform>(true))
+            {
+                gameObjects.Remove(t.gameObject);
+                foreach (var mb in t.gameObject.components.OfType<MonoBehaviour>()) behaviours.Remove(mb);
+                t.gameObject.sceneValue = default;
+            }
+            return root;
+        }
+
         /// <summary>Runs one frame of dt seconds.</summary>
         public static void Step(float dt)
         {

@@ -70,6 +70,9 @@ namespace BelmeLia
 
 
         public GameObject[] upgradeEffects;
+        public ParticleSystem[] confetties = new ParticleSystem[0];
+        /// <summary>The one-shot effect EffectManager plays.</summary>
+        public GameObject effect;
         public TheGame.Scripts.MappedPool<TheGame.Scripts.WatchMono> watchGameObject;
     }
 }

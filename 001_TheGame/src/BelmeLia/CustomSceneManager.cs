@@ -142,6 +142,9 @@ namespace BelmeLia
 
 		private const float FakeLoadingDuration = 0.5f;
 
+		/// <summary>How far the scene being loaded is, from 0 to 1 (1 when none is loading).</summary>
+		public static float LoadingProgress { get; private set; } = 1f;
+
 		private static int currentLevel;
 
 		/// <summary>The numbers of the level scenes, in the order of the level list asset.</summary>
@@ -171,7 +174,12 @@ namespace BelmeLia
 			/// <summary>The loading screen shows for FakeLoadingDuration, then the scene activates.</summary>
 			private IEnumerator SceneCoroutine(AsyncOperation asyncOperation)
 			{
-				yield return new WaitForSeconds(CustomSceneManager.FakeLoadingDuration);
+				for (float time = 0f; time < CustomSceneManager.FakeLoadingDuration; time += Time.deltaTime)
+				{
+					CustomSceneManager.LoadingProgress = time / CustomSceneManager.FakeLoadingDuration;
+					yield return null;
+				}
+				CustomSceneManager.LoadingProgress = 1f;
 				asyncOperation.allowSceneActivation = true;
 			}
 

@@ -8,6 +8,11 @@ using Pelnelin.SelsaNex.UI;
 using Pelnelin.Ecs;
 using Pelnelin.Tween;
 using PellaLin;
+using BelmeLia.UI;
+using BelmeLia.UI.LevelCompleteUI;
+using BelmeLia.UI.LevelFailedUI;
+using BelmeLia.UI.StartUI;
+using TheGame;
 using SelsaNex.Systems;
 using TheGame.Scripts;
 using TheGame.Scripts.Agent;
@@ -28,6 +33,7 @@ namespace BelmeLia
         public override void OnInject()
         {
             manager.Inject(prefabReferences);
+            manager.Inject(new LevelState(manager));
             manager.Inject(GetComponent<LevelSettingsMono>().levelSettings);
             manager.Inject(new ListPool<Collider>());
             manager.Inject(new ListPool<Collider2D>());
@@ -49,6 +55,12 @@ namespace BelmeLia
             manager.Add(new TriggerSystem2D(), States.All);
             manager.Add(new CollisionSystem(), States.All);
             manager.Add(new CallLaterSystem(), States.All);
+            manager.Add(new StartUISystem(), new[] { States.Start });
+            manager.Add(new InGameUISystem(), States.All);
+            manager.Add(new PauseUISystem(), new[] { States.Game, States.Paused });
+            manager.Add(new LevelEndSystem(), States.AllButStart);
+            manager.Add(new LevelCompleteUISystem(), new[] { States.LevelCompleted });
+            manager.Add(new LevelFailedUISystem(), new[] { States.LevelFailed });
             manager.Add(new PauseHandler(), new[] { States.Paused });
             manager.Add(new UnPauseHandler(), new[] { States.Game });
             manager.Add(new PlayerInputSystem(), States.AllButStart);

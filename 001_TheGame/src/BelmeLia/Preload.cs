@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using ZenreLin;
 using TheGame.Scripts.Localization;
+using TheGame.Scripts.Services;
 using UnityEngine;
 
 namespace BelmeLia
@@ -61,6 +62,7 @@ namespace BelmeLia
 			Debug.Log("LOADED");
 			// The services start once Awake has loaded the player data, then the player's level
 			// loads.
+			ServiceProvider.LoadServices();
 			LocalizationManager.Load();
 			CustomSceneManager.LoadLastUnlockedLevel();
 			yield break;

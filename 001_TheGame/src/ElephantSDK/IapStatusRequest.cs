@@ -1,6 +1,5 @@
 using System;
 using ElephantSDK.Model;
-using ElephantSDK.Utils;
 
 namespace ElephantSDK
 {
@@ -16,7 +15,7 @@ namespace ElephantSDK
         }
         public static IapStatusRequest Create()
         {
-            return null;
+            return new IapStatusRequest();
         }
     }
 }

@@ -15,6 +15,15 @@ namespace BelmeLia.UI
 			}
 		}
 
+		/// <summary>The bar grows with the loading scene's progress.</summary>
+		private void Update()
+		{
+			if (this.bar != null)
+			{
+				this.bar.rectTransform.localScale = new Vector3(CustomSceneManager.LoadingProgress, 1f, 1f);
+			}
+		}
+
 		public Image bar;
 
 		public Canvas canvas;

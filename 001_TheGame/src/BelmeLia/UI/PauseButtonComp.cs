@@ -16,4 +16,8 @@ namespace BelmeLia.UI
       [System.NonSerialized]
       public bool paused;
    }
+
+   public class PauseButtonSerialized : Pelnelin.SelsaNex.SerializedComponent<PauseButtonComp>
+   {
+   }
 }

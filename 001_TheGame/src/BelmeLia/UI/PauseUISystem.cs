@@ -1,7 +1,5 @@
 using Pelnelin.Ecs;
-using Pelnelin.Extensions;
-using UnityEngine;
-using UnityEngine.UI;
+using Pelnelin.SelsaNex.UI.Events;
 
 namespace BelmeLia.UI
 {
@@ -20,49 +18,47 @@ namespace BelmeLia.UI
 
 		public override void Update()
 		{
-			// The using block disposes the iterator, ending the filter pass even if a body throws.
-			using (this.pauseClickedFilter.Iterator)
+			pauseClickedFilter.ForEach((Entity entity, ref PauseButtonComp component) =>
 			{
-				while (this.pauseClickedFilter.Next())
-				{
-					Entity entity = this.pauseClickedFilter.Current();
-					PauseButtonComp component = entity.GetComponent<PauseButtonComp>();
-					// The button graphic is hidden while the pause state is checked and shown
-					// again on the next click.
-					component.isChecked = !component.isChecked;
-					component.button.targetGraphic.enabled = !component.isChecked;
-				}
-			}
-			using (this.settingChangedFilter.Iterator)
+				if (!entity.HasComponent<ButtonClickedEvent>())
+					return;
+				// A click pauses the level, showing the pause menu over a tint; the next click
+				// resumes it.
+				component.paused = !component.paused;
+				component.pauseMenuContainer.gameObject.SetActive(component.paused);
+				component.tintImage.enabled = component.paused;
+				levelState.State = component.paused ? LevelController.States.Paused : LevelController.States.Game;
+			});
+			settingChangedFilter.ForEach((Entity entity, ref SettingsToggleComp settingsToggleComp) =>
 			{
-				while (this.settingChangedFilter.Next())
-				{
-					SettingsToggleComp settingsToggleComp = this.settingChangedFilter.Current();
-					// Flags are checked in order, so a toggle marked as several kinds changes only
-					// the first.
-					if (settingsToggleComp.isSound)
-					{
-						// Each toggle is saved immediately so a closed app keeps the change.
-						PlayerData.SoundOn = !PlayerData.SoundOn;
-						PlayerData.Save();
-						// Sprite follows the stored value just read back, not the local flip.
-						settingsToggleComp.image.sprite = (PlayerData.SoundOn ? settingsToggleComp.spriteOn : settingsToggleComp.spriteOff);
-					}
-					else if (settingsToggleComp.isMusic)
-					{
-						PlayerData.MusicOn = !PlayerData.MusicOn;
-						PlayerData.Save();
-						settingsToggleComp.image.sprite = (PlayerData.MusicOn ? settingsToggleComp.spriteOn : settingsToggleComp.spriteOff);
-					}
-					else if (settingsToggleComp.isVibration)
-					{
-						PlayerData.VibrationOn = !PlayerData.VibrationOn;
-						PlayerData.Save();
-						settingsToggleComp.image.sprite = (PlayerData.VibrationOn ? settingsToggleComp.spriteOn : settingsToggleComp.spriteOff);
-					}
-				}
-			}
+				if (!entity.HasComponent<ButtonClickedEvent>())
+					return;
+				// Each toggle is saved immediately so a closed app keeps the change.
+				if (settingsToggleComp.type == SettingsToggleComp.SettingsType.Sound)
+					PlayerData.SoundOn = !PlayerData.SoundOn;
+				else if (settingsToggleComp.type == SettingsToggleComp.SettingsType.Music)
+					PlayerData.MusicOn = !PlayerData.MusicOn;
+				else
+					PlayerData.VibrationOn = !PlayerData.VibrationOn;
+				PlayerData.Save();
+				ShowSetting(ref settingsToggleComp);
+			});
 		}
+
+		public override void Awake()
+		{
+			settingChangedFilter.ForEach((ref SettingsToggleComp settingsToggleComp) => ShowSetting(ref settingsToggleComp));
+		}
+
+		/// <summary>The icon's colour follows the stored value just read back, not the local flip.</summary>
+		private static void ShowSetting(ref SettingsToggleComp settingsToggleComp)
+		{
+			var on = settingsToggleComp.type == SettingsToggleComp.SettingsType.Sound ? PlayerData.SoundOn
+				: settingsToggleComp.type == SettingsToggleComp.SettingsType.Music ? PlayerData.MusicOn : PlayerData.VibrationOn;
+			settingsToggleComp.icon.color = on ? settingsToggleComp.enabledColor : settingsToggleComp.disabledColor;
+		}
+
+		private readonly LevelState levelState;
 
 		private readonly Pelnelin.Ecs.Filter<PauseButtonComp> pauseClickedFilter;
 

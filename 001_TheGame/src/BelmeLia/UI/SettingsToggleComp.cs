@@ -23,4 +23,8 @@ namespace BelmeLia.UI
       public Color enabledColor;
       public Color disabledColor;
    }
+
+   public class SettingsToggleSerialized : Pelnelin.SelsaNex.SerializedComponent<SettingsToggleComp>
+   {
+   }
 }

@@ -1,9 +1,20 @@
+using System.Collections.Generic;
 using Firebase.RemoteConfig;
 
 namespace TheGame.Scripts
 {
     public static class RemoteConfigWrapper
     {
+        /// <summary>What the game uses until the remote config server says otherwise (seconds, and the raw price table).</summary>
+        public static readonly Dictionary<string, object> Defaults = new Dictionary<string, object>
+        {
+            { "FirstInterDelay", 30d },
+            { "InterInterval", 30d },
+            { "InterIntervalAfterRewarded", 60d },
+            { "RateUsDelay", 120d },
+            { "PricesLevel_0_V_1_3", "" },
+        };
+
         public static float FirstInterDelay
         {
             get

@@ -23,6 +23,8 @@ namespace Pelnelin.Ecs
             foreach (var e in Snapshot()) action(e);
         }
 
+        public bool Any() => Snapshot().Count > 0;
+
         protected List<Entity> Snapshot()
         {
             var result = new List<Entity>();

@@ -1,6 +1,4 @@
-using Pelnelin.SelsaNex.UI.Events;
 using Pelnelin.Ecs;
-using Pelnelin.Extensions;
 
 namespace BelmeLia.UI.LevelCompleteUI
 {
@@ -11,10 +9,13 @@ namespace BelmeLia.UI.LevelCompleteUI
 			// Several clicks in one frame still load only one level.
 			if (this.continueButtonFilter.Any())
 			{
+				levelState.isCompleted = false;
 				CustomSceneManager.LoadNextLevel();
 			}
 		}
 
 		private readonly Pelnelin.Ecs.Filter continueButtonFilter;
+
+		private readonly LevelState levelState;
 	}
 }

@@ -1,6 +1,4 @@
-using Pelnelin.SelsaNex.UI.Events;
 using Pelnelin.Ecs;
-using Pelnelin.Extensions;
 
 namespace BelmeLia.UI.LevelFailedUI
 {

@@ -9,7 +9,7 @@ namespace TheGame.Scripts.Services
         /// </summary>
         public static IAnalyticsHandler[] GetAnalyticsHandlers()
         {
-            return new IAnalyticsHandler[] { new AnalyticsFireBaseHandler() };
+            return new IAnalyticsHandler[] { new AnalyticsFireBaseHandler(), new AdjustAnalyticsHandler(), new ElephantAnalyticsHandler() };
         }
 
         public static IAdHandler GetAdHandler()
