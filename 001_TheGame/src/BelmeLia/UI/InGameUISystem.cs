@@ -1,5 +1,6 @@
 using Pelnelin.SelsaNex.UI;
 using Pelnelin.Ecs;
+using TheGame.Scripts.Localization;
 using UnityEngine;
 
 namespace BelmeLia.UI
@@ -12,7 +13,7 @@ namespace BelmeLia.UI
 		/// <summary>The level number text shows the level being played.</summary>
 		public override void Awake()
 		{
-			var text = "Level " + CustomSceneManager.CurrentLevel;
+			var text = LocalizationManager.GetText("level_no", new[] { CustomSceneManager.CurrentLevel.ToString() });
 			levelNoTextFilter.ForEach((ref TextComp textComp) =>
 			{
 				if (textComp.text != null) textComp.text.text = text;
