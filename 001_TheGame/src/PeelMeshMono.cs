@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ZenreLin.Utils;
-using MeshJob;
 
 public class PeelMeshMono : MonoBehaviour
 {
@@ -27,12 +26,54 @@ public class PeelMeshMono : MonoBehaviour
 
 	public float rollSpeed;
 
+	/// <summary>The peeling object's mesh is the reference; the shell is a new mesh on a child of the peeling parent.</summary>
 	void Awake()
 	{
+		var shell = new GameObject("Shell");
+		shell.transform.SetParent(peelingParent.transform, false);
+		peelMesh = new PeelMesh
+		{
+			peelingTransform = peelingGameObj.transform,
+			referenceMesh = peelingGameObj.GetComponent<MeshFilter>().sharedMesh,
+			shellMesh = shell.AddComponent<MeshFilter>().mesh,
+			shellTransform = shell.transform,
+			rollSpeed = rollSpeed,
+		};
+		shell.AddComponent<MeshRenderer>();
+		peelMesh.CalculateTriangleCenters();
 	}
 
+	/// <summary>
+	/// Each frame the knife cuts the triangles within rayDistance of it; their corners join the
+	/// path, and the shell is rebuilt from it.
+	/// </summary>
 	void Update()
 	{
+		var knife = knifeGameObj.transform;
+		var peeling = peelMesh.peelingTransform;
+		cutToolData = new PeelMesh.CutToolData
+		{
+			position = peeling.InverseTransformPoint(knife.position),
+			localUpNormal = peeling.InverseTransformDirection(knife.up),
+			localRightNormal = peeling.InverseTransformDirection(knife.right),
+			cutToolTransform = knife,
+		};
+		var cutSomething = false;
+		foreach (var triangle in peelMesh.FindTriangles(cutToolData.position, rayDistance))
+		{
+			if (peelMesh.IsCutTriangle(triangle))
+				continue;
+			peelMesh.CutTriangle(triangle, cutToolData, out var hit);
+			localPath.Add(hit.localPos[0]);
+			localPath.Add(hit.localPos[1]);
+			uvList.Add(hit.uv[0]);
+			uvList.Add(hit.uv[1]);
+			cutSomething = true;
+		}
+		if (!cutSomething)
+			return;
+		peelMesh.SetShellVertices(localPath, uvList, cutToolData);
+		peelMesh.GetVerticesWorldPos(worldPath, localPath.ToArray());
 	}
 	
 	/// <summary>

@@ -356,6 +356,20 @@ namespace UnityEngine
                     if (IsSerialized(f)) yield return f;
         }
 
+        /// <summary>As Unity's serializer does, a new component's serialized lists, arrays and plain serializable objects are empty rather than null.</summary>
+        internal static void FillSerializedCollections(object component)
+        {
+            foreach (var f in SerializedFields(component.GetType()))
+            {
+                if (f.GetValue(component) != null) continue;
+                var t = f.FieldType;
+                if (t.IsArray) f.SetValue(component, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(component, Activator.CreateInstance(t));
+                else if (t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null && t != typeof(string))
+                    f.SetValue(component, Activator.CreateInstance(t));
+            }
+        }
+
         static void CopyFields(object src, object dst, Dictionary<object, object> map)
         {
             foreach (var f in SerializedFields(src.GetType())) f.SetValue(dst, Remap(f.GetValue(src), map, 0));

@@ -113,6 +113,7 @@ namespace UnityEngine
                     if (r != null && GetComponent(r) == null && !r.IsAbstract) AddComponent(r);
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObjectValue = this;
+            EngineHost.FillSerializedCollections(c);
             components.Add(c);
             EngineHost.ComponentAdded(c);
             return c;

@@ -23,15 +23,16 @@ namespace TheGame.Jiggle
         }
 
         /// <summary>
-        /// Spring term is zero when the body sits exactly targetDistance from the target. If the
-        /// two points coincide, diff.normalized is zero, so only damping acts.
+        /// Spring term is zero when the body sits exactly targetDistance from the target; farther
+        /// out it pulls toward the target, nearer in it pushes away. If the two points coincide,
+        /// diff.normalized is zero, so only damping acts.
         /// </summary>
         public static Vector3 SpringForce(Vector3 p1, Vector3 v1, Vector3 targetPos, float targetDistance, float spring,
             float damping)
         {
             var diff = targetPos - p1;
             var distance = diff.magnitude;
-            var distCounter = targetDistance - distance;
+            var distCounter = distance - targetDistance;
             var acceleration = distCounter * spring * diff.normalized;
             acceleration -= damping * v1;
             return acceleration;

@@ -32,13 +32,14 @@ namespace TheGame.Jiggle
         {
             var diff = p2 - p1;
             var distance = diff.magnitude;
-            var distCounter = targetDistance - distance;
+            // Beyond targetDistance body1 is pulled toward body2, nearer in it is pushed away.
+            var distCounter = distance - targetDistance;
             // Damping acts on relative velocity only, so moving both bodies together is never
-            // damped.
+            // damped: it draws body1's velocity toward body2's.
             var vdiff = v2 - v1;
 
             var acceleration = distCounter * spring * diff.normalized;
-            acceleration -= damping * vdiff;
+            acceleration += damping * vdiff;
             return acceleration;
         }
     }
