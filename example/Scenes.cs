@@ -8,7 +8,14 @@ using Pelnelin.SelsaNex.Input;
 using Pelnelin.SelsaNex.SerializedComponents;
 using TheGame.Scripts.CarrySystem;
 using TheGame.Scripts.Character;
+using TheGame.Scripts.Dispenser;
+using TheGame.Scripts.Ingredient;
+using TheGame.Scripts.Interaction;
+using TheGame.Scripts.Message;
 using TheGame.Scripts.Stack;
+using TheGame.Scripts.Trash;
+using Pelnelin.SelsaNex.PhysicsIntegration;
+using TMPro;
 using UnityEngine.AI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -66,6 +73,53 @@ namespace Example
             return EngineHost.AsPrefab(popup);
         }
 
+        /// <summary>A floating message prefab: a text that lives for two seconds.</summary>
+        static GameObject Message(string name)
+        {
+            var message = new GameObject(name);
+            message.AddComponent<MessageSerialized>().duration = 2f;
+            message.GetComponent<MessageSerialized>().serializedData.textMeshPro = message.AddComponent<TextMeshPro>();
+            return EngineHost.AsPrefab(message);
+        }
+
+        /// <summary>An item prefab: an ingredient of the given type.</summary>
+        static GameObject Ingredient(IngredientComp.Type type)
+        {
+            var item = new GameObject(type.ToString());
+            item.AddComponent<IngredientSerialized>().serializedData.type = type;
+            return EngineHost.AsPrefab(item);
+        }
+
+        /// <summary>
+        /// Something characters use: an interactable with its animator, and a trigger area of the
+        /// given size around it in which a character uses it.
+        /// </summary>
+        public static GameObject Station(string name, Vector3 position, float areaSize = 3f)
+        {
+            var station = new GameObject(name);
+            station.transform.position = position;
+            station.AddComponent<InteractionSerialized>();
+            station.AddComponent<AnimatorSerialized>().animator = station.AddComponent<Animator>();
+            var area = new GameObject(name + "Area");
+            area.transform.SetParent(station.transform, false);
+            area.AddComponent<BoxCollider>().size = new Vector3(areaSize, 2f, areaSize);
+            area.GetComponent<BoxCollider>().isTrigger = true;
+            area.AddComponent<TriggerSerialized>();
+            area.AddComponent<InteractionAreaSerialized>().interactableEntity = station.GetComponent<GameObjectEntity>();
+            return station;
+        }
+
+        /// <summary>The kitchen: a tomato dispenser to the right of the player's start, a bin to the left.</summary>
+        static void BuildKitchen()
+        {
+            Station("TomatoDispenser", new Vector3(6f, 0f, 0f)).AddComponent<DispenserSerialized>().serializedData =
+                new DispenserComp { entityPrefab = Ingredient(IngredientComp.Type.Tomato), spawnPositions = new Transform[0], spawnedEntities = new Pelnelin.Ecs.Entity[0], spawnDelay = 0.2f };
+            var trash = Station("Trash", new Vector3(-6f, 0f, 0f));
+            var lid = new GameObject("Lid");
+            lid.transform.SetParent(trash.transform, false);
+            trash.AddComponent<TrashSerialized>().serializedData.targetPos = lid.transform;
+        }
+
         /// <summary>The in-game UI: the level number, the pause button with its menu of settings toggles.</summary>
         static void BuildUI()
         {
@@ -97,7 +151,12 @@ namespace Example
             levelController.prefabReferences = controller.AddComponent<PrefabReferences>();
             levelController.prefabReferences.levelCompletePopup = Popup("LevelCompletePopup", "Continue");
             levelController.prefabReferences.levelFailedPopup = Popup("LevelFailedPopup", "Restart");
+            levelController.prefabReferences.maxedMessage = Message("MaxedMessage");
+            levelController.prefabReferences.noMoneyMessage = Message("NoMoneyMessage");
+            levelController.prefabReferences.wrongInteractionMessage = Message("WrongInteractionMessage");
+            levelController.prefabReferences.rightInteractionMessage = Message("RightInteractionMessage");
             BuildUI();
+            BuildKitchen();
             controller.AddComponent<LevelSettingsMono>().levelSettings = new LevelSettings
             {
                 playerMovementSpeed = 5f,
@@ -118,7 +177,17 @@ namespace Example
             player.AddComponent<NavAgentSerialized>().serializedData.speedArc = 720f;
             player.AddComponent<CharacterSerialized>();
             player.AddComponent<JoystickListenerSerialized>();
-            player.AddComponent<StackSerialized>();
+            player.AddComponent<StackSerialized>().serializedData.playersStack = true;
+            player.AddComponent<CapsuleCollider>();
+            var stackPoint = new GameObject("StackPoint");
+            stackPoint.transform.SetParent(player.transform);
+            stackPoint.transform.localPosition = new Vector3(0f, 1f, 0.6f);
+            player.AddComponent<GridPlacementSerialized>().serializedData = new GridPlacementComp
+            {
+                placementCenter = stackPoint.transform, elementHeight = 0.3f,
+                topSpring = new Spring { spring = 60f, damping = 12f, offsetAmount = 0.3f },
+                midSpring = new Spring { spring = 80f, damping = 14f, offsetAmount = 0.15f }
+            };
             player.AddComponent<CarrySerialized>().serializedData.capacity = 4;
             var model = new GameObject("Model");
             model.transform.SetParent(player.transform);

@@ -136,7 +136,7 @@ public static class AnimationConstants
 
     public const string pan_boiling_StateName = "pan_boiling";
 
-    public static readonly int Open_State;
+    public static readonly int Open_State = Animator.StringToHash(Open_StateName);
 
     public const string Open_StateName = "Open";
 

@@ -15,20 +15,20 @@ namespace TheGame.Tests
 
             Input.SetPointer(new Vector2(500, 500), true);
             EngineHost.Step(0.05f);
-            Input.SetPointer(new Vector2(700, 500), true);
+            Input.SetPointer(new Vector2(500, 700), true);
             EngineHost.Run(1f, 0.05f);
             var moved = player.position - start;
-            Assert.InRange(moved.x, 4f, 5.5f);
-            Assert.InRange(Mathf.Abs(moved.z), 0f, 0.01f);
+            Assert.InRange(moved.z, 4f, 5.5f);
+            Assert.InRange(Mathf.Abs(moved.x), 0f, 0.01f);
             Assert.True(animator.GetFloat("Moving") > 0f);
             Assert.False(animator.GetBool("Carrying"));
 
-            Input.SetPointer(new Vector2(700, 500), false);
+            Input.SetPointer(new Vector2(500, 700), false);
             EngineHost.Run(1f, 0.05f);
             var stoppedAt = player.position;
             EngineHost.Run(0.5f, 0.05f);
             Assert.Equal(stoppedAt, player.position);
-            Assert.InRange(stoppedAt.x - start.x - moved.x, 0f, 1.3f);
+            Assert.InRange(stoppedAt.z - start.z - moved.z, 0f, 1.3f);
             Assert.Equal(0f, animator.GetFloat("Moving"));
         }
     }

@@ -17,7 +17,12 @@ using SelsaNex.Systems;
 using TheGame.Scripts;
 using TheGame.Scripts.Agent;
 using TheGame.Scripts.Character;
+using TheGame.Scripts.Dispenser;
+using TheGame.Scripts.Interaction;
+using TheGame.Scripts.Message;
 using TheGame.Scripts.PlayerInput;
+using TheGame.Scripts.Stack;
+using TheGame.Scripts.Trash;
 using UnityEngine;
 using ZenreLin;
 namespace BelmeLia
@@ -38,6 +43,7 @@ namespace BelmeLia
             manager.Inject(new ListPool<Collider>());
             manager.Inject(new ListPool<Collider2D>());
             manager.Inject(new ListPool<Collision>());
+            manager.Inject(new ListPool<Entity>());
         }
 
         /// <summary>
@@ -66,6 +72,11 @@ namespace BelmeLia
             manager.Add(new PlayerInputSystem(), States.AllButStart);
             manager.Add(new AgentSystem(), States.AllButStart);
             manager.Add(new CharacterAnimationSystem(), States.All);
+            manager.Add(new InteractionSystem(), States.AllButStart);
+            manager.Add(new DispenserSystem(), States.AllButStart);
+            manager.Add(new TrashSystem(), States.AllButStart);
+            manager.Add(new StackSystem(), States.All);
+            manager.Add(new MessageSystem(), States.All);
             manager.Add(new TransformSystem(), States.All);
             manager.Add(new TweenSystem(), States.All);
             manager.Add(new DestroySystem(), States.All);

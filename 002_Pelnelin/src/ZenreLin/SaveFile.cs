@@ -8,6 +8,13 @@ namespace ZenreLin
 {
     namespace DataManagement
     {
+        /// <summary>Where a SaveFile keeps its slot.</summary>
+        public enum SaveMethod
+        {
+            File,
+            PlayerPrefs,
+        }
+
         /// <summary>
         /// One save slot of typed key-value tables. JsonUtility writes the whole object as JSON,
         /// and each Save adds a numbered file to the slot's folder.
@@ -51,6 +58,35 @@ namespace ZenreLin
             /// persistent data folder.
             /// </summary>
             [NonSerialized] private string rootPath;
+
+            /// <summary>How the slot is kept, and whether Process reads it and Save writes it.</summary>
+            [NonSerialized] private SaveMethod saveMethod;
+            [NonSerialized] private bool loadStored, saveStored;
+
+            public SaveFile()
+            {
+            }
+
+            /// <summary>
+            /// A slot kept the given way: in files under SaveFolderPath, or as one PlayerPrefs
+            /// value named fileName. Process reads what is stored when loadStored is set; Save
+            /// writes when saveStored is set.
+            /// </summary>
+            public SaveFile(string fileName, bool loadStored, bool saveStored, SaveMethod saveMethod)
+            {
+                this.fileName = fileName;
+                this.loadStored = loadStored;
+                this.saveStored = saveStored;
+                this.saveMethod = saveMethod;
+                ResetData();
+            }
+
+            /// <summary>Reads what is stored of the slot, if anything is and the slot is meant to.</summary>
+            public void Process()
+            {
+                if (loadStored && Exists)
+                    Load();
+            }
 
             public static SaveFile Empty(string fileName, int backupNumber)
             {
@@ -152,26 +188,39 @@ namespace ZenreLin
                 return saveFile;
             }
 
-            public bool Exists => Directory.Exists(DirectoryPath()) && Directory.GetFiles(DirectoryPath()).Length > 0;
+            public bool Exists => saveMethod == SaveMethod.PlayerPrefs
+                ? PlayerPrefs.HasKey(fileName)
+                : Directory.Exists(DirectoryPath()) && Directory.GetFiles(DirectoryPath()).Length > 0;
 
             /// <summary>Reads the slot's newest save into this file (its backupNumber-th newest, if set).</summary>
             public void Load()
             {
                 var folder = rootPath;
-                JsonUtility.FromJsonOverwrite(File.ReadAllText(SelectSave(DirectoryPath(), backupNumber)), this);
+                JsonUtility.FromJsonOverwrite(saveMethod == SaveMethod.PlayerPrefs
+                    ? PlayerPrefs.GetString(fileName)
+                    : File.ReadAllText(SelectSave(DirectoryPath(), backupNumber)), this);
                 rootPath = folder;
             }
 
             /// <summary>Removes the slot's saves from disk and empties the tables.</summary>
             public void Delete()
             {
-                if (Directory.Exists(DirectoryPath())) Directory.Delete(DirectoryPath(), true);
+                if (saveMethod == SaveMethod.PlayerPrefs) PlayerPrefs.DeleteKey(fileName);
+                else if (Directory.Exists(DirectoryPath())) Directory.Delete(DirectoryPath(), true);
                 fileIdx = 0;
                 ResetData();
             }
 
             public void Save()
             {
+                if (saveMethod == SaveMethod.PlayerPrefs)
+                {
+                    if (!saveStored) return;
+                    PlayerPrefs.SetString(fileName, Dump());
+                    PlayerPrefs.Save();
+                    return;
+                }
+
                 if (!Directory.Exists(DirectoryPath()))
                     Directory.CreateDirectory(DirectoryPath());
 
@@ -250,7 +299,7 @@ namespace ZenreLin
             }
 
             
-            public int GetInt(string key, int val)
+            public int GetInt(string key, int val = 0)
             {
                 return Get(stringIntSerializedDic.dictionary, key, val);
             }
@@ -298,6 +347,17 @@ namespace ZenreLin
                 return val;
             }
             
+            /// <summary>A value of any serializable type kept under the key, or def when there is none.</summary>
+            public T GetAny<T>(string key, T def)
+            {
+                return stringStringSerializedDic.dictionary.TryGetValue(key, out var json) ? JsonUtility.FromJson<T>(json) : def;
+            }
+
+            public void Write<T>(string key, T value)
+            {
+                stringStringSerializedDic.dictionary[key] = JsonUtility.ToJson(value);
+            }
+
             public List<string> GetStringList(string key)
             {
                 return Get(stringStringListSerializedDic.dictionary, key);

@@ -27,6 +27,8 @@ namespace BelmeLia.UI
 				component.paused = !component.paused;
 				component.pauseMenuContainer.gameObject.SetActive(component.paused);
 				component.tintImage.enabled = component.paused;
+				if (component.paused) entity.AddComponent<OpenedComp>();
+				else entity.DelComponent<OpenedComp>();
 				levelState.State = component.paused ? LevelController.States.Paused : LevelController.States.Game;
 			});
 			settingChangedFilter.ForEach((Entity entity, ref SettingsToggleComp settingsToggleComp) =>

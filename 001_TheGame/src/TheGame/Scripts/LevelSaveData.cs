@@ -42,12 +42,12 @@ namespace TheGame.Scripts
 
         public static void Reset()
         {
-            File.ResetFile();
+            File.Reset();
         }
 
         public static string Dump()
         {
-            return File.DumpData();
+            return File.Dump();
         }
 
         public static int Money
@@ -60,8 +60,8 @@ namespace TheGame.Scripts
             }
             set
             {
-                // The new balance is handed to AddInt under the same key the getter reads.
-                File.AddInt( "moneyz1", value );
+                // The new balance is set under the same key the getter reads.
+                File.SetInt( "moneyz1", value );
             }
         }
         
@@ -75,7 +75,7 @@ namespace TheGame.Scripts
             set
             {
                 // Stored as 1 or 0 so the getter's "> 0" check reads it back.
-                File.AddInt( "ShowTutorial", value ? 1 : 0 );
+                File.SetInt( "ShowTutorial", value ? 1 : 0 );
             }
         }
         

@@ -29,5 +29,12 @@ namespace Pelnelin.Ecs
 
         /// <summary>Runs the routine on the world's coroutine runner.</summary>
         public Coroutine StartCoroutine(IEnumerator routine) => World.StartCoroutine(routine);
+
+        /// <summary>A routine that waits the seconds, then runs the action (start it with StartCoroutine).</summary>
+        public IEnumerator DoAfterTime(float seconds, global::System.Action action)
+        {
+            yield return new WaitForSeconds(seconds);
+            action();
+        }
     }
 }

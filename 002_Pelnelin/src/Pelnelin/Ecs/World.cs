@@ -88,6 +88,14 @@ namespace Pelnelin.Ecs
 
         public ComponentPool<T> GetComponentPool<T>() where T : struct => GetPool<T>();
 
+        public bool HasAnyComponents<T>() where T : struct
+        {
+            var pool = GetPool<T>();
+            for (int slot = 0; slot < pool.Count; slot++)
+                if (pool.Has(EntityAt(pool.EntityIndexAt(slot)))) return true;
+            return false;
+        }
+
         internal ComponentPool<T> GetPool<T>() where T : struct => (ComponentPool<T>)Store(EcsModule.Instance.GetComponentId(typeof(T)));
 
         internal IComponentStore Store(int componentId)

@@ -21,6 +21,8 @@ namespace TheGame.Scripts.Character
         [NonSerialized] public Quaternion initialRotation;
         /// <summary>Where the character is steered this frame: the joystick's direction for the player.</summary>
         [NonSerialized] public Vector3 move;
+        /// <summary>Busy with an interaction (making a juice): it starts no other.</summary>
+        [NonSerialized] public bool isBusy;
     }
 
     /// <summary>

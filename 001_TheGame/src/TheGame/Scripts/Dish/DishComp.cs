@@ -23,4 +23,8 @@ namespace TheGame.Scripts.Dish
             Lemonade
         }
     }
+
+    public class DishSerialized : Pelnelin.SelsaNex.SerializedComponent<DishComp>
+    {
+    }
 }

@@ -26,5 +26,11 @@ namespace TheGame.Scripts.Dispenser
         /// </summary>
         [System.NonSerialized]
         public int giveIdx;
+
+        /// <summary>Seconds between two items handed to a character.</summary>
+        public float spawnDelay;
+
+        [System.NonSerialized]
+        public float giveTimer;
     }
 }

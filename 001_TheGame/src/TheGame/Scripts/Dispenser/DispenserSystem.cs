@@ -1,8 +1,12 @@
+using BelmeLia;
+using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.Components;
 using Pelnelin.SelsaNex.SerializedComponents;
 using Pelnelin.Ecs;
-using BelmeLia.Collectibles;
+using TheGame.Scripts.Character;
 using TheGame.Scripts.Interaction;
+using TheGame.Scripts.Message;
+using TheGame.Scripts.Stack;
 using UnityEngine;
 
 namespace TheGame.Scripts.Dispenser
@@ -10,77 +14,51 @@ namespace TheGame.Scripts.Dispenser
     /// <summary>
     /// Spawns the dispenser's product once on its first frame and again after each interaction.
     /// </summary>
+    /// <summary>
+    /// A dispenser hands its item (entityPrefab) to each character in its area, one every
+    /// spawnDelay seconds, made at its spawn positions in turn, onto the character's stack until
+    /// the stack is full.
+    /// </summary>
     public class DispenserSystem : Pelnelin.Ecs.System
     {
-        private readonly Filter<DispenserComp> dispenserInitFilter;
         private readonly Filter<DispenserComp, InteractionComp, AnimatorComp> dispenserInteractionRequestFilter;
+        private readonly PrefabReferences prefabReferences;
+
         public override void Update()
         {
-            dispenserInitFilter.ForEach((Entity entity, ref DispenserComp dispenserComp) =>
-            {
-                // The flag makes sure the initial spawn happens only once per dispenser.
-                if(dispenserComp.isFirstRun)
-                {
-                    World.AddComponent(entity, new SpawnerComp
-                    {
-                        target = dispenserComp.target,
-                        product = dispenserComp.product,
-                        offset = dispenserComp.offset,
-                        parent = dispenserComp.parent,
-                        spawnType = dispenserComp.spawnType,
-                    });
-                    dispenserComp.isFirstRun = false;
-                }
-            });
-            
             dispenserInteractionRequestFilter.ForEach((Entity dispenserEntity, ref DispenserComp dispenserComp, 
                 ref InteractionComp interactionComp, ref AnimatorComp animatorComp) =>
             {
-                // Nothing happens until a character is in the interaction area.
-                if(interactionComp.interactingCharacters.Count == 0)
+                var giving = interactionComp.interactingCharacters.Count > 0;
+                animatorComp.animator.SetBool("Spawn", giving);
+                // Nothing happens until a character is in the interaction area; one who comes in
+                // gets the first item at once.
+                if (!giving)
                 {
+                    dispenserComp.giveTimer = 0f;
                     return;
                 }
 
-                animatorComp.animator.SetBool("Spawn", true);
-                // A copy is taken because the ref parameter cannot be captured by the delayed
-                // lambdas.
-                DispenserComp dispenser = dispenserComp;
-                // A new coroutine chain starts every frame a character stays in the area.
-                StartCoroutine(DoAfterTime(dispenser.spawnDelay, () => 
+                dispenserComp.giveTimer -= World.DeltaTime;
+                if (dispenserComp.giveTimer > 0f)
+                    return;
+                dispenserComp.giveTimer = dispenserComp.spawnDelay;
+
+                foreach (var characterEntity in interactionComp.interactingCharacters)
                 {
-                    World.AddComponent(dispenserEntity, new SpawnerComp
+                    ref var stackComp = ref characterEntity.GetComponent<CharacterComp>().stackEntity.GetComponent<StackComp>();
+                    if (stackComp.IsFull)
                     {
-                        target = dispenser.target,
-                        product = dispenser.product,
-                        offset = dispenser.offset,
-                        parent = dispenser.parent,
-                        spawnType = dispenser.spawnType,
-                    });
+                        MessageSystem.Show(prefabReferences.maxedMessage, characterEntity.GetComponent<TransformComp>().transform);
+                        continue;
+                    }
 
-                    StartCoroutine(DoAfterTime(dispenser.destroyDelay, () => 
-                    {
-                        // Skipped when the entity no longer has renderers.
-                        World.TryGetComponent.WithComponentDoAction(dispenserEntity, (ref RenderersComponent renderersComponent) => 
-                        {
-                            for(var i = 0; i < renderersComponent.renderers.Count; i++)
-                            {
-                                Object.Destroy(renderersComponent.renderers[i]);
-                            }
-
-                        });
-                    }));
-                    
-                    // Runs independently of the destroy delay, so fadeDelay and destroyDelay can
-                    // finish in either order.
-                    StartCoroutine(DoAfterTime(dispenser.fadeDelay, () =>
-                    {
-                        World.TryGetComponent.WithComponentDoAction(dispenserEntity, (ref BehaviourComponent behaviourComponent) =>
-                        {
-                            behaviourComponent.enabled = false;
-                        });
-                    }));
-                }));
+                    var spawnPoint = dispenserComp.spawnPositions.Length > 0
+                        ? dispenserComp.spawnPositions[dispenserComp.giveIdx++ % dispenserComp.spawnPositions.Length]
+                        : dispenserEntity.GetComponent<TransformComp>().transform;
+                    var item = Object.Instantiate(dispenserComp.entityPrefab, spawnPoint.position, spawnPoint.rotation);
+                    stackComp.Push(item.GetComponent<GameObjectEntity>().Entity, true);
+                }
             });
         }
     }

@@ -22,4 +22,8 @@ namespace TheGame.Scripts.Ingredient
             Lemon
         }
     }
+
+    public class IngredientSerialized : Pelnelin.SelsaNex.SerializedComponent<IngredientComp>
+    {
+    }
 }

@@ -9,5 +9,7 @@ namespace TheGame.Scripts.Interaction
         /// Entities currently requesting this interactable.
         /// </summary>
         public List<Entity> requesters;
+        /// <summary>Whether any requester is in the area now.</summary>
+        public bool inArea;
     }
 }

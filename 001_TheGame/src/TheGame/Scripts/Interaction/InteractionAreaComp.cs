@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Pelnelin.Ecs;
 using ZenreLin.Shapes;
 using UnityEngine;
@@ -19,5 +20,7 @@ namespace TheGame.Scripts.Interaction
         /// Only colliders on these layers count as requesters.
         /// </summary>
         public LayerMask requesterLayerMask;
+        /// <summary>The characters in the area now, from its trigger's events.</summary>
+        [System.NonSerialized] public List<Entity> interactingCharacters;
     }
 }

@@ -1,18 +1,9 @@
-using System.Collections.Generic;
-using Pelnelin;
 using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.Components;
+using Pelnelin.SelsaNex.PhysicsIntegration;
 using Pelnelin.Ecs;
-using BelmeLia;
-using BelmeLia.Character;
-using BelmeLia.Collectibles;
-using ZenreLin;
-using TheGame.Scripts.Juice;
-using TheGame.Scripts.Localization;
-using TheGame.Scripts.Money;
+using TheGame.Scripts.Character;
 using UnityEngine;
-
-using Object = UnityEngine.Object;
 
 namespace TheGame.Scripts.Interaction
 {
@@ -24,126 +15,80 @@ namespace TheGame.Scripts.Interaction
     {
         private readonly Filter<InteractionAreaComp, TransformComp> interactionAreaFilter;
         private readonly Filter<RequestInteractionComp> interactionRequestFilter = default;
-        private readonly PrefabReferences prefabReferences = default;
-
-        private readonly Collider[] results = new Collider[32];
-        private readonly ListPool<Entity> entityListPool = default;
-
-        public override void Awake()
-        {
-            // Every pending request gets a fresh requester component once at startup.
-            interactionRequestFilter.ForEach((ref RequestInteractionComp requestInteractionComp) =>
-                {
-                    requestInteractionComp.BaseRequester.Value = new HasRequesterComp();
-                });
-        }
+        private readonly Filter<InteractionComp> interactionFilter = default;
 
         public override void Update()
         {
-            // Requests live for one frame; they are removed before areas are processed.
+            // Requests last while a character stands in an area: they are dropped here and raised
+            // again below for the characters still in one.
             interactionRequestFilter.ForEach((Entity entity, ref RequestInteractionComp requestInteractionComp) =>
             {
-                World.RemoveComponent<RequestInteractionComp>(entity);
+                entity.DelComponent<RequestInteractionComp>();
             });
+            interactionFilter.ForEach((ref InteractionComp interactionComp) => interactionComp.interactingCharacters.Clear());
             
             interactionAreaFilter.ForEach((Entity entity, ref InteractionAreaComp interactionAreaComp, ref TransformComp transformComp) =>
             {
-                // Only the bounds' center and extents are used, with no rotation, so the box stays
-                // axis-aligned.
-                int size = Physics.OverlapBoxNonAlloc(interactionAreaComp.detectionBounds.Value.center, 
-                    interactionAreaComp.detectionBounds.Value.extents, results, Quaternion.identity, interactionAreaComp.layerMask);
-                
-                // Hits are copied into a pooled list so the shared results buffer can be reused
-                // for the next area.
-                List<Entity> interactableEntities = entityListPool.Get();
-                
-                // The buffer holds 32 hits; extra colliders are ignored this frame.
-                for (int i = 0; i < Mathf.Min(size, results.Length); i++)
-                {
-                    if (!results[i].TryGetComponent(out GameObjectEntity gameObjectEntity))
-                        continue;
-                    
-                    interactableEntities.Add(gameObjectEntity.Entity);
-                }
-                
-                // Add Request Componentes
-                for (int i = 0; i < interactionAreaComp.interactingCharacters.Count; i++)
-                {
-                    Entity characterEntity = interactionAreaComp.interactingCharacters[i];
+                UpdateCharactersInArea(entity, ref interactionAreaComp);
+                var inArea = interactionAreaComp.interactingCharacters.Count > 0;
+                if (interactionAreaComp.active != null) interactionAreaComp.active.SetActive(inArea);
+                if (interactionAreaComp.idle != null) interactionAreaComp.idle.SetActive(!inArea);
 
-                    for (int j = 0; j < interactableEntities.Count; j++)
-                    {
-                        Entity interactableEntity = interactableEntities[j];
-                        
-                        // Every interactable found must carry an InteractionComp, or this lookup
-                        // fails.
-                        HasRequesterComp hasRequesterComp = World.GetComponent<InteractionComp>(interactableEntity).hasRequesterComp;
-
-                        // We have a requester of this action
-                        if (hasRequesterComp.isUI && interactionAreaComp.isPlayer)
-                        {
-                            World.UpdateComponent<HasRequesterComp>(interactableEntity,  (ref HasRequesterComp component) =>
-                            {
-                                // A UI requester with a player area always takes the slot for this
-                                // area, overwriting any earlier character.
-                                component = hasRequesterComp;
-                                component.Characters[entity] = characterEntity;
-                            });
-                        }
-                        else if (interactionAreaComp.isPlayer != hasRequesterComp.isUI)
-                        {
-                            // A slot is only claimed when this area has none yet, so the first
-                            // character found keeps it.
-                            if (!hasRequesterComp.Characters.ContainsKey(entity) && CanInteract(characterEntity, interactableEntity))
-                            {
-                                World.UpdateComponent<HasRequesterComp>(interactableEntity,  (ref HasRequesterComp component) =>
-                                {
-                                    component = hasRequesterComp;
-                                    component.Characters[entity] = characterEntity;
-                                });
-                                continue;
-                            }
-                            
-                            // One of the requesters is gone, find another. 
-                            // Or maybe the current requester came back but it's taking a while to start the action.
-                            // So, only release actions that are no longer in the area. 
-                            if (!interactableEntities.Contains(hasRequesterComp.Characters[entity]))
-                            {
-                                World.UpdateComponent<HasRequesterComp>(interactableEntity,  (ref HasRequesterComp component) =>
-                                {
-                                    component.Characters.Remove(entity);
-                                });
-                            }
-                        }
-                        else
-                        {
-                            Debug.LogException(new System.Exception("request component error"));
-                        }
-                    }
+                Entity interactableEntity = interactionAreaComp.interactableEntity;
+                if (!interactableEntity.HasComponent<InteractionComp>())
+                    return;
+                ref var interactionComp = ref interactableEntity.GetComponent<InteractionComp>();
+                foreach (var characterEntity in interactionAreaComp.interactingCharacters)
+                {
+                    characterEntity.AddComponent(new RequestInteractionComp { inArea = true });
+                    if (CanInteract(characterEntity, interactableEntity) && !interactionComp.interactingCharacters.Contains(characterEntity))
+                        interactionComp.interactingCharacters.Add(characterEntity);
                 }
             });
-        }
 
-        /// <summary>
-        /// Writes a fresh requester that maps the requester entity to the interactable.
-        /// </summary>
-        private void UpdateRequester(Entity requesterEntity, Entity interactableEntity)
-        {
-            HasRequesterComp hasRequesterComp = HasRequesterComp.Null;
-            
-            World.UpdateComponent<HasRequesterComp>(interactableEntity,  (ref HasRequesterComp component) =>
+            // The first character keeps the interaction; who is in the area is told to the
+            // interactable too.
+            interactionFilter.ForEach((Entity entity, ref InteractionComp interactionComp) =>
             {
-                component = hasRequesterComp;
-                component.Characters[requesterEntity] = interactableEntity;
+                interactionComp.requesterEntity = interactionComp.interactingCharacters.Count > 0 ? interactionComp.interactingCharacters[0] : Entity.Null;
+                interactionComp.started = interactionComp.requesterEntity != Entity.Null;
+                entity.AddComponent(new HasRequesterComp { requesters = interactionComp.interactingCharacters, inArea = interactionComp.started });
             });
         }
-        
+
         /// <summary>
-        /// Every pairing is currently allowed.
+        /// The area's trigger says who came in and who left: characters (entities with a
+        /// CharacterComp) on the requester layers, or on any layer when none is set.
+        /// </summary>
+        private void UpdateCharactersInArea(Entity areaEntity, ref InteractionAreaComp interactionAreaComp)
+        {
+            var characters = interactionAreaComp.interactingCharacters;
+            if (areaEntity.HasComponent<TriggerEnteredEventComp>())
+                foreach (var collider in areaEntity.GetComponent<TriggerEnteredEventComp>().colliders)
+                {
+                    var character = CharacterOf(collider, interactionAreaComp.requesterLayerMask);
+                    if (character != Entity.Null && !characters.Contains(character)) characters.Add(character);
+                }
+            if (areaEntity.HasComponent<TriggerExitEventComp>())
+                foreach (var collider in areaEntity.GetComponent<TriggerExitEventComp>().colliders)
+                    characters.Remove(CharacterOf(collider, interactionAreaComp.requesterLayerMask));
+            characters.RemoveAll(character => !World.Exists(character));
+        }
+
+        private static Entity CharacterOf(Collider collider, LayerMask requesterLayerMask)
+        {
+            if (collider == null || requesterLayerMask != 0 && (requesterLayerMask & (1 << collider.gameObject.layer)) == 0)
+                return Entity.Null;
+            var gameObjectEntity = collider.GetComponentInParent<GameObjectEntity>();
+            return gameObjectEntity != null && gameObjectEntity.Entity.HasComponent<CharacterComp>() ? gameObjectEntity.Entity : Entity.Null;
+        }
+
+        /// <summary>
+        /// A character busy with another interaction (making a juice) starts no new one.
         /// </summary>
         private bool CanInteract(Entity characterEntity, Entity interactableEntity)
         {
-            return true;
+            return !characterEntity.GetComponent<CharacterComp>().isBusy;
         }
     }
 }

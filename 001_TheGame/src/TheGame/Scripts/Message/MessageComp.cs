@@ -13,5 +13,8 @@ namespace TheGame.Scripts.Message
         public Timer timer;
 
         public TextMeshPro textMeshPro;
+
+        /// <summary>What the message floats above.</summary>
+        [System.NonSerialized] public UnityEngine.Transform target;
     }
 }

@@ -13,5 +13,13 @@ namespace TheGame.Scripts.Message
         /// Seconds the message stays before it is destroyed.
         /// </summary>
         public float duration = 3f;
+
+        /// <summary>The message lives for duration seconds from when it appears.</summary>
+        public override object GetComponentData(World world)
+        {
+            var comp = serializedData;
+            comp.timer = new ZenreLin.Utils.Timer(duration);
+            return comp;
+        }
     }
 }

@@ -1,9 +1,8 @@
+using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.Components;
 using Pelnelin.Ecs;
 using BelmeLia;
-using BelmeLia.Collectibles;
 using BelmeLia.Player;
-using ZenreLin.Utils;
 using UnityEngine;
 
 namespace TheGame.Scripts.Message
@@ -11,7 +10,15 @@ namespace TheGame.Scripts.Message
     public class MessageSystem : Pelnelin.Ecs.System
     {
         private readonly Filter<MessageComp, TransformComp> messageFilter;
-        private ZenreLin.Utils.Timer timer;
+
+        /// <summary>A message (one of PrefabReferences' message prefabs) floats up over the target for its duration.</summary>
+        public static void Show(GameObject messagePrefab, Transform target)
+        {
+            if (messagePrefab == null)
+                return;
+            var message = Object.Instantiate(messagePrefab, target.position + PlayerController.LocalHeadPosition, Quaternion.identity);
+            message.GetComponent<GameObjectEntity>().Entity.GetComponent<MessageComp>().target = target;
+        }
 
         public override void Update()
         {
@@ -31,12 +38,12 @@ namespace TheGame.Scripts.Message
                     return;
                 }
 
-                messageComp.remainingTime -= Time.deltaTime;
                 // Followed every frame so the message stays 0.15 units above the target's head.
-                transformComp.transform.position = messageComp.target.position + PlayerController.LocalHeadPosition + new Vector3(0, 0.15f, 0);
+                if (messageComp.target != null)
+                    transformComp.transform.position = messageComp.target.position + PlayerController.LocalHeadPosition + new Vector3(0, 0.15f, 0);
 
                 // A message whose time ends this frame still gets positioned once before removal.
-                if (messageComp.remainingTime <= 0)
+                if (messageComp.timer.Finished)
                 {
                     World.DestroyObject(transformComp.transform.gameObject);
                     World.DestroyEntity(entity);

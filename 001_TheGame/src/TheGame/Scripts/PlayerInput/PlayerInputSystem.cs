@@ -31,6 +31,7 @@ namespace TheGame.Scripts.PlayerInput
                 joyStickComp.parameters.joystick = BelmeLia.BelmeLia.Instance.Joystick;
                 character.movementSpeed = levelSettings.playerMovementSpeed;
                 character.cutSpeed = levelSettings.playerCuttingSpeed;
+                character.stackEntity.GetComponent<StackComp>().capacity = levelSettings.playerCapacity;
 
                 agentComp.navMeshAgent.autoTraverseOffMeshLink = true;
             });

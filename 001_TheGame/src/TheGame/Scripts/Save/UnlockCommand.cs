@@ -17,6 +17,26 @@ namespace TheGame.Scripts.Save
         /// Marks whether this unlock is for a table.
         /// </summary>
         public bool tableUnlockEvent;
+
+        /// <summary>One unlock per table and unlocker.</summary>
+        public string Key => tableId + "_" + unlockerId;
+
+        public string ToJson() => UnityEngine.JsonUtility.ToJson(this);
+
+        /// <summary>False, with the default event, when the text is not a saved event.</summary>
+        public static bool TryFromJson(string json, out UnlockedEvent unlockedEvent)
+        {
+            try
+            {
+                unlockedEvent = UnityEngine.JsonUtility.FromJson<UnlockedEvent>(json);
+                return true;
+            }
+            catch (System.Exception)
+            {
+                unlockedEvent = default;
+                return false;
+            }
+        }
     }
     
     /// <summary>

@@ -52,12 +52,48 @@ namespace TheGame.Scripts.Stack
     {
         public List<Ecs.Entity> stackList;
         public bool playersStack;
+        /// <summary>How many items the stack holds at most.</summary>
+        public int capacity;
         /// <summary>Held up to hand over, near an interaction area, rather than carried low.</summary>
         [System.NonSerialized] public bool pickedUp;
 
         public void PickUpStack(Ecs.World world) => pickedUp = true;
 
         public void DropUpStack(Ecs.World world) => pickedUp = false;
+
+        public bool IsFull => stackList.Count >= capacity;
+
+        /// <summary>
+        /// Puts the item on top: it jumps over from where it is (MoveToStackComp), then follows
+        /// the stack.
+        /// </summary>
+        public void Push(Ecs.Entity item, bool haptic)
+        {
+            stackList.Add(item);
+            item.AddComponent(new MoveToStackComp
+            {
+                startPos = item.GetComponent<TransformComp>().transform.position,
+                timer = new ZenreLin.Utils.Timer(MoveToStackDuration),
+                haptic = haptic
+            });
+        }
+
+        /// <summary>Takes the topmost item that matches off the stack; Entity.Null when none does.</summary>
+        public Ecs.Entity Pop(System.Predicate<Ecs.Entity> match)
+        {
+            for (var i = stackList.Count - 1; i >= 0; i--)
+            {
+                var item = stackList[i];
+                if (!match(item))
+                    continue;
+                stackList.RemoveAt(i);
+                item.DelComponent<MoveToStackComp>();
+                return item;
+            }
+            return Ecs.Entity.Null;
+        }
+
+        public const float MoveToStackDuration = 0.3f;
 
         public void ClearStack()
         {
@@ -68,7 +104,7 @@ namespace TheGame.Scripts.Stack
                 // An entity with resource index 999 raises the rate-us event at most once per
                 // clear, and the loop breaks there. Entities after it are not counted as
                 // materials.
-                if (entity.GetComponent<EcsUnity.PickupableResourceCreator>().pickupableResourceIndex == 999)
+                if (entity.HasComponent<EcsUnity.PickupableResourceCreator>() && entity.GetComponent<EcsUnity.PickupableResourceCreator>().pickupableResourceIndex == 999)
                 {
                     if (playersStack && !hasRated)
                     {
@@ -100,6 +136,6 @@ namespace TheGame.Scripts.Stack
         /// <summary>
         /// Each entity gets its own list, so stacks never share one.
         /// </summary>
-        public override object GetComponentData(Ecs.World world) { return new StackComp { stackList = new List<Ecs.Entity>() }; }
+        public override object GetComponentData(Ecs.World world) { return new StackComp { stackList = new List<Ecs.Entity>(), playersStack = serializedData.playersStack, capacity = serializedData.capacity }; }
     }
 }

@@ -1,8 +1,6 @@
-using System.Linq;
-using BelmeLia;
-using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.Components;
-using Pelnelin.SelsaNex.SerializedComponents;
+using TheGame.Scripts.CarrySystem;
+using TheGame.Scripts.Character;
 using UnityEngine;
 using Ecs = Pelnelin.Ecs;
 
@@ -10,174 +8,70 @@ namespace TheGame.Scripts.Stack
 {
     public class StackSystem : Ecs.System
     {
-        private readonly Ecs.Filter<StackComp> stackFilter;
         private readonly Ecs.Filter<StackComp, GridPlacementComp, TransformComp> stackGridPlacementFilter;
-        private readonly Ecs.Filter<StackInfoComp, TransformComp> stackedFilter;
-        private readonly Ecs.Filter<MoveToStackComp, StackInfoComp, TransformComp> moveToStackFilter;
+        private readonly Ecs.Filter<CharacterComp, CarryComp> carrierFilter;
 
-        private readonly Vector3[] formationPositionBuffer;
-        private readonly Quaternion[] formationRotationBuffer;
-        private readonly Vector3[] pathBuffer;
+        private const float DefaultElementHeight = 0.3f;
+        private const float JumpHeight = 1f;
+
+        /// <summary>What a character carries is its stack: its CarryComp reads the stack's list.</summary>
+        public override void Awake()
+        {
+            carrierFilter.ForEach((ref CharacterComp characterComp, ref CarryComp carryComp) =>
+            {
+                if (characterComp.stackEntity.HasComponent<StackComp>())
+                    carryComp.entities = characterComp.stackEntity.GetComponent<StackComp>().stackList;
+            });
+        }
 
         public override void Update()
         {
-            // Order matters. Stack targets are assigned first, then moves run, then settled items
-            // follow their stack.
-            stackGridPlacementFilter.For(UpdateStackInfo);
-            moveToStackFilter.For(MoveToStack);
-            stackedFilter.For(UpdateStackPos);
+            stackGridPlacementFilter.ForEach(UpdateStack);
         }
 
-        private void UpdateStackInfo(Ecs.Entity entity, ref StackComp stackComp,
+        /// <summary>
+        /// Each item's place is elementHeight above the one below, on the placement centre (the
+        /// holder's own transform when none is set), turned by rotationOffsetPerLayer a layer. The
+        /// top and middle springs lag behind the stack as it moves, so the stack bends. An item
+        /// coming onto the stack jumps from where it was to its place, then follows it.
+        /// </summary>
+        private void UpdateStack(Ecs.Entity entity, ref StackComp stackComp,
             ref GridPlacementComp gridPlacementComp, ref TransformComp transformComp)
         {
-            var nodeQueue = gridPlacementComp.placementNodeQueue;
-            var stacking = stackComp.stackList;
+            var center = gridPlacementComp.placementCenter != null ? gridPlacementComp.placementCenter : transformComp.transform;
+            var height = gridPlacementComp.elementHeight > 0f ? gridPlacementComp.elementHeight : DefaultElementHeight;
+            var count = stackComp.stackList.Count;
+            var up = center.up;
+            var topTarget = center.position + up * height * count;
+            var midTarget = center.position + up * height * count * 0.5f;
+            gridPlacementComp.topSpring.Update(topTarget, World.DeltaTime);
+            gridPlacementComp.midSpring.Update(midTarget, World.DeltaTime);
+            var topOffset = gridPlacementComp.topSpring.Offset(topTarget);
+            var midOffset = gridPlacementComp.midSpring.Offset(midTarget);
 
-            // Nothing to place when either the stack or the free nodes are empty.
-            if (nodeQueue.Count == 0 || stacking.Count == 0)
-                return;
-
-            // Handles as many entries as the shorter of the two. Each node is dequeued and
-            // enqueued again, so the queue keeps its size. With 5 nodes and 3 items, 3 nodes are
-            // rotated.
-            var offsetCount = Mathf.Min(nodeQueue.Count, stacking.Count);
-            var startNode = nodeQueue.Peek();
-
-            for (var i = 0; i < offsetCount; i++)
+            for (var i = 0; i < count; i++)
             {
-                var currentNode = nodeQueue.Dequeue();
-                var stackedEntity = stacking[i];
-                ref var stackInfoComp = ref stackedEntity.Unbox<StackInfoComp>();
-
-                if (stackInfoComp.hasTarget)
+                var item = stackComp.stackList[i];
+                if (!item.HasComponent<TransformComp>())
+                    continue;
+                var bend = count > 1 ? i / (float)(count - 1) : 0f;
+                var place = center.position + up * height * i - Vector3.Lerp(midOffset, topOffset, bend);
+                var itemTransform = item.GetComponent<TransformComp>().transform;
+                itemTransform.rotation = center.rotation * Quaternion.Euler(0f, gridPlacementComp.rotationOffsetPerLayer * i, 0f);
+                if (!item.HasComponent<MoveToStackComp>())
                 {
-                    nodeQueue.Enqueue(currentNode);
+                    itemTransform.position = place;
                     continue;
                 }
 
-                // GridPlacementComp is a struct, but this copy shares the same queue reference.
-                // Enqueueing here puts the node back on the original queue.
-                var stackingGridPlacementComp = gridPlacementComp;
-                stackingGridPlacementComp.placementNodeQueue.Enqueue(currentNode);
-
-                ref var moveToStackComp = ref stackedEntity.AddOrGetComponent<MoveToStackComp>();
-                moveToStackComp.nodePosition = currentNode.position;
-
-                // On first sight the item snaps straight to its node, because the control point is
-                // the node itself, and only then allows movement. After that, moves curve through
-                // the midpoint between the grid origin and the node.
-                if (moveToStackComp.movingEnabled)
-                {
-                    moveToStackComp.controlPoint = (stackingGridPlacementComp.worldPosition +
-                                                    moveToStackComp.nodePosition) * 0.5f;
-
-                    stackInfoComp.hasTarget = true;
-                }
-                else
-                {
-                    moveToStackComp.controlPoint = moveToStackComp.nodePosition;
-                    moveToStackComp.movingEnabled = true;
-                }
-
-                currentNode.isOccupied = true;
-
-                // Adds the incline from the first node to the stack entity onto the incline
-                // towards this node, both in degrees.
-                var entityRotationPitch = entity.Unbox<TransformComp>().position.y - startNode.position.y;
-                var entityRotationAngle = Mathf.Atan(entityRotationPitch /
-                                                     Vector3.Distance(transformComp.position, startNode.position));
-                entityRotationAngle *= Mathf.Rad2Deg;
-
-                var stackEntityRotationPitch =
-                    moveToStackComp.nodePosition.y - transformComp.position.y;
-                var angle = Mathf.Atan2(stackEntityRotationPitch,
-                    Vector3.Distance(moveToStackComp.nodePosition, transformComp.position));
-                angle = angle * Mathf.Rad2Deg + entityRotationAngle;
-                moveToStackComp.rotationAngle = angle;
-
-                // Tilting is only switched on when the combined angle goes past the component's
-                // threshold.
-                moveToStackComp.rotationEnabled = moveToStackComp.rotationAngle >
-                                                  moveToStackComp.rotationAngleThreshold;
-            }
-        }
-
-        private static void MoveToStack(Ecs.Entity entity, ref MoveToStackComp moveToStackComp,
-            ref StackInfoComp stackInfoComp, ref TransformComp transformComp)
-        {
-            var dimensions = entity.Unbox<ModelInfoComp>().boundaryVector;
-
-            // The straight line towards the control point is sampled from 351 points, i = 350 down
-            // to 0, in steps of 3/350. Each hit inside an obstacle box shortens the path to that
-            // point, scaling movementDuration by i/350. Because i falls, the last hit is the one
-            // nearest the start.
-            const int checkNumber = 350;
-            var checkDistanceStep = 3f / checkNumber;
-            var checkDelayStep = moveToStackComp.movementDuration / (checkNumber);
-
-            // The obstacle check runs only until the first catch.
-            if (!stackInfoComp.isCaught)
-            {
-                for (var i = checkNumber; i >= 0; i--)
-                {
-                    var checkPosition = Vector3.Lerp(transformComp.position, moveToStackComp.controlPoint,
-                        checkDistanceStep * i);
-
-                    if (entity.Unbox<GroupComp>().Group.Any(groupEntity =>
-                            groupEntity.Unbox<ObstacleInfoComp>().obstaclePosition.x <= checkPosition.x &&
-                            groupEntity.Unbox<ObstacleInfoComp>().obstaclePosition.x + dimensions.x >= checkPosition.x &&
-                            groupEntity.Unbox<ObstacleInfoComp>().obstaclePosition.y <= checkPosition.y &&
-                            groupEntity.Unbox<ObstacleInfoComp>().obstaclePosition.y + dimensions.y >= checkPosition.y &&
-                            groupEntity.Unbox<ObstacleInfoComp>().obstaclePosition.z <= checkPosition.z &&
-                            groupEntity.Unbox<ObstacleInfoComp>().obstaclePosition.z + dimensions.z >=
-                            checkPosition.z))
-                    {
-                        moveToStackComp.controlPoint = checkPosition;
-                        stackInfoComp.isCaught = true;
-                        moveToStackComp.movementDuration = checkDelayStep * i;
-                    }
-                }
-            }
-
-            moveToStackComp.timer += Time.deltaTime;
-
-            if (moveToStackComp.rotationEnabled)
-            {
-                transformComp.eulerAngles.Set(-moveToStackComp.t * moveToStackComp.angleRatio *
-                                              moveToStackComp.curve.RemappedEvaluate(moveToStackComp.rotationAngle),
-                    transformComp.eulerAngles.y, transformComp.eulerAngles.z);
-            }
-
-            // Eases elapsed time over the duration with SmoothStep. The next line is a quadratic
-            // Bezier through the control point.
-            moveToStackComp.t = MathMapper.SmoothStep((float)moveToStackComp.timer /
-                                                      moveToStackComp.movementDuration, 0, 1);
-            transformComp.position = Vector3.Lerp(Vector3.Lerp(transformComp.position, moveToStackComp.controlPoint,
-                    moveToStackComp.t),
-                Vector3.Lerp(moveToStackComp.controlPoint, moveToStackComp.nodePosition, moveToStackComp.t),
-                moveToStackComp.t);
-
-            // Once the duration is over, the rotation is reset and hasTarget is cleared, so
-            // UpdateStackPos takes over from the next frame.
-            if (moveToStackComp.timer >= moveToStackComp.movementDuration)
-            {
-                transformComp.rotation = Quaternion.identity;
-
-                stackInfoComp.hasTarget = false;
-
-                entity.RemoveComponent<MoveToStackComp>();
-            }
-        }
-
-        private static void UpdateStackPos(ref StackInfoComp stackInfoComp, ref TransformComp transformComp)
-        {
-            // Items still moving are left to MoveToStack.
-            if (!stackInfoComp.hasTarget)
-            {
-                transformComp.position = Vector3.Lerp(stackInfoComp.currentPos,
-                    stackInfoComp.currentPos + stackInfoComp.offset,
-                    stackInfoComp.yOffsetHelper);
+                ref var moveToStackComp = ref item.GetComponent<MoveToStackComp>();
+                var t = moveToStackComp.timer.GetAsPercent();
+                itemTransform.position = Vector3.Lerp(moveToStackComp.startPos, place, t) + Vector3.up * JumpHeight * 4f * t * (1f - t);
+                if (!moveToStackComp.timer.Finished)
+                    continue;
+                if (moveToStackComp.haptic)
+                    VibrationManager.Instance.LightImpact();
+                item.DelComponent<MoveToStackComp>();
             }
         }
     }

@@ -1,6 +1,11 @@
 using BelmeLia;
+using Pelnelin.SelsaNex.Components;
+using Pelnelin.Tween;
+using TheGame.Scripts.Character;
 using TheGame.Scripts.Interaction;
+using TheGame.Scripts.Stack;
 using UnityEngine;
+using static Pelnelin.Tween.Easing;
 using SerializedComponents = Pelnelin.SelsaNex.SerializedComponents;
 using Ecs = Pelnelin.Ecs;
 
@@ -10,11 +15,33 @@ namespace TheGame.Scripts.Trash
     {
         private readonly Ecs.Filter<TrashComp, InteractionComp, SerializedComponents.AnimatorComp> trashFilter;
 
+        /// <summary>How long the items take to fly into the bin and the lid to close.</summary>
+        private const float ThrowSeconds = 0.5f;
+
         public override void Update()
         {
-            trashFilter.For((Ecs.Entity entity, ref TrashComp trashComp, ref InteractionComp interactWithCharacterComp,
+            trashFilter.ForEach((Ecs.Entity entity, ref TrashComp trashComp, ref InteractionComp interactWithCharacterComp,
                 ref SerializedComponents.AnimatorComp animatorComp) =>
             {
+                // A character bringing items empties its stack into the bin: they fly to the bin's
+                // target and go, and the lid opens for the throw.
+                foreach (var characterEntity in interactWithCharacterComp.interactingCharacters)
+                {
+                    ref var stackComp = ref characterEntity.GetComponent<CharacterComp>().stackEntity.GetComponent<StackComp>();
+                    if (stackComp.stackList.Count == 0)
+                        continue;
+                    foreach (var item in stackComp.stackList)
+                    {
+                        item.DelComponent<MoveToStackComp>();
+                        item.Tween().MoveTo(ThrowSeconds, trashComp.targetPos.position, GetEasingFunction(EaseEnum.InQuad)).DestroyEntity().Start();
+                        var itemObject = item.GetComponent<TransformComp>().transform.gameObject;
+                        Object.Destroy(itemObject, ThrowSeconds);
+                    }
+                    stackComp.ClearStack();
+                    animatorComp.animator.SetTrigger(AnimationConstants.Open_State);
+                    trashComp.animationSeconds = ThrowSeconds;
+                }
+
                 trashComp.animationSeconds -= Time.deltaTime;
 
                 // Fires once per trash item. animationSeconds is pushed to float.MaxValue below,
@@ -22,13 +49,16 @@ namespace TheGame.Scripts.Trash
                 if (trashComp.animationSeconds <= 0)
                 {
                     int currentMoneyCount;
-                    var preMoneyCount = currentMoneyCount = PelnelinPlayerPrefs.GetInt("Money");
+                    var preMoneyCount = currentMoneyCount = LevelSaveData.Money;
                     // The reward is paid half a second later. It is the sum of the item's
                     // dropQuantities, so drops of 2, 3 and 5 add 10.
-                    Delay(0.5f, () =>
+                    StartCoroutine(DoAfterTime(0.5f, () =>
                     {
                         var moneyCountCache = 0;
-                        foreach (var dropQuantity in entity.Unbox<EcsUnity.PickupableResourceCreator>().dropQuantities)
+                        var dropQuantities = entity.HasComponent<EcsUnity.PickupableResourceCreator>()
+                            ? entity.GetComponent<EcsUnity.PickupableResourceCreator>().dropQuantities
+                            : new int[0];
+                        foreach (var dropQuantity in dropQuantities)
                         {
                             moneyCountCache += dropQuantity;
                         }
@@ -38,10 +68,10 @@ namespace TheGame.Scripts.Trash
                         // matches the expected total.
                         if (currentMoneyCount != preMoneyCount + moneyCountCache)
                         {
-                            PelnelinPlayerPrefs.AddInt("Money", moneyCountCache);
-                            currentMoneyCount = PelnelinPlayerPrefs.GetInt("Money");
+                            LevelSaveData.Money += moneyCountCache;
+                            currentMoneyCount = LevelSaveData.Money;
                         }
-                    });
+                    }));
 
                     trashComp.animationSeconds = float.MaxValue;
 
