@@ -8,7 +8,11 @@ using Pelnelin.SelsaNex.Input;
 using Pelnelin.SelsaNex.SerializedComponents;
 using TheGame.Scripts.CarrySystem;
 using TheGame.Scripts.Character;
+using TheGame.Scripts.Combine;
+using TheGame.Scripts.Cut;
+using TheGame.Scripts.Dish;
 using TheGame.Scripts.Dispenser;
+using TheGame.Scripts.Juice;
 using TheGame.Scripts.Ingredient;
 using TheGame.Scripts.Interaction;
 using TheGame.Scripts.Message;
@@ -82,12 +86,60 @@ namespace Example
             return EngineHost.AsPrefab(message);
         }
 
-        /// <summary>An item prefab: an ingredient of the given type.</summary>
-        static GameObject Ingredient(IngredientComp.Type type)
+        /// <summary>An item prefab: an ingredient of the given type, cut into the given number of pieces (whole when none).</summary>
+        static GameObject Ingredient(IngredientComp.Type type, int pieces = 0)
         {
             var item = new GameObject(type.ToString());
             item.AddComponent<IngredientSerialized>().serializedData.type = type;
+            if (pieces > 0)
+            {
+                var cut = item.AddComponent<HowToCutSerialized>();
+                cut.pieces = new GameObjectEntity[pieces];
+                for (var i = 0; i < pieces; i++)
+                {
+                    var piece = new GameObject(type + "Piece");
+                    piece.transform.SetParent(item.transform, false);
+                    piece.SetActive(false);
+                    piece.AddComponent<IngredientSerialized>().serializedData.type = type;
+                    cut.pieces[i] = piece.GetComponent<GameObjectEntity>();
+                }
+                cut.serializedData.pieceHeight = 0.15f;
+            }
             return EngineHost.AsPrefab(item);
+        }
+
+        /// <summary>A dish prefab.</summary>
+        static GameObject DishPrefab(DishComp.Type type)
+        {
+            var dish = new GameObject(type.ToString());
+            dish.AddComponent<DishSerialized>().serializedData.type = type;
+            return EngineHost.AsPrefab(dish);
+        }
+
+        static IngredientScriptable IngredientAsset(IngredientComp.Type type)
+        {
+            var asset = ScriptableObject.CreateInstance<IngredientScriptable>();
+            asset.type = type;
+            return asset;
+        }
+
+        /// <summary>The level's dishes: tomato soup from two cut tomatoes, lemonade from a lemon.</summary>
+        public static DishScriptable TomatoSoup, Lemonade;
+
+        static DishScriptable DishAsset(DishComp.Type type, int price, params IngredientComp.Type[] ingredients)
+        {
+            var asset = ScriptableObject.CreateInstance<DishScriptable>();
+            asset.type = type;
+            asset.price = price;
+            asset.ingredients = Array.ConvertAll(ingredients, IngredientAsset);
+            return asset;
+        }
+
+        static GameObject Holder(string name, Vector3 position)
+        {
+            var holder = Station(name, position, 2f);
+            holder.AddComponent<HolderSerialized>();
+            return holder;
         }
 
         /// <summary>
@@ -109,11 +161,38 @@ namespace Example
             return station;
         }
 
-        /// <summary>The kitchen: a tomato dispenser to the right of the player's start, a bin to the left.</summary>
+        static void Dispenser(string name, Vector3 position, GameObject item) =>
+            Station(name, position).AddComponent<DispenserSerialized>().serializedData =
+                new DispenserComp { entityPrefab = item, spawnPositions = new Transform[0], spawnedEntities = new Pelnelin.Ecs.Entity[0], spawnDelay = 0.2f };
+
+        /// <summary>
+        /// The kitchen: a tomato dispenser to the right of the player's start, a bin to the left, a
+        /// cutting board and a stove with its holder further right, a lemon dispenser and a juice
+        /// maker with its holder behind.
+        /// </summary>
         static void BuildKitchen()
         {
-            Station("TomatoDispenser", new Vector3(6f, 0f, 0f)).AddComponent<DispenserSerialized>().serializedData =
-                new DispenserComp { entityPrefab = Ingredient(IngredientComp.Type.Tomato), spawnPositions = new Transform[0], spawnedEntities = new Pelnelin.Ecs.Entity[0], spawnDelay = 0.2f };
+            TomatoSoup = DishAsset(DishComp.Type.TomatoSoup, 10, IngredientComp.Type.Tomato, IngredientComp.Type.Tomato);
+            Lemonade = DishAsset(DishComp.Type.Lemonade, 5, IngredientComp.Type.Lemon);
+            Dispenser("TomatoDispenser", new Vector3(6f, 0f, 0f), Ingredient(IngredientComp.Type.Tomato, 2));
+            var board = Station("CuttingBoard", new Vector3(12f, 0f, 0f));
+            board.AddComponent<CutterSerialized>().serializedData = new CutterComp { cutPosTransform = board.transform, knifeAnimator = board.GetComponent<Animator>() };
+            var stoveHolder = Holder("StoveHolder", new Vector3(18f, 0f, 6f));
+            var stove = Station("Stove", new Vector3(18f, 0f, 0f));
+            stove.AddComponent<CombinerSerialized>().serializedData = new CombinerComp
+            {
+                dish = TomatoSoup, dishEntityPrefab = DishPrefab(DishComp.Type.TomatoSoup), preparationDuration = 1f,
+                potCenter = stove.transform, ingredientIcons = new IngredientIcon[0]
+            };
+            stove.GetComponent<CombinerSerialized>().holderEntity = stoveHolder.GetComponent<GameObjectEntity>();
+            Dispenser("LemonDispenser", new Vector3(6f, 0f, -8f), Ingredient(IngredientComp.Type.Lemon));
+            var juiceHolder = Holder("JuiceHolder", new Vector3(18f, 0f, -14f));
+            var juicer = Station("JuiceMaker", new Vector3(18f, 0f, -8f));
+            juicer.AddComponent<JuiceMakerSerialized>().serializedData = new JuiceMakerComp
+            {
+                juiceMakerAnimator = juicer.GetComponent<Animator>(), ingredient = Lemonade.ingredients[0], juiceDishEntityPrefab = DishPrefab(DishComp.Type.Lemonade)
+            };
+            juicer.GetComponent<JuiceMakerSerialized>().holderEntity = juiceHolder.GetComponent<GameObjectEntity>();
             var trash = Station("Trash", new Vector3(-6f, 0f, 0f));
             var lid = new GameObject("Lid");
             lid.transform.SetParent(trash.transform, false);
@@ -161,7 +240,7 @@ namespace Example
             {
                 playerMovementSpeed = 5f,
                 playerCuttingSpeed = 1f,
-                playerCapacity = 4
+                playerCapacity = 6
             };
 
             var camera = new GameObject("Main Camera") { tag = "MainCamera" };

@@ -20,7 +20,7 @@ public static class AnimationConstants
 
     public const string Customer_Eat_StateName = "Customer_Eat";
 
-    public static readonly int Knife_Cut_State;
+    public static readonly int Knife_Cut_State = Animator.StringToHash(Knife_Cut_StateName);
 
     public const string Knife_Cut_StateName = "Knife_Cut";
 
@@ -148,7 +148,7 @@ public static class AnimationConstants
 
     public const string Juicemaker_Idle_StateName = "Juicemaker_Idle";
 
-    public static readonly int Juicemaker_FillTheGlass_State;
+    public static readonly int Juicemaker_FillTheGlass_State = Animator.StringToHash(Juicemaker_FillTheGlass_StateName);
 
     public const string Juicemaker_FillTheGlass_StateName = "Juicemaker_FillTheGlass";
 

@@ -55,14 +55,63 @@ namespace TheGame.Tests
             Assert.Single(Stack.stackList);
             EngineHost.Run(0.2f);
             Assert.Equal(2, Stack.stackList.Count);
-            EngineHost.Run(1f);
-            Assert.Equal(4, Stack.stackList.Count);
+            EngineHost.Run(1.2f);
+            Assert.Equal(6, Stack.stackList.Count);
             Assert.Contains(EngineHost.AllGameObjects, go => go.name == "MaxedMessage(Clone)");
 
             player.position = new Vector3(0, 0, 10);
             EngineHost.Run(0.5f);
             var top = Stack.stackList.Last().GetComponent<Pelnelin.SelsaNex.Components.TransformComp>().transform;
-            Assert.InRange(Vector3.Distance(top.position, player.TransformPoint(new Vector3(0, 1 + 0.3f * 3, 0.6f))), 0f, 0.2f);
+            Assert.InRange(Vector3.Distance(top.position, player.TransformPoint(new Vector3(0, 1 + 0.3f * 5, 0.6f))), 0f, 0.2f);
+        }
+
+        [Fact]
+        public void CuttingBoardTurnsWholeIngredientsIntoPiecesOnTheStack()
+        {
+            GoTo("TomatoDispenser", 0.25f);
+            Assert.Equal(2, Stack.stackList.Count);
+            GoTo("CuttingBoard", 1.2f);
+            Assert.Equal(2, Stack.stackList.Count);
+            Assert.All(Stack.stackList, piece => Assert.Equal("TomatoPiece", piece.GetComponent<Pelnelin.SelsaNex.Components.TransformComp>().transform.name));
+            EngineHost.Run(1.2f);
+            Assert.Equal(4, Stack.stackList.Count);
+            Assert.All(Stack.stackList, piece => Assert.False(piece.HasComponent<TheGame.Scripts.Cut.HowToCutComp>()));
+            Assert.Empty(Object.FindObjectsOfType<TheGame.Scripts.Cut.HowToCutSerialized>());
+        }
+
+        [Fact]
+        public void JuiceMakerTurnsItsIngredientIntoAJuiceOnItsHolder()
+        {
+            GoTo("LemonDispenser", 0.1f);
+            GoTo("JuiceMaker", 1.2f);
+            Assert.Empty(Stack.stackList);
+            var held = EntityOf("JuiceHolder").GetComponent<TheGame.Scripts.Combine.HolderComp>().heldEntity;
+            Assert.Equal(TheGame.Scripts.Dish.DishComp.Type.Lemonade, held.GetComponent<TheGame.Scripts.Dish.DishComp>().type);
+        }
+
+        [Fact]
+        public void StoveTicksOffItsIngredientsCooksOnceAndRefusesOthers()
+        {
+            GoTo("LemonDispenser", 0.1f);
+            GoTo("Stove", 0.2f);
+            Assert.Single(Stack.stackList);
+            Assert.Contains(EngineHost.AllGameObjects, go => go.name == "WrongInteractionMessage(Clone)");
+
+            GoTo("TomatoDispenser", 0.25f);
+            GoTo("CuttingBoard", 2.5f);
+            Assert.Equal(5, Stack.stackList.Count);
+            GoTo("Stove", 0.2f);
+            Assert.Equal(3, Stack.stackList.Count);
+            EngineHost.Run(1.5f);
+            var holder = EntityOf("StoveHolder");
+            var dish = holder.GetComponent<TheGame.Scripts.Combine.HolderComp>().heldEntity;
+            Assert.Equal(TheGame.Scripts.Dish.DishComp.Type.TomatoSoup, dish.GetComponent<TheGame.Scripts.Dish.DishComp>().type);
+            Assert.Single(Object.FindObjectsOfType<TheGame.Scripts.Dish.DishSerialized>());
+
+            player.position = Vector3.zero;
+            EngineHost.Run(0.1f);
+            GoTo("StoveHolder", 0.1f);
+            Assert.Contains(dish, Stack.stackList);
         }
 
         [Fact]

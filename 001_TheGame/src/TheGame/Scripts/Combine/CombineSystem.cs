@@ -1,107 +1,110 @@
 using System.Collections.Generic;
+using BelmeLia;
+using Pelnelin.SelsaNex;
+using Pelnelin.SelsaNex.Components;
 using Pelnelin.SelsaNex.SerializedComponents;
 using Pelnelin.Ecs;
+using Pelnelin.Tween;
+using TheGame.Scripts.Character;
+using TheGame.Scripts.Cut;
 using TheGame.Scripts.Ingredient;
 using TheGame.Scripts.Interaction;
+using TheGame.Scripts.Message;
+using TheGame.Scripts.Stack;
 using UnityEngine;
+using ZenreLin.Utils;
+using static Pelnelin.Tween.Easing;
 
 namespace TheGame.Scripts.Combine
 {
     /// <summary>
-    /// Takes ingredient carts from callers interacting with a combiner, gives one warning message
-    /// per accepted cart, starts the cook animation, and advances preparation timers.
+    /// A cooking station takes from the characters in its area the ingredients its dish still
+    /// needs (pieces, not whole ones waiting to be cut), ticking them off on its icons; once all
+    /// are in it cooks for preparationDuration with its fire on, then puts one dish on its holder.
     /// </summary>
     public class CombineSystem : Pelnelin.Ecs.System
     {
-        private readonly Filter<CombinerComp> combinerInitFilter = Filter<CombinerComp>.CreateWithEntity();
-        private readonly Filter<CombinerComp, PrepareComp, AnimatorComp> prepareFilter = Filter<CombinerComp, PrepareComp, AnimatorComp>.CreateWithEntity();
-        private readonly Filter<CombinerComp, InteractionComp, AnimatorComp> combinerInteractionFilter = Filter<CombinerComp, InteractionComp, AnimatorComp>.CreateWithEntity();
+        private readonly Filter<CombinerComp, PrepareComp, AnimatorComp> prepareFilter;
+        private readonly Filter<CombinerComp, InteractionComp, AnimatorComp> combinerInteractionFilter;
+        private readonly PrefabReferences prefabReferences;
 
-        private readonly List<Entity> ingredientCartBuffer = new List<Entity>();
-        private readonly List<int> ingredientIndexBuffer = new List<int>();
+        /// <summary>Who was told already that their ingredients are not wanted here, so it is said once a visit.</summary>
+        private readonly HashSet<(Entity, Entity)> refused = new HashSet<(Entity, Entity)>();
+
+        private const float IntoPotSeconds = 0.3f;
 
         public override void Update()
         {
-            // Runs before any iteration. The buffers are cleared so accepted carts are never
-            // carried over from an earlier frame.
-            combinerInitFilter.EnsurePool();
-            ingredientCartBuffer.Clear();
-            ingredientIndexBuffer.Clear();
-            
-            combinerInteractionFilter.Iterate((Entity entity, ref CombinerComp combinerComp,
+            combinerInteractionFilter.ForEach((Entity entity, ref CombinerComp combinerComp,
                 ref InteractionComp interactionComp, ref AnimatorComp animatorComp) =>
             {
-                // With no caller, or a caller holding nothing, this combiner is skipped.
-                if (!interactionComp.hasCaller)
+                var interacting = interactionComp.interactingCharacters;
+                refused.RemoveWhere(pair => pair.Item1 == entity && !interacting.Contains(pair.Item2));
+                if (entity.HasComponent<PrepareComp>())
                     return;
 
-                var holderStorage = interactionComp.callerEntity.GetStorage<HolderComp>();
-                if (!holderStorage.TryGetComponent(interactionComp.callerEntity, out var holderComp))
+                foreach (var characterEntity in interacting)
+                    TakeIngredients(entity, ref combinerComp, characterEntity);
+
+                if (System.Array.IndexOf(combinerComp.ingredientCollectedFlags, false) >= 0)
                     return;
+                entity.AddComponent(new PrepareComp { timer = new Timer(combinerComp.preparationDuration) });
+                if (combinerComp.fireParticle != null)
+                    combinerComp.fireParticle.SetActive(true);
+                animatorComp.animator.Play("Cook");
+            });
 
-                if (!holderComp.hasEntity || !holderComp.entity.TryGetMasterEntity(out var ingredientCartEntity))
-                    return;
-
-                if (ingredientCartEntity.HasComponent<IngredientCartComp>())
-                {
-                    var ingredientCartData = ingredientCartEntity.GetComponent<IngredientCartComp>();
-
-                    // Only the first child cart is checked. If it is not an ingredient, or not
-                    // needed, the whole cart is refused.
-                    if (!ingredientCartData.IngredientCarts.TryGetMasterEntity(out var firstChild))
-                        return;
-
-                    if (!firstChild.HasComponent<IngredientComp>())
-                        return;
-
-                    var firstComp = firstChild.GetComponent<IngredientComp>();
-                    var doesIngredientNeeded =
-                        combinerComp.FindNeededIngredientIdx(firstComp.ingredientType);
-                    // -1 means not needed. FindNeededIngredientIdx currently always returns -1, so
-                    // nothing is ever accepted.
-                    if (doesIngredientNeeded == -1)
-                        return;
-
-                    ingredientCartBuffer.Add(ingredientCartEntity);
-                    ingredientIndexBuffer.Add(doesIngredientNeeded);
-                }
-            }, world);
-
-            // Removal waits until the iteration has finished, so no entity is changed while the
-            // filter is walking.
-            if (ingredientIndexBuffer.Count > 0)
+            prepareFilter.ForEach((Entity entity, ref CombinerComp combinerComp, ref PrepareComp prepareComp, ref AnimatorComp _) =>
             {
-                // Walks backward. One child cart is removed per accepted entry.
-                for (var i = ingredientCartBuffer.Count - 1; i >= 0; --i)
-                    ingredientCartBuffer[i].GetComponent<IngredientCartComp>().IngredientCarts.Remove();
-                
-                // One message for each accepted cart. The index itself is not used.
-                foreach (var idx in ingredientIndexBuffer)
-                    world.GetWorldEntity().GetComponent<HolderManagerComp>().Managers[ManagerIndex.FloatingTextManagerIdx]
-                        .GetEntity().GetComponent<FloatingTextManagerComp>()
-                        .EnqueueWarning("The right choice.");
-
-                // Every preparing combiner is turned and played, not only the one that accepted
-                // the cart.
-                prepareFilter.Iterate(((Entity entity, ref CombinerComp _, ref PrepareComp prepareComp, ref AnimatorComp animatorComp) =>
+                // The dish waits in the pot until its holder is free; then one dish is made and
+                // the station starts over.
+                if (!prepareComp.timer.Finished || World.Exists(combinerComp.holderEntity.GetComponent<HolderComp>().heldEntity))
+                    return;
+                var dish = Object.Instantiate(combinerComp.dishEntityPrefab, combinerComp.potCenter.position, Quaternion.identity);
+                combinerComp.holderEntity.GetComponent<HolderComp>().heldEntity = dish.GetComponent<GameObjectEntity>().Entity;
+                for (var i = 0; i < combinerComp.ingredientCollectedFlags.Length; i++)
                 {
-                    animatorComp.animator.transform.localRotation = Quaternion.AngleAxis(-90f, Vector3.up);
-                    animatorComp.animator.Play("Cook");
-                }));
+                    combinerComp.ingredientCollectedFlags[i] = false;
+                    Tick(combinerComp.ingredientIcons, i, false);
+                }
+                if (combinerComp.fireParticle != null)
+                    combinerComp.fireParticle.SetActive(false);
+                entity.DelComponent<PrepareComp>();
+            });
+        }
+
+        private void TakeIngredients(Entity combinerEntity, ref CombinerComp combinerComp, Entity characterEntity)
+        {
+            ref var stackComp = ref characterEntity.GetComponent<CharacterComp>().stackEntity.GetComponent<StackComp>();
+            var combiner = combinerComp;
+            var ingredient = stackComp.Pop(item => item.HasComponent<IngredientComp>() && !item.HasComponent<HowToCutComp>() &&
+                                                   combiner.FindNeededIngredientIdx(item.GetComponent<IngredientComp>().type) != -1);
+            var characterTransform = characterEntity.GetComponent<TransformComp>().transform;
+            if (ingredient == Entity.Null)
+            {
+                if (stackComp.stackList.Exists(item => item.HasComponent<IngredientComp>()) && refused.Add((combinerEntity, characterEntity)))
+                    MessageSystem.Show(prefabReferences.wrongInteractionMessage, characterTransform);
+                return;
             }
 
-            // Runs every frame, whether or not anything was accepted.
-            prepareFilter.Iterate(((Entity _, ref CombinerComp combinerComp, ref PrepareComp prepareComp, ref AnimatorComp _) =>
+            var idx = combinerComp.FindNeededIngredientIdx(ingredient.GetComponent<IngredientComp>().type);
+            combinerComp.ingredientCollectedFlags[idx] = true;
+            Tick(combinerComp.ingredientIcons, idx, true);
+            MessageSystem.Show(prefabReferences.rightInteractionMessage, characterTransform);
+            ingredient.Tween().MoveTo(IntoPotSeconds, combinerComp.potCenter.position, GetEasingFunction(EaseEnum.InQuad)).AddCallback(e =>
             {
-                prepareComp.currentTimestamp += Time.deltaTime;
-                // The timer is never reset here, so a dish is instantiated every frame once the
-                // duration is reached. With a duration of 3 and steps of 0.02 s, that starts on
-                // about the 150th frame.
-                if (prepareComp.currentTimestamp >= combinerComp.preparationDuration)
-                {
-                    var dish = Object.Instantiate(combinerComp.dishEntityPrefab, combinerComp.potCenter.position, Quaternion.identity);
-                }
-            }));
+                World.DestroyObject(e.GetComponent<TransformComp>().transform.gameObject);
+                World.DestroyEntity(e);
+            }).Start();
+        }
+
+        /// <summary>The icon of an ingredient shows it ticked once it is in.</summary>
+        private static void Tick(IngredientIcon[] icons, int idx, bool ticked)
+        {
+            if (icons == null || idx >= icons.Length)
+                return;
+            if (icons[idx].icon != null) icons[idx].icon.enabled = !ticked;
+            if (icons[idx].iconTicked != null) icons[idx].iconTicked.enabled = ticked;
         }
     }
 }

@@ -3,7 +3,6 @@ using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.SerializedComponents;
 using Pelnelin.Ecs;
 using TheGame.Scripts.Ingredient;
-using TheGame.Scripts.Utility;
 using UnityEngine;
 
 namespace TheGame.Scripts.Combine
@@ -28,20 +27,30 @@ namespace TheGame.Scripts.Combine
         public Entity holderEntity;
 
         /// <summary>
-        /// Always -1, meaning no ingredient type is ever needed.
+        /// The index in dish.ingredients of an ingredient of this type not yet collected, or -1
+        /// when the dish needs no more of it.
         /// </summary>
-        public int FindNeededIngredientIdx(IngredientComp.Type ingredientType) => -1;
+        public int FindNeededIngredientIdx(IngredientComp.Type ingredientType)
+        {
+            for (var i = 0; i < dish.ingredients.Length; i++)
+                if (!ingredientCollectedFlags[i] && dish.ingredients[i].type == ingredientType)
+                    return i;
+            return -1;
+        }
     }
 
     public class CombinerSerialized : SerializedComponent<CombinerComp>
     {
         public GameObjectEntity holderEntity;
-        /// <summary>
-        /// Returns null, so no component data comes from here.
-        /// </summary>
+
+        /// <summary>Nothing is collected at the start; the holder the dish goes on is passed on as an entity.</summary>
         public override object GetComponentData(World world)
         {
-            return null;
+            var comp = serializedData;
+            holderEntity.Convert(world);
+            comp.holderEntity = holderEntity.Entity;
+            comp.ingredientCollectedFlags = new bool[comp.dish.ingredients.Length];
+            return comp;
         }
     }
 }

@@ -8,9 +8,10 @@ namespace TheGame.Scripts.Combine
     /// </summary>
     public class HolderSerialized : SerializedComponent<HolderComp>
     {
+        /// <summary>The holder starts empty.</summary>
         public override object GetComponentData(World world)
         {
-            return null;
+            return new HolderComp { holdPosition = serializedData.holdPosition != null ? serializedData.holdPosition : transform };
         }
     }
 }

@@ -19,5 +19,12 @@ namespace TheGame.Scripts.Cut
         public Transform knifeRestPosTransform;
 
         public Animator knifeAnimator;
+
+        /// <summary>A character is cutting on it now.</summary>
+        [System.NonSerialized] public bool cutting;
+    }
+
+    public class CutterSerialized : Pelnelin.SelsaNex.SerializedComponent<CutterComp>
+    {
     }
 }

@@ -16,9 +16,17 @@ namespace TheGame.Scripts.Cut
 
         #region ComponentConversion
 
+        /// <summary>The pieces, objects under the whole ingredient, become entities handed on with the rest.</summary>
         public override object GetComponentData(Pelnelin.Ecs.World world)
         {
-            return null;
+            var comp = serializedData;
+            comp.pieces = new Pelnelin.Ecs.Entity[pieces.Length];
+            for (var i = 0; i < pieces.Length; i++)
+            {
+                pieces[i].Convert(world);
+                comp.pieces[i] = pieces[i].Entity;
+            }
+            return comp;
         }
         
         #endregion

@@ -39,5 +39,8 @@ namespace TheGame.Scripts.Juice
         /// Tick icon object shown for this station.
         /// </summary>
         public GameObject iconTick;
+
+        /// <summary>A juice is being made now.</summary>
+        [System.NonSerialized] public bool making;
     }
 }

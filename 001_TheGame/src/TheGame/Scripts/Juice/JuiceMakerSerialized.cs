@@ -13,5 +13,14 @@ namespace TheGame.Scripts.Juice
         /// Entity holding the juice maker, assigned in the inspector.
         /// </summary>
         public GameObjectEntity holderEntity = null;
+
+        /// <summary>The holder the juice goes on is passed on as an entity.</summary>
+        public override object GetComponentData(World world)
+        {
+            var comp = serializedData;
+            holderEntity.Convert(world);
+            comp.holderEntity = holderEntity.Entity;
+            return comp;
+        }
     }
 }

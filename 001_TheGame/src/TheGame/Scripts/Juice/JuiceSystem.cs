@@ -1,7 +1,12 @@
 using System.Collections;
 using Pelnelin.Ecs;
-using BelmeLia.Character;
+using Pelnelin.SelsaNex;
+using Pelnelin.SelsaNex.Components;
+using TheGame.Scripts.Character;
+using TheGame.Scripts.Combine;
+using TheGame.Scripts.Ingredient;
 using TheGame.Scripts.Interaction;
+using TheGame.Scripts.Stack;
 using UnityEngine;
 
 namespace TheGame.Scripts.Juice
@@ -18,34 +23,54 @@ namespace TheGame.Scripts.Juice
             juiceInteractionFilter.ForEach((Entity juiceMakerEntity, ref JuiceMakerComp juiceMakerComp,
                 ref InteractionComp interactionComp) =>
             {
+                // One juice at a time: the first character bringing the maker's ingredient gives it.
+                if (juiceMakerComp.making)
+                    return;
                 for (var i = 0; i < interactionComp.interactingCharacters.Count; i++)
                 {
-                    // One coroutine is started per interacting character per frame while the
-                    // entity exists.
-                    StartCoroutine(MakeJuice(juiceMakerEntity, interactionComp.interactingCharacters[i]));
+                    var characterEntity = interactionComp.interactingCharacters[i];
+                    var type = juiceMakerComp.ingredient.type;
+                    var ingredient = characterEntity.GetComponent<CharacterComp>().stackEntity.GetComponent<StackComp>()
+                        .Pop(item => item.HasComponent<IngredientComp>() && item.GetComponent<IngredientComp>().type == type);
+                    if (ingredient == Entity.Null)
+                        continue;
+                    juiceMakerComp.making = true;
+                    StartCoroutine(MakeJuice(juiceMakerEntity, characterEntity, ingredient));
+                    return;
                 }
             });
         }
 
         /// <summary>
-        /// Keeps the character marked busy until its entity no longer exists.
+        /// The character stays busy while the maker squeezes the ingredient and fills the glass;
+        /// the juice then goes on the maker's holder once it is free.
         /// </summary>
-        private IEnumerator MakeJuice(Entity juiceMakerEntity, Entity characterEntity)
+        private IEnumerator MakeJuice(Entity juiceMakerEntity, Entity characterEntity, Entity ingredientEntity)
         {
-            World.DestroyEntity(juiceMakerEntity);
-            
-            CharacterComp characterComp = World.GetComponent<CharacterComp>(characterEntity);
+            SetBusy(characterEntity, true);
+            var juiceMakerComp = juiceMakerEntity.GetComponent<JuiceMakerComp>();
+            World.DestroyObject(ingredientEntity.GetComponent<TransformComp>().transform.gameObject);
+            World.DestroyEntity(ingredientEntity);
+            if (juiceMakerComp.iconTick != null)
+                juiceMakerComp.iconTick.SetActive(true);
+            juiceMakerComp.juiceMakerAnimator.Play(AnimationConstants.Juicemaker_FillTheGlass_State);
 
-            if (!characterComp.isBusy)
-            {
-                characterComp.isBusy = true;
-            }
+            yield return new WaitUntil(() => juiceMakerComp.juiceMakerAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f &&
+                                             !World.Exists(juiceMakerComp.holderEntity.GetComponent<HolderComp>().heldEntity));
 
-            // Waits on the character entity, not on the juice maker, which is already destroyed
-            // above.
-            yield return new WaitUntil(() => !World.Exists(characterEntity));
+            var holderComp = juiceMakerComp.holderEntity.GetComponent<HolderComp>();
+            var juice = Object.Instantiate(juiceMakerComp.juiceDishEntityPrefab, holderComp.holdPosition.position, Quaternion.identity);
+            juiceMakerComp.holderEntity.GetComponent<HolderComp>().heldEntity = juice.GetComponent<GameObjectEntity>().Entity;
+            if (juiceMakerComp.iconTick != null)
+                juiceMakerComp.iconTick.SetActive(false);
+            juiceMakerEntity.GetComponent<JuiceMakerComp>().making = false;
+            SetBusy(characterEntity, false);
+        }
 
-            characterComp.isBusy = false;
+        private void SetBusy(Entity characterEntity, bool busy)
+        {
+            if (World.Exists(characterEntity))
+                characterEntity.GetComponent<CharacterComp>().isBusy = busy;
         }
     }
 }
