@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using BelmeLia;
+using BelmeLia.Collectibles;
 using BelmeLia.UI;
 using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.UI;
@@ -9,6 +10,7 @@ using Pelnelin.SelsaNex.SerializedComponents;
 using TheGame.Scripts.CarrySystem;
 using TheGame.Scripts.Character;
 using TheGame.Scripts.Combine;
+using TheGame.Scripts.Customer;
 using TheGame.Scripts.Cut;
 using TheGame.Scripts.Dish;
 using TheGame.Scripts.Dispenser;
@@ -199,6 +201,40 @@ namespace Example
             trash.AddComponent<TrashSerialized>().serializedData.targetPos = lid.transform;
         }
 
+        /// <summary>
+        /// A customer at a table in front of the stove's holder, wanting tomato soup: two customer
+        /// models take turns, the money piles beside the table.
+        /// </summary>
+        static void BuildCustomer()
+        {
+            var table = Station("Customer", new Vector3(18f, 0f, 12f));
+            var comp = new CustomerComp
+            {
+                waitDuration = 1f, dish = TomatoSoup, dishIcon = table.AddComponent<SpriteRenderer>(),
+                moneySpawnPos = new GameObject("MoneySpawnPos").transform, mouthTransform = table.transform,
+                eatingParticleEntityPrefab = EngineHost.AsPrefab(new GameObject("EatingParticle")),
+                customerContainerTransform = new GameObject("Customers").transform, customers = new CustomerModel[2]
+            };
+            comp.moneySpawnPos.position = new Vector3(24f, 0f, 12f);
+            comp.customerContainerTransform.SetParent(table.transform, false);
+            for (var i = 0; i < comp.customers.Length; i++)
+            {
+                var model = new GameObject("CustomerModel" + i);
+                model.transform.SetParent(comp.customerContainerTransform, false);
+                comp.customers[i] = new CustomerModel { customer = model, customerAnimator = model.AddComponent<Animator>(), eatingParticleSpawnPos = model.transform };
+            }
+            table.AddComponent<CustomerSerialized>().serializedData = comp;
+        }
+
+        /// <summary>A coin: an entity on the Money layer with a collider the player's pickup finds.</summary>
+        static GameObject MoneyPrefab()
+        {
+            var money = new GameObject("Money") { layer = LayerMask.NameToLayer("Money") };
+            money.AddComponent<GameObjectEntity>();
+            money.AddComponent<SphereCollider>().radius = 0.2f;
+            return EngineHost.AsPrefab(money);
+        }
+
         /// <summary>The in-game UI: the level number, the pause button with its menu of settings toggles.</summary>
         static void BuildUI()
         {
@@ -206,6 +242,12 @@ namespace Example
             canvas.AddComponent<Canvas>();
             var levelText = Child(canvas, "LevelText");
             levelText.AddComponent<TextSerialized>().text = levelText.AddComponent<Text>();
+            var moneyCounter = Child(canvas, "MoneyCounter");
+            moneyCounter.AddComponent<CollectibleUISerialized>().serializedData = new CollectibleUIComp
+            {
+                collectibleIconRectTransform = (RectTransform)Child(moneyCounter, "MoneyIcon").transform,
+                textRectTransform = (RectTransform)moneyCounter.transform, collectibleText = moneyCounter.AddComponent<Text>(), scaleEffectDuration = 0.2f
+            };
             var pauseMenu = Child(canvas, "PauseMenu");
             pauseMenu.SetActive(false);
             var tint = Child(canvas, "Tint").AddComponent<Image>();
@@ -234,8 +276,10 @@ namespace Example
             levelController.prefabReferences.noMoneyMessage = Message("NoMoneyMessage");
             levelController.prefabReferences.wrongInteractionMessage = Message("WrongInteractionMessage");
             levelController.prefabReferences.rightInteractionMessage = Message("RightInteractionMessage");
+            levelController.prefabReferences.moneyEntity = MoneyPrefab();
             BuildUI();
             BuildKitchen();
+            BuildCustomer();
             controller.AddComponent<LevelSettingsMono>().levelSettings = new LevelSettings
             {
                 playerMovementSpeed = 5f,

@@ -212,7 +212,7 @@ public static class PhysicsLayers
 
     public const string Money = "Money";
 
-    public static readonly int MoneyLayer;
+    public static readonly int MoneyLayer = LayerMask.NameToLayer(Money);
 
     public const string MoneyCollider = "MoneyCollider";
 

@@ -3,15 +3,24 @@ using BelmeLia;
 using Firebase.Analytics;
 using Pelnelin.Ecs;
 using Pelnelin.SelsaNex;
+using TheGame.Scripts;
+using TheGame.Scripts.Combine;
+using TheGame.Scripts.Customer;
 using TheGame.Scripts.Interaction;
+using TheGame.Scripts.Juice;
 using TheGame.Scripts.Message;
 using TheGame.Scripts.Stack;
+using TheGame.Scripts.TestMode;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace TheGame.Tests
 {
-    /// <summary>The kitchen of the example level: the player walks (is put) to its stations.</summary>
+    /// <summary>
+    /// The kitchen of the example level: the player walks (is put) to its stations; its customer
+    /// wants tomato soup (price 10) and leaves its money beside its table.
+    /// </summary>
     public class KitchenTests : PlayerTestBase
     {
         readonly Transform player;
@@ -127,6 +136,52 @@ namespace TheGame.Tests
             Assert.All(items, item => Assert.False(item.world.Exists(item)));
             Assert.Equal(1, PlayerPrefs.GetInt("CrtTrash"));
             Assert.Contains("unlock_Trash_1:counter=1", FirebaseAnalytics.loggedEvents);
+        }
+
+        /// <summary>The player carries a dish made from the given prefab, as a station's holder hands it over.</summary>
+        Entity Carry(GameObject dishPrefab)
+        {
+            var dish = Object.Instantiate(dishPrefab).GetComponent<GameObjectEntity>().Entity;
+            Stack.Push(dish, true);
+            return dish;
+        }
+
+        static int Coins => EngineHost.AllGameObjects.Count(go => go.name == "Money(Clone)");
+
+        [Fact]
+        public void ServedCustomerEatsDropsItsPriceInMoneyAndThePickupRaisesTheCounter()
+        {
+            var customer = EntityOf("Customer");
+            var moneyBefore = LevelSaveData.Money;
+            var incomeBefore = TestStats.instance.playerIncome;
+            var dish = Carry(EntityOf("Stove").GetComponent<CombinerComp>().dishEntityPrefab);
+
+            GoTo("Customer", 0.1f);
+            Assert.Empty(Stack.stackList);
+            EngineHost.Run(2f);
+            Assert.False(dish.world.Exists(dish));
+            Assert.Equal(10, Coins);
+            Assert.Equal(incomeBefore + 10, TestStats.instance.playerIncome);
+            Assert.True(GameObject.Find("CustomerModel1").activeSelf);
+            Assert.False(customer.GetComponent<CustomerComp>().dishIcon.enabled);
+
+            player.position = GameObject.Find("MoneySpawnPos").transform.position;
+            EngineHost.Run(1.5f);
+            Assert.Equal(0, Coins);
+            Assert.Equal(moneyBefore + 10, LevelSaveData.Money);
+            Assert.Equal($"{moneyBefore + 10}", GameObject.Find("MoneyCounter").GetComponent<Text>().text);
+            Assert.True(customer.GetComponent<CustomerComp>().dishIcon.enabled);
+            Assert.False(customer.HasComponent<SpawnMoneyComp>());
+        }
+
+        [Fact]
+        public void CustomerRefusesADishItDidNotAskFor()
+        {
+            var lemonade = Carry(EntityOf("JuiceMaker").GetComponent<JuiceMakerComp>().juiceDishEntityPrefab);
+            GoTo("Customer", 1f);
+            Assert.Equal(new[] { lemonade }, Stack.stackList);
+            Assert.Single(EngineHost.AllGameObjects, go => go.name == "WrongInteractionMessage(Clone)");
+            Assert.Equal(0, Coins);
         }
     }
 }

@@ -18,13 +18,16 @@ using TheGame.Scripts;
 using TheGame.Scripts.Agent;
 using TheGame.Scripts.Character;
 using TheGame.Scripts.Combine;
+using TheGame.Scripts.Customer;
 using TheGame.Scripts.Cut;
 using TheGame.Scripts.Dispenser;
 using TheGame.Scripts.Juice;
 using TheGame.Scripts.Interaction;
 using TheGame.Scripts.Message;
+using TheGame.Scripts.Money;
 using TheGame.Scripts.PlayerInput;
 using TheGame.Scripts.Stack;
+using TheGame.Scripts.TestMode;
 using TheGame.Scripts.Trash;
 using UnityEngine;
 using ZenreLin;
@@ -36,13 +39,15 @@ namespace BelmeLia
 
         /// <summary>
         /// Registers what the systems read by type: the scene's prefab references, the level
-        /// settings of the LevelSettingsMono beside this controller, and the list pools.
+        /// settings of the LevelSettingsMono beside this controller, the run's test stats and the
+        /// list pools.
         /// </summary>
         public override void OnInject()
         {
             manager.Inject(prefabReferences);
             manager.Inject(new LevelState(manager));
             manager.Inject(GetComponent<LevelSettingsMono>().levelSettings);
+            manager.Inject(TestStats.instance);
             manager.Inject(new ListPool<Collider>());
             manager.Inject(new ListPool<Collider2D>());
             manager.Inject(new ListPool<Collision>());
@@ -82,6 +87,8 @@ namespace BelmeLia
             manager.Add(new JuiceSystem(), States.AllButStart);
             manager.Add(new CombineSystem(), States.AllButStart);
             manager.Add(new HolderSystem(), States.AllButStart);
+            manager.Add(new CustomerSystem(), States.AllButStart);
+            manager.Add(new MoneySystem(), States.AllButStart);
             manager.Add(new StackSystem(), States.All);
             manager.Add(new MessageSystem(), States.All);
             manager.Add(new TransformSystem(), States.All);

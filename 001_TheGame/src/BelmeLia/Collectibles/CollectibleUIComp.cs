@@ -22,4 +22,9 @@ namespace BelmeLia.Collectibles
 		[NonSerialized]
 		public Timer scaleEffectTimer;
 	}
+
+	/// <summary>Makes its entity an on-screen collectible counter, as set in the Inspector.</summary>
+	public class CollectibleUISerialized : Pelnelin.SelsaNex.SerializedComponent<CollectibleUIComp>
+	{
+	}
 }

@@ -23,4 +23,9 @@ namespace TheGame.Scripts.Customer
         public Transform customerContainerTransform;
         public CustomerModel[] customers;
     }
+
+    /// <summary>Makes its entity a customer, as set in the Inspector.</summary>
+    public class CustomerSerialized : Pelnelin.SelsaNex.SerializedComponent<CustomerComp>
+    {
+    }
 }

@@ -6,10 +6,10 @@ namespace TheGame.Scripts.Money
 {          
     
     /// <summary>
-    /// Internal to this assembly; startPos and midPos are the points of the collected money's path,
+    /// startPos and midPos are the points of the collected money's path,
     /// driven by timer.
     /// </summary>
-    internal struct CollectedComp: IComponent
+    public struct CollectedComp: IComponent
     {
         public Vector3 startPos;
         public Vector3 midPos;

@@ -1,9 +1,9 @@
-using Pelnelin;
 using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.Components;
 using Pelnelin.Ecs;
 using BelmeLia.Collectibles;
 using UnityEngine;
+using ZenreLin.Utils;
 
 namespace TheGame.Scripts.Money
 {
@@ -20,86 +20,77 @@ namespace TheGame.Scripts.Money
         private const float HitScale = 1.25f;
         private const float FlyDuration = .25f;
         private const float CollectionRadius = 5f;
+        private const float HitDuration = .125f;
+        /// <summary>What one coin is worth.</summary>
+        private const int MoneyValue = 1;
 
         private readonly Collider[] colliders = new Collider[64];
-        private readonly LayerMask moneyMask;
+        private readonly LayerMask moneyMask = 1 << PhysicsLayers.MoneyLayer;
 
         public override void Update()
         {
             collectibleUIFilter.ForEach((ref CollectibleUIComp collectibleUIComp) =>
             {
-                // The stored float is the value currently shown while counting; a missing key
-                // reads as 0, so each count-up starts from 0 after the key is deleted.
-                float playerCoinCount = PlayerPrefs.GetFloat(collectibleUIComp.CollectedValueKey, 0);
+                // nCurrentCollected is the value currently shown while counting up to the money
+                // held (LevelSaveData.Money); money spent shows at once.
+                int playerCoinCount = collectibleUIComp.nCurrentCollected;
+                int money = TheGame.Scripts.LevelSaveData.Money;
 
-                // Once the shown value reaches the target, the key is deleted so the next pickup
-                // starts a fresh count-up.
-                if (playerCoinCount >= collectibleUIComp.CollectedValue)
+                if (playerCoinCount >= money)
                 {
-                    collectibleUIComp.CollectedValueText.text = $"{playerCoinCount}";
-                    PlayerPrefs.DeleteKey(collectibleUIComp.CollectedValueKey);
+                    collectibleUIComp.nCurrentCollected = money;
+                    collectibleUIComp.collectibleText.text = $"{money}";
                 }
-                else if (playerCoinCount < collectibleUIComp.CollectedValue)
+                else if (playerCoinCount < money)
                 {
-                    if (collectibleUIComp.CurrentAnimationTime < collectibleUIComp.AnimationTime)
+                    if (collectibleUIComp.scaleEffectTimer.Active)
                     {
-                        collectibleUIComp.CurrentAnimationTime += Time.deltaTime;
+                        // Lerping from the shown value each frame eases the count.
+                        var t = collectibleUIComp.scaleEffectTimer.GetAsPercent();
 
-                        // Lerping from the stored value each frame eases the count; with
-                        // AnimationTime 0.2 and a 0.016 frame, t grows by about 0.08 per frame.
-                        var t = collectibleUIComp.CurrentAnimationTime / collectibleUIComp.AnimationTime;
+                        float newMoneyValue = Mathf.Lerp(playerCoinCount, money, t);
+                        collectibleUIComp.nCurrentCollected = (int)newMoneyValue;
 
-                        float newMoneyValue = Mathf.Lerp(playerCoinCount, collectibleUIComp.CollectedValue, t);
-                        playerCoinCount = newMoneyValue;
-
-                        PlayerPrefs.SetFloat(collectibleUIComp.CollectedValueKey, newMoneyValue);
-
-                        collectibleUIComp.CollectedValueText.text = $"{(int)newMoneyValue}";
+                        collectibleUIComp.collectibleText.text = $"{(int)newMoneyValue}";
                     }
                     else
                     {
-                        // When the animation time is used up, the exact target is shown, so
+                        // When the count-up time is used up, the exact target is shown, so
                         // rounding in the lerp never leaves the counter short.
-                        collectibleUIComp.CollectedValueText.text = $"{(int)collectibleUIComp.CollectedValue}";
-                        PlayerPrefs.DeleteKey(collectibleUIComp.CollectedValueKey);
-                        collectibleUIComp.CurrentAnimationTime = 0;
+                        collectibleUIComp.collectibleText.text = $"{money}";
+                        collectibleUIComp.nCurrentCollected = money;
                     }
                 }
             });
 
             collectedMoneyFilter.ForEach((Entity entity, ref CollectedComp collectedComp, ref TransformComp transformComp) =>
             {
-                // Phase one scales the pickup from 1 to HitScale over AnimationTime; phase two
-                // flies it while CurrentTime stays under FlyDuration, which is measured from the
-                // same start, so with .125 and .25 the flight takes the remaining .125 seconds.
-                if (collectedComp.CurrentTime < collectedComp.AnimationTime)
+                // Phase one scales the pickup from 1 to HitScale over the timer's interval; phase
+                // two flies it while the time since the pickup stays under FlyDuration, which is
+                // measured from the same start, so with .125 and .25 the flight takes the
+                // remaining .125 seconds.
+                if (collectedComp.timer.Active)
                 {
-                    collectedComp.CurrentTime += Time.deltaTime;
-                    float t = collectedComp.CurrentTime / collectedComp.AnimationTime;
+                    float t = collectedComp.timer.GetAsPercent();
                     float scale = Mathf.Lerp(1, HitScale, t);
                     transformComp.transform.localScale = Vector3.one * scale;
                 }
-                else if (collectedComp.CurrentTime < FlyDuration)
+                else if (collectedComp.timer.Actual < FlyDuration)
                 {
-                    collectedComp.CurrentTime += Time.deltaTime;
-                    float t = collectedComp.CurrentTime / FlyDuration;
+                    float t = collectedComp.timer.Actual / FlyDuration;
                     Transform moneyTransform = transformComp.transform;
                     // Lerping from the current position each frame with a rising t makes the
                     // pickup close in faster toward the end.
                     collectibleUIFilter.ForEach((ref CollectibleUIComp collectibleUiComp) =>
-                        moneyTransform.position = Vector3.Lerp(moneyTransform.position, collectibleUiComp.TargetPosition.position, t));
+                        moneyTransform.position = Vector3.Lerp(moneyTransform.position, collectibleUiComp.collectibleIconRectTransform.position, t));
                 }
                 else
                 {
-                    float moneyValue = collectedComp.MoneyValue;
+                    // Each arriving pickup raises the money held and restarts the counters' count-up
+                    // from the value they show.
+                    TheGame.Scripts.LevelSaveData.Money += MoneyValue;
                     collectibleUIFilter.ForEach((ref CollectibleUIComp collectibleUIComp) =>
-                    {
-                        // Each arriving pickup raises the target and restarts the 0.2 second
-                        // count-up from whatever value is stored.
-                        collectibleUIComp.CollectedValue += moneyValue;
-                        collectibleUIComp.AnimationTime = 0.2f;
-                        collectibleUIComp.CurrentAnimationTime = 0f;
-                    });
+                        collectibleUIComp.scaleEffectTimer = new Timer(collectibleUIComp.scaleEffectDuration));
                     
                     // The entity and its object are destroyed together so the filter never sees a
                     // transform that no longer exists.
@@ -112,7 +103,7 @@ namespace TheGame.Scripts.Money
             if (PlayerEntity == Entity.Null)
                 return;
 
-            Vector3 playerPos = World.GetComponent<TransformComp>(PlayerEntity).transform.position;
+            Vector3 playerPos = PlayerEntity.GetComponent<TransformComp>().transform.position;
 
             // The buffer holds 64 hits; extra colliders in range are picked up on a later frame.
             int size = Physics.OverlapSphereNonAlloc(playerPos, CollectionRadius, colliders, moneyMask);
@@ -124,19 +115,15 @@ namespace TheGame.Scripts.Money
 
                 CollectedComp collectedComp = new CollectedComp
                 {
-                    AnimationTime = .125f,
-                    FlyingTime = .25f,
-                    CurrentTime = 0f,
-                    MoneyValue = 1f,
+                    timer = new Timer(HitDuration),
                 };
 
                 Entity moneyEntity = goEntity.Entity;
-                World.AddComponent(moneyEntity, collectedComp);
+                moneyEntity.AddComponent(collectedComp);
 
-                // Removing these components takes the pickup out of the other systems so only this
-                // one drives it.
-                World.RemoveComponent<BehaviourComponent>(moneyEntity);
-                World.RemoveComponent<RenderersComponent>(moneyEntity);
+                // Disabling its collider takes the pickup out of physics, so it is collected once
+                // and only this system drives it.
+                colliders[i].enabled = false;
             }
         }
     }

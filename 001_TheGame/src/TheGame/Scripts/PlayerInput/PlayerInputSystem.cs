@@ -23,11 +23,13 @@ namespace TheGame.Scripts.PlayerInput
         public override void Awake()
         {
             playerMovementFilter.ForEach(delegate(
+                Entity entity,
                 ref JoystickListenerComp joyStickComp,
                 ref CharacterComp character,
                 ref TransformComp trans,
                 ref NavAgentComp agentComp)
             {
+                World.PlayerEntity = entity;
                 joyStickComp.parameters.joystick = BelmeLia.BelmeLia.Instance.Joystick;
                 character.movementSpeed = levelSettings.playerMovementSpeed;
                 character.cutSpeed = levelSettings.playerCuttingSpeed;

@@ -4,21 +4,6 @@ using Ecs = Pelnelin.Ecs;
 
 namespace TheGame.Scripts.TestMode
 {
-    public class TestStats
-    {
-        public int helperIncome;
-        public int playerIncome;
-        public int nRewarded;
-        public int nInter;
-
-        public override string ToString()
-        {
-            return "PlayerEarn" + ":" + playerIncome + "  "
-                   + "HelperEarn" + ":" + helperIncome + Levels.LineBreak
-                   + "Inter" + ":" + nInter + "  " + "Rewarded" + ":" + nRewarded + Levels.LineBreak;
-        }
-    }
-
     public class TestSystem : Ecs.System
     {
         private bool testMode;

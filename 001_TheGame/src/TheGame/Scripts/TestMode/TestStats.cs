@@ -1,0 +1,22 @@
+using BelmeLia;
+
+namespace TheGame.Scripts.TestMode
+{
+    public class TestStats
+    {
+        /// <summary>The stats of this run, which the level hands to its systems.</summary>
+        public static readonly TestStats instance = new TestStats();
+
+        public int helperIncome;
+        public int playerIncome;
+        public int nRewarded;
+        public int nInter;
+
+        public override string ToString()
+        {
+            return "PlayerEarn" + ":" + playerIncome + "  "
+                   + "HelperEarn" + ":" + helperIncome + Levels.LineBreak
+                   + "Inter" + ":" + nInter + "  " + "Rewarded" + ":" + nRewarded + Levels.LineBreak;
+        }
+    }
+}
