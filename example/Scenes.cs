@@ -20,6 +20,7 @@ using TheGame.Scripts.Interaction;
 using TheGame.Scripts.Message;
 using TheGame.Scripts.Stack;
 using TheGame.Scripts.Trash;
+using TheGame.Unlock;
 using Pelnelin.SelsaNex.PhysicsIntegration;
 using TMPro;
 using UnityEngine.AI;
@@ -226,10 +227,45 @@ namespace Example
             table.AddComponent<CustomerSerialized>().serializedData = comp;
         }
 
-        /// <summary>A coin: an entity on the Money layer with a collider the player's pickup finds.</summary>
-        static GameObject MoneyPrefab()
+        /// <summary>
+        /// Unlockers in front of the player's start: a shelf for 20 money and a plant for a
+        /// rewarded ad (its own panel offers the ad), each hidden until unlocked.
+        /// </summary>
+        static void BuildUnlockers()
         {
-            var money = new GameObject("Money") { layer = LayerMask.NameToLayer("Money") };
+            Unlocker("ShelfUnlocker", 1, new Vector3(0f, 0f, 8f), 20, UnlockerComp.Type.MoneyOnly);
+            var plant = Unlocker("PlantUnlocker", 2, new Vector3(-8f, 0f, 8f), 0, UnlockerComp.Type.RewardedOnly);
+            var panel = new GameObject("PlantPanel", typeof(RectTransform)).AddComponent<MoneyRewardedPanelMono>();
+            panel.canvas = panel.panelTransform = (RectTransform)panel.transform;
+            panel.pos = plant.transform;
+            panel.rewardedButton = Child(panel.gameObject, "WatchButton").AddComponent<Button>();
+            panel.payButton = Child(panel.gameObject, "PayButton").AddComponent<Button>();
+            panel.priceText = panel.gameObject.AddComponent<TextMeshProUGUI>();
+            panel.gameObject.SetActive(false);
+            plant.GetComponent<UnlockerSerialized>().serializedData.moneyRewardedPanelMono = panel;
+        }
+
+        static GameObject Unlocker(string name, int id, Vector3 position, int price, UnlockerComp.Type type)
+        {
+            var content = new GameObject(name.Replace("Unlocker", ""));
+            content.transform.position = position + Vector3.forward * 3f;
+            content.SetActive(false);
+            var unlockable = new GameObject(name + "Content");
+            unlockable.AddComponent<UnlockableContentSerialized>().contentEntity = content.AddComponent<GameObjectEntity>();
+            var unlocker = Station(name, position);
+            var serialized = unlocker.AddComponent<UnlockerSerialized>();
+            serialized.unlockableEntity = unlockable.GetComponent<GameObjectEntity>();
+            serialized.serializedData = new UnlockerComp { priceText = unlocker.AddComponent<TextMeshPro>(), eventName = name, uniqueId = id };
+            var setPrice = unlocker.AddComponent<SetUnlockPriceSerialized>();
+            setPrice.price = price;
+            setPrice.serializedData.unlockerType = type;
+            return unlocker;
+        }
+
+        /// <summary>A coin: an entity on the Money layer with a collider the player's pickup finds.</summary>
+        static GameObject MoneyPrefab(string name = "Money")
+        {
+            var money = new GameObject(name) { layer = LayerMask.NameToLayer(name) };
             money.AddComponent<GameObjectEntity>();
             money.AddComponent<SphereCollider>().radius = 0.2f;
             return EngineHost.AsPrefab(money);
@@ -277,9 +313,11 @@ namespace Example
             levelController.prefabReferences.wrongInteractionMessage = Message("WrongInteractionMessage");
             levelController.prefabReferences.rightInteractionMessage = Message("RightInteractionMessage");
             levelController.prefabReferences.moneyEntity = MoneyPrefab();
+            levelController.prefabReferences.moneyEntityNonInteractive = MoneyPrefab("MoneyCollider");
             BuildUI();
             BuildKitchen();
             BuildCustomer();
+            BuildUnlockers();
             controller.AddComponent<LevelSettingsMono>().levelSettings = new LevelSettings
             {
                 playerMovementSpeed = 5f,

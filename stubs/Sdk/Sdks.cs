@@ -1,5 +1,5 @@
 // Stand-ins for the outside SDKs the game calls: Firebase (remote config, analytics), Adjust, Elephant,
-// Google Play review, Lofelt haptics, IronSource impression data. They do no network or device work:
+// Google Play review, Lofelt haptics, IronSource impression data, and the LeanTween asset. They do no network or device work:
 // each keeps what it was given or asked, so the game's own code runs through them and a test can read
 // what reached them.
 using System;
@@ -145,4 +145,10 @@ public class IronSourceImpressionData
 {
     public string adNetwork, adUnit, instanceName;
     public double? revenue;
+}
+
+/// <summary>Stand-in of the LeanTween tweening asset: a scale reaches its value at once.</summary>
+public static class LeanTween
+{
+    public static void scale(UnityEngine.RectTransform rectTransform, UnityEngine.Vector3 to, float time) => rectTransform.localScale = to;
 }

@@ -302,6 +302,7 @@ namespace UnityEngine.SceneManagement
     {
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static readonly List<(int index, AsyncOperation op)> pending = new List<(int, AsyncOperation)>();
+        static readonly HashSet<AsyncOperation> additive = new HashSet<AsyncOperation>();
         static Scene active;
         static int nextHandle;
         static Scene? loading;
@@ -341,31 +342,40 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
+        /// <summary>An additive load keeps the scenes already there.</summary>
+        public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode)
+        {
+            var op = LoadSceneAsync(IndexOf(name));
+            if (mode == LoadSceneMode.Additive) additive.Add(op);
+            return op;
+        }
+
         internal static void ProcessPending()
         {
             foreach (var p in pending.ToArray())
             {
                 if (!p.op.allowSceneActivation) continue;
                 pending.Remove(p);
-                Load(p.index);
+                Load(p.index, additive.Remove(p.op));
                 p.op.Complete();
             }
         }
 
-        static void Load(int index)
+        static void Load(int index, bool add = false)
         {
             if (index < 0 || index >= scenes.Count) throw new ArgumentException($"Scene with build index {index} couldn't be loaded");
-            foreach (var go in EngineHost.AllGameObjects.Where(g => g.transform.parent == null && g.scene != Scene.DontDestroy).ToArray())
-                EngineHost.DestroyNow(go);
+            if (!add)
+                foreach (var go in EngineHost.AllGameObjects.Where(g => g.transform.parent == null && g.scene != Scene.DontDestroy).ToArray())
+                    EngineHost.DestroyNow(go);
             var scene = new Scene { handle = ++nextHandle, name = scenes[index].name, buildIndex = index };
-            active = scene;
+            if (!add) active = scene;
             loading = scene;
             loadTime = Time.time;
             EngineHost.suspendAwake++;
             try { scenes[index].build(); }
             finally { EngineHost.suspendAwake--; loading = null; }
             EngineHost.AwakenTree(scene.GetRootGameObjects());
-            sceneLoaded?.Invoke(scene, LoadSceneMode.Single);
+            sceneLoaded?.Invoke(scene, add ? LoadSceneMode.Additive : LoadSceneMode.Single);
         }
     }
 }

@@ -183,5 +183,39 @@ namespace TheGame.Tests
             Assert.Single(EngineHost.AllGameObjects, go => go.name == "WrongInteractionMessage(Clone)");
             Assert.Equal(0, Coins);
         }
+
+        [Fact]
+        public void StandingOnAMoneyUnlockerPaysItBitByBitThenItsContentShowsAndTheUnlockIsSaved()
+        {
+            var unlocker = EntityOf("ShelfUnlocker");
+            var unlockerObject = GameObject.Find("ShelfUnlocker");
+            LevelSaveData.Money = 7;
+            GoTo("ShelfUnlocker", 1f);
+            Assert.Equal(0, LevelSaveData.Money);
+            Assert.Equal(13, unlocker.GetComponent<TheGame.Unlock.UnlockerComp>().nRemaining);
+            Assert.Equal("13", GameObject.Find("ShelfUnlocker").GetComponent<TMPro.TextMeshPro>().text);
+            Assert.Null(GameObject.Find("Shelf"));
+
+            LevelSaveData.Money = 30;
+            EngineHost.Run(1f);
+            Assert.Equal(17, LevelSaveData.Money);
+            Assert.True(GameObject.Find("Shelf").activeInHierarchy);
+            Assert.False(unlockerObject.activeSelf);
+            Assert.Contains(LevelSaveData.GetUnlockedEvents(), e => e.unlockerId == 1 && e.counter == 1);
+            Assert.Contains("unlock_ShelfUnlocker_1:counter=1", FirebaseAnalytics.loggedEvents);
+        }
+
+        [Fact]
+        public void RewardedUnlockerUnlocksWhenTheAdIsWatched()
+        {
+            GoTo("PlantUnlocker", 0.5f);
+            var panel = Object.FindObjectOfType<TheGame.Unlock.MoneyRewardedPanelMono>();
+            Assert.True(panel.gameObject.activeSelf);
+            Assert.Null(GameObject.Find("Plant"));
+            GameObject.Find("WatchButton").GetComponent<Button>().Click();
+            EngineHost.Run(0.2f);
+            Assert.True(GameObject.Find("Plant").activeInHierarchy);
+            Assert.Equal(1, ((TheGame.Scripts.Services.Ads.AppLovinAds)TheGame.Scripts.Services.Ads.AdService.Handler).rewardedShown);
+        }
     }
 }

@@ -29,6 +29,8 @@ using TheGame.Scripts.PlayerInput;
 using TheGame.Scripts.Stack;
 using TheGame.Scripts.TestMode;
 using TheGame.Scripts.Trash;
+using TheGame.Unlock;
+using DefaultNamespace;
 using UnityEngine;
 using ZenreLin;
 namespace BelmeLia
@@ -62,6 +64,7 @@ namespace BelmeLia
         {
             manager.Add(new CustomLevelLoadingSystem(), States.All);
             manager.Add(new EditorHelperSystem(), States.All);
+            manager.Add(new PriceSystem(), States.All);
             manager.Add(new InputSystem(), States.All);
             manager.Add(new UISystem(), States.All);
             manager.Add(new PhysicsSystem(), States.All);
@@ -89,6 +92,9 @@ namespace BelmeLia
             manager.Add(new HolderSystem(), States.AllButStart);
             manager.Add(new CustomerSystem(), States.AllButStart);
             manager.Add(new MoneySystem(), States.AllButStart);
+            manager.Add(new UnlockSystem(), States.AllButStart);
+            manager.Add(new ContentSystem(), States.All);
+            manager.Add(new TableContentSystem(), States.All);
             manager.Add(new StackSystem(), States.All);
             manager.Add(new MessageSystem(), States.All);
             manager.Add(new TransformSystem(), States.All);

@@ -3,7 +3,6 @@ using BelmeLia;
 using DefaultNamespace;
 using UnityEngine;
 using System.Collections.Generic;
-using TheGame.Scripts.Restaurant.Hire;
 using TheGame.Unlock;
 
 namespace DefaultNamespace
@@ -19,6 +18,11 @@ namespace DefaultNamespace
 
         public override void PreAwake()
         {
+            priceMap = new Dictionary<string, PriceSetup>();
+            if (levelSettings.priceScriptable != null)
+                foreach (var priceSetup in levelSettings.priceScriptable.priceSetups)
+                    priceMap[priceSetup.name] = priceSetup;
+            UpdatePrices(Object.FindObjectsOfType<UnlockerSerialized>());
         }
 
         /// <summary>
@@ -26,6 +30,14 @@ namespace DefaultNamespace
         /// </summary>
         public void UpdatePrices(IList<UnlockerSerialized> unlockers)
         {
+            // An unpriced unlocker takes the content price set up under its name.
+            foreach (var unlocker in unlockers)
+            {
+                var entity = unlocker.GetComponent<Pelnelin.SelsaNex.GameObjectEntity>().Entity;
+                if (priceMap.TryGetValue(unlocker.name, out var priceSetup) && priceSetup is ContentPriceSetup contentPriceSetup &&
+                    entity.HasComponent<UnlockerComp>() && !entity.GetComponent<UnlockerComp>().priceSet)
+                    entity.AddComponent(SetUnlockPriceComp.NewPrice(contentPriceSetup.price));
+            }
         }
     }
 }

@@ -6,7 +6,7 @@ namespace TheGame.Unlock
 {
     /// <summary>
     /// Plays an effect whenever the requested unlock state of a content entity differs from the
-    /// state it last applied.
+    /// state it last applied, and shows its content (and takes its wall away) while unlocked.
     /// </summary>
     public class ContentSystem : Pelnelin.Ecs.System
     {
@@ -15,7 +15,7 @@ namespace TheGame.Unlock
 
         public override void Update()
         {
-            unlockFilter.Iterate(UpdateContent);
+            unlockFilter.ForEach(UpdateContent);
         }
 
         private void UpdateContent(Entity entity, ref UnlockableContentComp unlockableContentComp)
@@ -26,14 +26,24 @@ namespace TheGame.Unlock
             {
                 // The entity must carry a TransformComp even though the filter only requires
                 // UnlockableContentComp.
-                EffectManager.Play(entity.Get<TransformComp>().Transform.position);
+                EffectManager.Play(entity.GetComponent<TransformComp>().transform.position);
                 unlockableContentComp.unlocked = true;
+                Apply(ref unlockableContentComp);
             }
             else if (unlockableContentComp.unlock == false && unlockableContentComp.unlocked == true)
             {
-                EffectManager.Play(entity.Get<TransformComp>().Transform.position);
+                EffectManager.Play(entity.GetComponent<TransformComp>().transform.position);
                 unlockableContentComp.unlocked = false;
+                Apply(ref unlockableContentComp);
             }
+        }
+
+        private static void Apply(ref UnlockableContentComp unlockableContentComp)
+        {
+            if (unlockableContentComp.contentEntity.HasComponent<TransformComp>())
+                unlockableContentComp.contentEntity.GetComponent<TransformComp>().transform.gameObject.SetActive(unlockableContentComp.unlocked);
+            if (unlockableContentComp.wall != null)
+                unlockableContentComp.wall.SetActive(!unlockableContentComp.unlocked);
         }
     }
 }

@@ -74,9 +74,7 @@ namespace TheGame.Unlock
             {
                 StopCoroutine(showHideRoutine);
             }
-            // Both show and hide start CShow, so the show argument only affects the clearing of
-            // click flags.
-            showHideRoutine = StartCoroutine(CShow());
+            showHideRoutine = StartCoroutine(show ? CShow() : CHide());
         }
 
         private IEnumerator CShow()
@@ -198,7 +196,7 @@ namespace TheGame.Unlock
 
         private void UpdatePos()
         {
-            var viewportPoint = GameManager.mainCam.camera.WorldToViewportPoint(pos.position);
+            var viewportPoint = Camera.main.WorldToViewportPoint(pos.position);
             // Turns viewport 0..1 into canvas coordinates centred on 0; for example x 0.75 on an
             // 800 wide canvas gives 200.
             var vector2 = new Vector2(

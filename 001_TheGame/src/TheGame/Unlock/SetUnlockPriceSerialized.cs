@@ -4,7 +4,8 @@ using Pelnelin.Ecs;
 namespace TheGame.Unlock
 {
     /// <summary>
-    /// Inspector source for a starting unlock price; the other fields are left at their defaults.
+    /// Inspector source for a starting unlock price and the unlocker's type (serializedData); the
+    /// other fields are left at their defaults.
     /// </summary>
     public class SetUnlockPriceSerialized : SerializedComponent<SetUnlockPriceComp>
     {
@@ -12,7 +13,7 @@ namespace TheGame.Unlock
 
         public override object GetComponentData(World world)
         {
-            return new SetUnlockPriceComp() { newPrice = price };
+            return new SetUnlockPriceComp() { newPrice = price, unlockerType = serializedData.unlockerType };
         }
     }
 }

@@ -16,7 +16,10 @@ namespace TheGame.Unlock
         {
             return new TableContentComp()
             {
-                levelScene = levelScene
+                sceneName = levelScene,
+                lineRenderer = serializedData.lineRenderer,
+                tilt = serializedData.tilt,
+                sign = serializedData.sign
             };
         }
     }

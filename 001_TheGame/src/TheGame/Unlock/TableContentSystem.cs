@@ -1,14 +1,14 @@
 using Pelnelin.SelsaNex.Components;
 using Pelnelin.Ecs;
-using BelmeLia;
 using DefaultNamespace;
-using TheGame.Scripts.TestMode;
 using UnityEngine;
 
 namespace TheGame.Unlock
 {
     /// <summary>
-    /// Plays a reveal effect once each time a table moves from hidden to revealed.
+    /// Reveals a table once it is unlocked (UnlockSystem starts loading its scene content beside
+    /// the level): its sign goes, its tilt fades in, and once the content is in, the price system
+    /// prices its unlockers.
     /// </summary>
     public class TableContentSystem : Pelnelin.Ecs.System
     {
@@ -18,34 +18,33 @@ namespace TheGame.Unlock
 
         public override void Awake()
         {
-            // The price system is taken from world game object slot 2, so that slot must hold a
-            // PriceSystem.
-            priceSystem = World.GetGameObject(2).GetComponent<PriceSystem>();
+            World.GetSystem(out priceSystem);
         }
 
         public override void Update()
         {
-            tableRevealFilter.Iterate(RevealTable);
+            tableRevealFilter.ForEach(RevealTable);
         }
 
         private void RevealTable(Entity entity, ref TableContentComp tableContentComp, ref RevealTableComp revealComp)
         {
-            if (tableContentComp.revealed == false && revealComp.reveal == true)
+            if (tableContentComp.sign != null)
+                tableContentComp.sign.SetActive(false);
+
+            if (tableContentComp.tilt != null)
             {
-                tableContentComp.revealed = true;
-                // The effect is queued on the price system's command sequence, so it plays in
-                // order after earlier queued commands.
-                priceSystem.sequence.AllocCommandUnity(() =>
-                {
-                    EffectManager.Play(gameManager: GameManager.instance);
-                });
+                var color = tableContentComp.tilt.color;
+                color.a = Mathf.Lerp(revealComp.tiltAlphaStart, 1f, revealComp.timer.GetAsPercent());
+                tableContentComp.tilt.color = color;
             }
 
-            // Clearing revealed lets a later reveal play the effect again.
-            if (tableContentComp.revealed == true && revealComp.reveal == false)
-            {
-                tableContentComp.revealed = false;
-            }
+            if (!revealComp.timer.Finished || revealComp.sceneLoadingOperation != null && !revealComp.sceneLoadingOperation.isDone)
+                return;
+            if (tableContentComp.lineRenderer != null)
+                tableContentComp.lineRenderer.enabled = false;
+            // The unlockers of the scene just loaded get their prices.
+            priceSystem?.UpdatePrices(Object.FindObjectsOfType<UnlockerSerialized>());
+            entity.DelComponent<RevealTableComp>();
         }
     }
 }

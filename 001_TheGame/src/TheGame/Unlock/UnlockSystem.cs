@@ -1,20 +1,21 @@
 using Pelnelin.SelsaNex.Components;
 using Pelnelin.Ecs;
 using BelmeLia;
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using TheGame.Scripts;
 using TheGame.Scripts.Interaction;
+using TheGame.Scripts.Save;
+using TheGame.Scripts.Services;
+using TheGame.Scripts.Services.Ads;
 using TheGame.Scripts.TestMode;
-using TheGame.Timer;
 using UnityEngine;
+using ZenreLin.Utils;
+using BezierMath = BelmeLia.Templates.Spline.BezierMath;
 
 namespace TheGame.Unlock
 {
     /// <summary>
-    /// Drives unlocking: panel interaction, payment and rewarded-ad flows, flying coin animation,
-    /// and marking unlockers for refresh.
+    /// Drives unlocking: prices, panel interaction, payment and rewarded-ad flows, flying coin
+    /// animation, and the unlock itself (content on, saved, reported).
     /// </summary>
     public class UnlockSystem : Pelnelin.Ecs.System
     {
@@ -24,326 +25,202 @@ namespace TheGame.Unlock
         private readonly Filter<SendMoneyComp> sendMoneyFilter;
         private readonly Filter<UnlockerComp, WatchRewardedComp> watchRewardedFilter;
         private readonly Filter<MoneyMovementComp, TransformComp> moneyMovementFilter;
+        private readonly Filter<UnlockerComp, SetUnlockPriceComp> setUnlockPriceFilter;
 
         private readonly PrefabReferences prefabReference;
         private readonly TestStats testStats;
 
+        /// <summary>Seconds one payment (one coin's flight) takes.</summary>
+        private const float PaySeconds = 0.15f;
+        /// <summary>Seconds a revealed table takes to fade in its tilt.</summary>
+        public const float RevealSeconds = 1f;
+
         public override void Update()
         {
+            setUnlockPriceFilter.ForEach(SetUnlockPrice);
             // Coins are moved before new payments are handled, so a SendMoneyComp added this frame
-            // first animates on the next update.
-            sendMoneyFilter.Iterate(SendMoney);
+            // first lands on a later update.
+            sendMoneyFilter.ForEach(SendMoney);
 
-            unlockerInteractionFilter.Iterate(UnlockerInteraction);
-            unlockerFilter.Iterate(UpdateUnlocker);
+            requesterInAreaFilter.ForEach(RequesterInArea);
+            unlockerInteractionFilter.ForEach(UnlockerInteraction);
+            unlockerFilter.ForEach(UpdateUnlocker);
 
-            watchRewardedFilter.Iterate(WatchRewarded);
-            moneyMovementFilter.Iterate(MoneyMovement);
+            watchRewardedFilter.ForEach(WatchRewarded);
+            moneyMovementFilter.ForEach(MoneyMovement);
         }
 
+        /// <summary>Unlocked once its content is set to unlock.</summary>
+        private static bool Unlocked(ref UnlockerComp unlockerComp) =>
+            unlockerComp.unlockableEntity.GetComponent<UnlockableContentComp>().unlock;
+
+        /// <summary>A new price (or maxed, which takes no more) restarts what is left to pay.</summary>
+        private void SetUnlockPrice(Entity entity, ref UnlockerComp unlockerComp, ref SetUnlockPriceComp setUnlockPriceComp)
+        {
+            unlockerComp.type = setUnlockPriceComp.unlockerType;
+            unlockerComp.price = unlockerComp.nRemaining = setUnlockPriceComp.newPrice;
+            unlockerComp.priceSet = !setUnlockPriceComp.maxed;
+            if (setUnlockPriceComp.maxed && unlockerComp.priceText != null)
+                unlockerComp.priceText.text = TheGame.Scripts.Localization.LocalizationManager.GetText("maxed");
+            entity.DelComponent<SetUnlockPriceComp>();
+        }
+
+        /// <summary>Its own panel (money and rewarded choice) shows while someone is in the area.</summary>
         private void RequesterInArea(Entity unlockerEntity, ref UnlockerComp unlockerComp, ref HasRequesterComp hasRequesterComp)
         {
-            // Replaces the whole component, so every field other than requesterInArea goes back to
-            // its default.
-            unlockerEntity.UpdateComponent(new UnlockerComp { requesterInArea = hasRequesterComp.inArea });
+            var panel = unlockerComp.moneyRewardedPanelMono;
+            if (panel == null || unlockerComp.type == UnlockerComp.Type.MoneyOnly || !unlockerComp.priceSet || Unlocked(ref unlockerComp))
+                return;
+            // The panel is only shown or hidden when the view state changes, not every frame.
+            if (hasRequesterComp.inArea != panel.gameObject.activeSelf)
+            {
+                panel.gameObject.SetActive(hasRequesterComp.inArea);
+                panel.Show(hasRequesterComp.inArea);
+            }
         }
 
         private void UnlockerInteraction(Entity entity, ref UnlockerComp unlockerComp, ref InteractionComp interactionComp)
         {
-            Debug.Log(entity.name);
-
-            // Nothing happens, including panel updates and click handling, unless a requester is
-            // in the area.
-            if (unlockerComp.requesterInArea == false)
-            {
+            if (!unlockerComp.priceSet || Unlocked(ref unlockerComp))
                 return;
-            }
 
-            // The panel is only shown or hidden when the view state changes, not every frame.
-            if (interactionComp.viewInteractionChange == true)
-            {
-                if (interactionComp.viewInteraction == true && interactionComp.hasItemInRange == true)
-                {
-                    prefabReference.moneyRewardedPanelMono.Show(true);
-                }
-                else
-                {
-                    prefabReference.moneyRewardedPanelMono.Show(false);
-                }
-            }
-
+            var panel = unlockerComp.moneyRewardedPanelMono;
             // Reads the click flag set by the button; it is cleared here so one click starts only
             // one ad request.
-            bool rewarded = prefabReference.moneyRewardedPanelMono.rewardedClicked;
-            if (rewarded == true)
+            if (panel != null && panel.rewardedClicked)
             {
-                prefabReference.moneyRewardedPanelMono.Show(false);
-                prefabReference.moneyRewardedPanelMono.rewardedClicked = false;
-
-                var watchRewardedComp = new WatchRewardedComp()
-                {
-                    callback = (watched) =>
-                    {
-                        // The unlock starts only if the ad was watched to the end; otherwise
-                        // nothing changes.
-                        if (watched == true)
-                        {
-                            // The price is set to 0 so the rewarded unlock takes no money.
-                            entity.UpdateComponent(new UpdateUnlockPriceComp() { newPrice = 0 });
-                            entity.AddComponent(new SendMoneyComp()
-                            {
-                                endPos = prefabReference.money2.transform.position + prefabReference.money2.localPosition,
-                                startPos = Vector3.zero,
-                                collect = true,
-                                moneyCollectedCallback = () =>
-                                {
-                                    entity.UpdateComponent(CollectMoneyComp.New());
-                                    prefabReference.money2SpriteMask.gameObject.SetActive(false);
-                                    prefabReference.money2Sprite.gameObject.SetActive(true);
-
-                                    // UnlockInitiateComp is added only after the coins have
-                                    // landed, so the unlock follows the animation.
-                                    entity.UpdateComponent<UnlockInitiateComp>();
-                                },
-                            });
-                            EffectManager.Play(entity.Get<Pelnelin.SelsaNex.Components.TransformComp>().Transform.position);
-                        }
-                    }
-                };
-                entity.AddComponent(watchRewardedComp);
+                panel.rewardedClicked = false;
+                panel.Show(false);
+                entity.AddComponent(new WatchRewardedComp());
+            }
+            // Paying is what standing on it does; the pay button only closes the panel.
+            if (panel != null && panel.payClicked)
+            {
+                panel.payClicked = false;
+                panel.Show(false);
             }
 
-            bool paid = prefabReference.moneyRewardedPanelMono.payClicked;
-            if (paid == true)
+            if (unlockerComp.type == UnlockerComp.Type.RewardedOnly)
+                return;
+            if (unlockerComp.nRemaining <= 0)
             {
-                EffectManager.Play(prefabReference.moneyRewardedPanelMono.priceText.transform.position);
-                // The flag is cleared before the payment is sent so a single click pays only once.
-                prefabReference.moneyRewardedPanelMono.payClicked = false;
-                prefabReference.moneyRewardedPanelMono.Show(false);
-
-                entity.AddComponent(new SendMoneyComp()
-                {
-                    endPos = prefabReference.money2.transform.position + prefabReference.money2.localPosition,
-                    startPos = prefabReference.moneyRewardedPanelMono.priceText.transform.position,
-                    collect = true,
-                    moneyCollectedCallback = () =>
-                    {
-                        entity.UpdateComponent(CollectMoneyComp.New());
-                        prefabReference.money2SpriteMask.gameObject.SetActive(false);
-                        prefabReference.money2Sprite.gameObject.SetActive(true);
-
-                        entity.UpdateComponent<UnlockInitiateComp>();
-
-                        EffectManager.Play(prefabReference.moneyRewardedPanelMono.priceText.transform.position);
-                    },
-                });
+                Unlock(entity, ref unlockerComp);
+                return;
             }
+            if (entity.HasComponent<SendMoneyComp>() || !interactionComp.interactingCharacters.Contains(PlayerEntity))
+                return;
 
-            // In test mode a TestUnlockComp singleton is set every time this runs.
-            if (testStats.unlock)
+            // Each payment takes at most a fifth of the price (one at least), and no more than is
+            // left or the player holds: with no money the payment stops there and resumes later.
+            int amount = Mathf.Min(Mathf.Max(1, unlockerComp.price / 5), Mathf.Min(unlockerComp.nRemaining, LevelSaveData.Money));
+            if (amount <= 0)
+                return;
+            LevelSaveData.Money -= amount;
+            var start = PlayerEntity.GetComponent<TransformComp>().transform.position;
+            var target = entity.GetComponent<TransformComp>().transform.position;
+            entity.AddComponent(new SendMoneyComp { timer = new Timer(PaySeconds), targetPos = target, nMoney = amount, requesterEntity = PlayerEntity });
+            var coin = Object.Instantiate(prefabReference.moneyEntityNonInteractive, start, Quaternion.identity);
+            coin.GetComponent<Pelnelin.SelsaNex.GameObjectEntity>().Entity.AddComponent(new MoneyMovementComp
             {
-                World.SetSingleton(new TestUnlockComp());
-            }
-
-            if (interactionComp.playerInInteractionRadius == true && interactionComp.hasEnoughMoney == true && interactionComp.hasItemInRange == true)
-            {
-                // Test mode unlocks at once with one payment and instant commands, skipping the
-                // staged payments.
-                if (testStats.unlock == true)
-                {
-                    prefabReference.moneyRewardedPanelMono.Show(false);
-                    
-                    entity.AddComponent(new SendMoneyComp()
-                    {
-                        endPos = prefabReference.money2.transform.position + prefabReference.money2.localPosition,
-                        startPos = prefabReference.moneyRewardedPanelMono.priceText.transform.position,
-                        collect = true,
-                        instantCommands = true,
-                        moneyCollectedCallback = () =>
-                        {
-                            entity.UpdateComponent(CollectMoneyComp.New());
-                            prefabReference.money2SpriteMask.gameObject.SetActive(false);
-                            prefabReference.money2Sprite.gameObject.SetActive(true);
-
-                            entity.UpdateComponent<UnlockInitiateComp>();
-                        },
-                    });
-                    
-                    EffectManager.Play(prefabReference.moneyRewardedPanelMono.priceText.transform.position);
-                }
-                else
-                {
-                    // Each payment takes at most a fifth of the initial price; for example an
-                    // initial price of 100 pays 20 per step.
-                    int maxPaymentPerTime = unlockerComp.initialPrice / 5;
-
-                    // Clamped at zero so the last step pays only what remains: 15 left with 20 per
-                    // step pays 15.
-                    int newPrice = Mathf.Max(0, unlockerComp.currentPrice - maxPaymentPerTime);
-                    int unlockerPaymentAmount = unlockerComp.currentPrice - newPrice;
-
-                    var sendMoneyComp = new SendMoneyComp()
-                    {
-                        endPos = prefabReference.money2.transform.position + prefabReference.money2.localPosition,
-                        startPos = Vector3.zero,
-                        moneyCollectedCallback = () =>
-                        {
-                            entity.UpdateComponent(new UpdateUnlockPriceComp() { newPrice = newPrice });
-                        },
-                        moneyCollectedEachTimeCallback = (position) =>
-                        {
-                            EffectManager.Play(entity.Get<Pelnelin.SelsaNex.Components.TransformComp>().Transform.position, entity);
-                        }
-                    };
-
-                    // One coin per 10 of current price, at least one: a price of 45 sends 4 coins.
-                    int count = Math.Max(1, unlockerComp.currentPrice / 10);
-                    sendMoneyComp.collectedMoney.Count = count;
-                    float startTime = Time.fixedTime;
-                    float mul = 15;
-                    // An unlockerPaymentAmount of 0, from a price already at 0 or an initial price
-                    // under 5, makes this a division by zero.
-                    float collectWaitTime = Mathf.Min(2, unlockerComp.unlockPaymentWholeTimeDuration / unlockerPaymentAmount) * mul;
-                    for (int i = 0; i < count; i++)
-                    {
-                        var value = new TimeMoneyPayComp(startTime, startTime + (i + 1) * collectWaitTime);
-                        // Integer division drops the remainder, so 20 over 3 coins gives 6 each
-                        // and 2 goes unpaid.
-                        value.Amount = unlockerPaymentAmount / count;
-                        sendMoneyComp.collectTaker.Add(value);
-                    }
-
-                    entity.AddComponent(sendMoneyComp);
-                }
-            }
+                bezierP1 = start, bezierP2 = start + Vector3.up * 2f, bezierP3 = target + Vector3.up * 2f, bezierP4 = target,
+                movementTimer = new Timer(PaySeconds), unlockerEntity = entity
+            });
         }
 
         /// <summary>
-        /// While a rewarded ad is pending, keeps the panel shown only while the player stays in the
-        /// interaction radius.
+        /// A rewarded ad is asked for once; watched to the end it unlocks with no money, otherwise
+        /// nothing changes.
         /// </summary>
         private void WatchRewarded(Entity entity, ref UnlockerComp unlockerComp, ref WatchRewardedComp watchRewardedComp)
         {
-            if (unlockerComp.unlocked == true || unlockerComp.requesterInArea == false)
+            switch (watchRewardedComp.state)
             {
-                return;
+                case WatchRewardedComp.State.Show:
+                    watchRewardedComp.state = WatchRewardedComp.State.Waiting;
+                    AdService.ShowRewarded(watched =>
+                    {
+                        if (World.Exists(entity) && entity.HasComponent<WatchRewardedComp>())
+                            entity.GetComponent<WatchRewardedComp>().state = watched ? WatchRewardedComp.State.Watched : WatchRewardedComp.State.Closed;
+                    }, unlockerComp.eventName);
+                    break;
+                case WatchRewardedComp.State.Watched:
+                    unlockerComp.nRemaining = SetUnlockPriceComp.RewardedPrice;
+                    EffectManager.Play(entity.GetComponent<TransformComp>().transform.position);
+                    Unlock(entity, ref unlockerComp);
+                    entity.DelComponent<WatchRewardedComp>();
+                    break;
+                case WatchRewardedComp.State.Closed:
+                    entity.DelComponent<WatchRewardedComp>();
+                    break;
             }
-
-            // Reads this entity's InteractionComp; returning false from the callback stops
-            // iteration after the first match.
-            EzFilter<InteractionComp> filter = new EzFilter<InteractionComp>(World).WithAnything().WhereEntity(entity);
-            
-            bool interacting = false;
-            filter.Iterate((ref InteractionComp interactionComp) =>
-            { 
-                interacting = interactionComp.playerInInteractionRadius;
-                return false;
-            });
-
-            prefabReference.moneyRewardedPanelMono.Show(interacting);
         }
 
+        /// <summary>The coins of a payment have landed: what they paid is off the price.</summary>
         private void SendMoney(Entity entity, ref SendMoneyComp sendMoneyComp)
         {
-            float time = Time.fixedTime;
-
-            // The all flag is computed but never read afterward.
-            bool all = true;
-            foreach (var collectTaker in sendMoneyComp.collectTaker)
-            {
-                if (time > collectTaker.startTime)
-                {
-                    collectTaker.taken = true;
-                }
-                else
-                {
-                    all = false;
-                }
-            }
-
-            foreach (var collectedMoney in sendMoneyComp.collectedMoney)
-            {
-                if (collectedMoney.taken == true)
-                {
-                    continue;
-                }
-
-                var pos = GameManager.mainCam.camera.WorldToScreenPoint(sendMoneyComp.startPos);
-                // Control point for the curve, lifted above the start by a fifth of the canvas
-                // width, at depth 25 from the camera.
-                var pos2 = GameManager.mainCam.camera.ScreenToWorldPoint(new Vector3(pos.x, pos.y + prefabReference.canvasRect.sizeDelta.x * 0.2f, 25f));
-                
-                List<Vector3[]> lines = new List<Vector3[]>()
-                {
-                    new Vector3[] { Vector3.zero, sendMoneyComp.endPos - sendMoneyComp.startPos },
-                    new Vector3[] { new Vector3(1f, 1f, 1f), pos2 - sendMoneyComp.startPos},
-                };
-
-                Matrix4x4 matrix = GameManager.mainCam.camera.cameraToWorldMatrix;
-
-                var time1 = Time.fixedTime - collectedMoney.startTime;
-                var time2 = 1 - (Time.fixedTime - collectedMoney.startTime);
-
-                if (collectedMoney.moneyTransform == null)
-                {
-                    // On the first frame a coin is only created at the start position; it starts
-                    // moving along the curve from the next frame.
-                    collectedMoney.moneyTransform = GameObject.Instantiate(prefabReference.moneyX.CachedGameObject, sendMoneyComp.startPos, Quaternion.identity).transform;
-                    collectedMoney.moneyTransform.parent = prefabReference.moneyX.CachedGameObject.transform.parent;
-                }
-                else
-                {
-                    // A small random offset in x and y makes the coin jitter while it flies.
-                    var randomPos = UnityEngine.Random.insideUnitSphere;
-                    randomPos.z = 0;
-
-                    collectedMoney.moneyTransform.position = lineBezierROptimizedAnimationController.DetermineABezierCurvePoint(new Vector3(time1, time2, 0f), default, lines) + (randomPos);
-                }
-
-                // A coin is removed after 1.5 seconds of flight and reports each landing through
-                // the per-coin callback.
-                if (time1 > 1.5f)
-                {
-                    GameObject.Destroy(collectedMoney.moneyTransform.gameObject);
-                    collectedMoney.taken = true;
-                    sendMoneyComp.moneyCollectedEachTimeCallback(sendMoneyComp.startPos);
-                    continue;
-                }
-
-                all = false;
-            }
+            if (!sendMoneyComp.timer.Finished)
+                return;
+            ref var unlockerComp = ref entity.GetComponent<UnlockerComp>();
+            unlockerComp.nRemaining -= sendMoneyComp.nMoney;
+            entity.DelComponent<SendMoneyComp>();
+            if (unlockerComp.nRemaining <= 0)
+                Unlock(entity, ref unlockerComp);
         }
 
+        /// <summary>A paying coin flies along its curve after its wait, and goes when it lands.</summary>
         private void MoneyMovement(Entity entity, ref MoneyMovementComp moneyMovementComp, ref TransformComp transformComp)
         {
-            Transform can = prefabReference.canvasRect;
-            Vector3 pos = can.position;
-            // Rests 350 units below the canvas position, scaled by the second test transform's y
-            // scale.
-            pos.y -= (350f * prefabReference.testTransform2.localScale.y);
-            if (moneyMovementComp.paying == true)
-            {
-                // While paying, the target is moved 150 units sideways, with sign picking left or
-                // right.
-                pos += 150 * prefabReference.canvasRect.localScale.y * moneyMovementComp.sign * can.TransformDirection(Vector3.right);
-            }
-            // Moves 10 times the fixed timestep toward the target each update, easing in rather
-            // than snapping.
-            transformComp.Transform.position = Vector3.Lerp(transformComp.Transform.position, pos, 10f * Time.fixedDeltaTime);
+            var t = Mathf.Clamp01((moneyMovementComp.movementTimer.Actual - moneyMovementComp.waitDuration) / moneyMovementComp.movementTimer.Duration);
+            transformComp.transform.position = BezierMath.GetPoint(moneyMovementComp.bezierP1, moneyMovementComp.bezierP2,
+                moneyMovementComp.bezierP3, moneyMovementComp.bezierP4, t);
+            if (t < 1f)
+                return;
+            World.DestroyObject(transformComp.transform.gameObject);
+            World.DestroyEntity(entity);
         }
 
+        /// <summary>Shows what is left to pay and the setup of its type.</summary>
         private void UpdateUnlocker(Entity unlockerEntity, ref UnlockerComp unlockerComp, ref TransformComp transformComp)
         {
-            if (unlockerComp.unlocked == false)
+            if (!unlockerComp.priceSet)
+                return;
+            if (unlockerComp.priceText != null)
+                unlockerComp.priceText.text = unlockerComp.nRemaining.ToString();
+            if (unlockerComp.withMoneySetup != null)
+                unlockerComp.withMoneySetup.SetActive(unlockerComp.type != UnlockerComp.Type.RewardedOnly);
+            if (unlockerComp.withRewardedSetup != null)
+                unlockerComp.withRewardedSetup.SetActive(unlockerComp.type != UnlockerComp.Type.MoneyOnly);
+        }
+
+        /// <summary>
+        /// Its content unlocks (a table is revealed), the unlock is saved and reported, and the
+        /// unlocker goes unless it serves again (then its price starts over).
+        /// </summary>
+        private void Unlock(Entity entity, ref UnlockerComp unlockerComp)
+        {
+            var contentEntity = unlockerComp.unlockableEntity;
+            contentEntity.GetComponent<UnlockableContentComp>().unlock = true;
+            unlockerComp.occurenceCounter++;
+            var tableUnlock = contentEntity.HasComponent<TableContentComp>();
+            LevelSaveData.SaveUnlockEvent(new UnlockedEvent
             {
-                // Clearing viewInteraction and setting the change flag forces a refresh of locked
-                // unlockers.
-                if (unlockerComp.viewInteraction == true)
+                tableId = unlockerComp.tableId, unlockerId = unlockerComp.uniqueId, counter = unlockerComp.occurenceCounter, tableUnlockEvent = tableUnlock
+            });
+            AnalyticsService.SendUnlockEvent(unlockerComp.eventName, Levels.TotalGameLevelToPelnelinLevel + 1, unlockerComp.occurenceCounter);
+            if (tableUnlock)
+                contentEntity.AddComponent(new RevealTableComp
                 {
-                    unlockerComp.viewInteraction = false;
-                    unlockerComp.viewInteractionChange = true;
-                }
-            }
+                    timer = new Timer(RevealSeconds),
+                    sceneLoadingOperation = string.IsNullOrEmpty(contentEntity.GetComponent<TableContentComp>().sceneName) ? null
+                        : UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(contentEntity.GetComponent<TableContentComp>().sceneName, UnityEngine.SceneManagement.LoadSceneMode.Additive),
+                    tiltAlphaStart = contentEntity.GetComponent<TableContentComp>().tilt != null ? contentEntity.GetComponent<TableContentComp>().tilt.color.a : 1f
+                });
+            if (unlockerComp.moneyRewardedPanelMono != null)
+                unlockerComp.moneyRewardedPanelMono.gameObject.SetActive(false);
+            if (unlockerComp.supportMultipleOperations)
+                unlockerComp.nRemaining = unlockerComp.price;
+            else
+                entity.GetComponent<TransformComp>().transform.gameObject.SetActive(false);
         }
     }
 }

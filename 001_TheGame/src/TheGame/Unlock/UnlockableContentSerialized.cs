@@ -1,6 +1,5 @@
 using Pelnelin.SelsaNex;
 using Pelnelin.Ecs;
-using DefaultNamespace;
 
 namespace TheGame.Unlock
 {
@@ -10,8 +9,16 @@ namespace TheGame.Unlock
 
         public override object GetComponentData(World world)
         {
-            // Always starts locked; contentEntity is not copied into the component.
-            return new UnlockableContentComp();
+            // Always starts locked; the content (converted now, as it may start hidden) is what
+            // unlocking shows.
+            var comp = serializedData;
+            comp.unlock = comp.unlocked = false;
+            if (contentEntity != null)
+            {
+                contentEntity.Convert(world);
+                comp.contentEntity = contentEntity.Entity;
+            }
+            return comp;
         }
     }
 }

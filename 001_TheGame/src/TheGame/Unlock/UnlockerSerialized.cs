@@ -1,7 +1,5 @@
 using Pelnelin.SelsaNex;
 using Pelnelin.Ecs;
-using DefaultNamespace;
-using DefaultNamespace.Collection;
 
 namespace TheGame.Unlock
 {
@@ -12,11 +10,11 @@ namespace TheGame.Unlock
         public override object GetComponentData(World world)
         {
             // Links to the content entity to unlock; unlockableEntity must be set in the inspector
-            // or reading Entity fails.
-            return new UnlockerComp
-            {
-                unlockableEntity = unlockableEntity.Entity,
-            };
+            // or reading Entity fails. The rest is as set in the Inspector.
+            var comp = serializedData;
+            unlockableEntity.Convert(world);
+            comp.unlockableEntity = unlockableEntity.Entity;
+            return comp;
         }
     }
 }

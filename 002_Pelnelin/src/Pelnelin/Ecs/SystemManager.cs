@@ -20,7 +20,7 @@ namespace Pelnelin.Ecs
         /// <summary>The current state; a system runs when it was added for it (or for every state).</summary>
         public int state;
 
-        public SystemManager(World world) { this.world = world; }
+        public SystemManager(World world) { this.world = world; world.manager = this; }
 
         public IEnumerable<System> allSystems => systems.Select(s => s.system);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Pelnelin.Ecs
@@ -29,6 +30,7 @@ namespace Pelnelin.Ecs
         public readonly MonoBehaviour coroutineRunner;
         public int frame;
         public Entity PlayerEntity = Entity.Null;
+        internal SystemManager manager;
         public bool IsAlive { get; private set; } = true;
 
         public World(MonoBehaviour coroutineRunner)
@@ -177,6 +179,9 @@ namespace Pelnelin.Ecs
         internal Entity EntityAt(int index) => new Entity(this, index, entities.items[index].generation);
 
         public Coroutine StartCoroutine(IEnumerator routine) => coroutineRunner.StartCoroutine(routine);
+
+        /// <summary>The world's system of type T (null when it runs none).</summary>
+        public void GetSystem<T>(out T system) where T : System => system = manager?.allSystems.OfType<T>().FirstOrDefault();
 
         /// <summary>Ends the world: every entity goes.</summary>
         public void Destroy()

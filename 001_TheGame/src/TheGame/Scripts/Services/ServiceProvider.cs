@@ -19,11 +19,12 @@ namespace TheGame.Scripts.Services
 
         /// <summary>
         /// Loading the analytics service is the first thing that builds its handlers, when nothing
-        /// has sent an event yet.
+        /// has sent an event yet; the ad service picks its handler.
         /// </summary>
         public static void LoadServices()
         {
             AnalyticsService.Load();
+            AdService.Load();
         }
     }
 }

@@ -1,8 +1,6 @@
-using System.Runtime.CompilerServices;
+using BelmeLia;
 using ZenreLin;
-using TheGame.Scripts.Save;
-using TheGame.Scripts.Services.Ads.AdMob;
-using TheGame.Scripts.Services.Ads.EditorAd;
+using TheGame.Scripts.TestMode;
 using UnityEngine;
 
 namespace TheGame.Scripts.Services.Ads
@@ -12,25 +10,24 @@ namespace TheGame.Scripts.Services.Ads
         public static IAdHandler handler;
 
         public static IAdHandler Handler => handler;
-        private static bool adsRemoved;
 
         /// <summary>
         /// Load must run before any other member, because they all dereference handler without a
-        /// null check. With enableAds on, the no-op handler is chosen; otherwise the popup-based
-        /// EditorAdHandler is used.
+        /// null check. With enableAds on, the ad network's handler is chosen; otherwise the no-op
+        /// handler.
         /// </summary>
         public static void Load()
         {
-            if (EditorLog.Instance.enableAds)
+            if (!EditorLog.Instance.enableAds)
             {
                 handler = new AdEditorLogHandler();
                 handler.Load();
                 return;
             }
 
-            handler = new EditorAdHandler();
+            handler = ServiceProvider.GetAdHandler();
             handler.Load();
-            Log.w("call googleservice");
+            Debug.Log("call googleservice");
         }
 
         public static bool IsShowingAd()
@@ -54,24 +51,28 @@ namespace TheGame.Scripts.Services.Ads
         {
             if (EditorLog.Instance.enableRewarded)
             {
-                Log.w("show Reward click " + name);
-                // The caller's callback runs before the watched-ad counter is saved, and the
-                // counter only grows when watched is true.
+                Debug.Log("show Reward click " + name);
+                // The caller's callback runs before the watched-ad counter grows, and the counter
+                // only grows when watched is true.
                 handler.ShowRewarded((watched) =>
                 {
-                    Log.w(name + " watched: " + watched);
+                    Debug.Log(name + " watched: " + watched);
                     rewardedCallback?.Invoke(watched);
                     if (watched)
-                        SaveUtils.IncreaseNumberOfWatchedAds();
+                    {
+                        TestStats.instance.nRewarded++;
+                        AnalyticsService.SendRewardedAdImpression(name);
+                    }
+                    else
+                        AnalyticsService.SendRewardedSkipped(name);
                 });
             }
         }
 
         public static void ShowBanner()
         {
-            // After RemoveAds the banner stays suppressed, but only for this run, since adsRemoved
-            // is a plain static that is not saved here.
-            if (EditorLog.Instance.enableBanner && !adsRemoved)
+            // After RemoveAds the banner stays suppressed, also after a restart (PlayerData.AdsRemoved).
+            if (EditorLog.Instance.enableBanner && !PlayerData.AdsRemoved)
             {
                 handler.ShowBanner();
             }
@@ -84,12 +85,8 @@ namespace TheGame.Scripts.Services.Ads
 
         public static void RemoveAds()
         {
-            adsRemoved = true;
-            Log.w("Remove Ads");
-            LogUtil.Analytics.PurchaseSucceed();
-            // Both the library's banner and this handler's banner are hidden, so neither stays on
-            // screen after the purchase.
-            ZenreLin.Service.Ads.PelnelinAdService.Handler.HideBanner();
+            PlayerData.AdsRemoved = true;
+            Debug.Log("Remove Ads");
             handler.HideBanner();
         }
 
