@@ -20,6 +20,9 @@ using TheGame.Scripts.Interaction;
 using TheGame.Scripts.Message;
 using TheGame.Scripts.Stack;
 using TheGame.Scripts.Trash;
+using TheGame.Scripts.AI;
+using TheGame.Scripts.Upgrade;
+using DefaultNamespace;
 using TheGame.Unlock;
 using Pelnelin.SelsaNex.PhysicsIntegration;
 using TMPro;
@@ -262,6 +265,37 @@ namespace Example
             return unlocker;
         }
 
+        /// <summary>
+        /// Upgrade stations behind the player's start (movement speed 7 then 9, cutting speed 2,
+        /// capacity 8) and a hire center left of the bin whose one helper costs 15.
+        /// </summary>
+        static void BuildUpgradesAndHire()
+        {
+            UpgradeStation("SpeedUpgrade", new Vector3(0f, 0f, -8f), new UpgradePrice { upgrade = new MovementSpeedUpgrade { movementSpeed = 7f }, price = 10 },
+                new UpgradePrice { upgrade = new MovementSpeedUpgrade { movementSpeed = 9f }, price = 20 });
+            UpgradeStation("CutUpgrade", new Vector3(-8f, 0f, -8f), new UpgradePrice { upgrade = new CutSpeedUpgrade { cutSpeed = 2f }, price = 10 });
+            UpgradeStation("CapacityUpgrade", new Vector3(-16f, 0f, -8f), new UpgradePrice { upgrade = new CapacityUpgrade { capacity = 8 }, price = 10 });
+
+            var helper = new GameObject("Helper");
+            helper.AddComponent<NavMeshAgent>();
+            helper.AddComponent<NavAgentSerialized>().serializedData.speedArc = 720f;
+            helper.AddComponent<CharacterSerialized>();
+            helper.AddComponent<StackSerialized>();
+            helper.AddComponent<CapsuleCollider>();
+            var center = Station("HireCenter", new Vector3(-14f, 0f, 0f));
+            center.AddComponent<HireCenterSerialized>().serializedData = new HireCenterComp
+            {
+                helperEntityPrefab = EngineHost.AsPrefab(helper), spawnPos = center.transform, activatePos = center.transform, prices = new[] { 15 }
+            };
+        }
+
+        static void UpgradeStation(string name, Vector3 position, params UpgradePrice[] upgrades) =>
+            Station(name, position).AddComponent<UpgradeSerialized>().serializedData = new HelperUpgradeComp
+            {
+                upgradeName = name, upgradeLevelText = new GameObject(name + "Price").AddComponent<TMPro.TextMeshPro>(),
+                upgradeSetup = new UpgradePriceSetup { name = name, upgrades = upgrades }
+            };
+
         /// <summary>A coin: an entity on the Money layer with a collider the player's pickup finds.</summary>
         static GameObject MoneyPrefab(string name = "Money")
         {
@@ -318,6 +352,7 @@ namespace Example
             BuildKitchen();
             BuildCustomer();
             BuildUnlockers();
+            BuildUpgradesAndHire();
             controller.AddComponent<LevelSettingsMono>().levelSettings = new LevelSettings
             {
                 playerMovementSpeed = 5f,

@@ -217,5 +217,55 @@ namespace TheGame.Tests
             Assert.True(GameObject.Find("Plant").activeInHierarchy);
             Assert.Equal(1, ((TheGame.Scripts.Services.Ads.AppLovinAds)TheGame.Scripts.Services.Ads.AdService.Handler).rewardedShown);
         }
+
+        ref TheGame.Scripts.Character.CharacterComp Character => ref playerEntity.GetComponent<TheGame.Scripts.Character.CharacterComp>();
+
+        static int Count(string name) => EngineHost.AllGameObjects.Count(go => go.name == name);
+
+        void Leave()
+        {
+            player.position = Vector3.zero;
+            EngineHost.Run(0.1f);
+        }
+
+        [Fact]
+        public void UpgradeStationsSellTheirNextLevelForItsPriceUntilMaxed()
+        {
+            LevelSaveData.Money = 25;
+            GoTo("SpeedUpgrade", 0.1f);
+            Assert.Equal(15, LevelSaveData.Money);
+            Assert.Equal(7f, Character.movementSpeed);
+            Assert.Equal("20", GameObject.Find("SpeedUpgradePrice").GetComponent<TMPro.TextMeshPro>().text);
+
+            Leave();
+            GoTo("SpeedUpgrade", 0.1f);
+            Assert.Equal(15, LevelSaveData.Money);
+            Assert.Equal(7f, Character.movementSpeed);
+            Assert.Equal(1, Count("NoMoneyMessage(Clone)"));
+
+            GoTo("CutUpgrade", 0.1f);
+            Assert.Equal(2f, Character.cutSpeed);
+            Assert.Equal("MAXED", GameObject.Find("CutUpgradePrice").GetComponent<TMPro.TextMeshPro>().text);
+            LevelSaveData.Money = 10;
+            GoTo("CapacityUpgrade", 0.1f);
+            Assert.Equal(8, Stack.capacity);
+            Assert.Equal(0, LevelSaveData.Money);
+            GoTo("CutUpgrade", 0.1f);
+            Assert.Equal(1, Count("MaxedMessage(Clone)"));
+        }
+
+        [Fact]
+        public void HireCenterSpawnsAHelperForItsPrice()
+        {
+            LevelSaveData.Money = 20;
+            GoTo("HireCenter", 0.1f);
+            Assert.Equal(5, LevelSaveData.Money);
+            var helper = GameObject.Find("Helper0").GetComponent<GameObjectEntity>().Entity;
+            Assert.Equal(5f, helper.GetComponent<TheGame.Scripts.Character.CharacterComp>().movementSpeed);
+            Leave();
+            GoTo("HireCenter", 0.1f);
+            Assert.Equal(1, Count("Helper0"));
+            Assert.Equal(1, Count("MaxedMessage(Clone)"));
+        }
     }
 }

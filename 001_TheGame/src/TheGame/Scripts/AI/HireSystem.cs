@@ -1,6 +1,12 @@
+using System.Collections.Generic;
 using Pelnelin.Ecs;
-using TheGame.Scripts.Animation;
-using TheGame.Scripts.General;
+using Pelnelin.SelsaNex;
+using Pelnelin.SelsaNex.Components;
+using Pelnelin.SelsaNex.SerializedComponents;
+using TheGame.Scripts.Character;
+using TheGame.Scripts.Interaction;
+using TheGame.Scripts.Message;
+using TheGame.Scripts.Stack;
 using TheGame.Scripts.Upgrade;
 using UnityEngine;
 
@@ -13,78 +19,76 @@ namespace TheGame.Scripts.AI
         private readonly Filter<HireCenterComp, UpgradeComp> upgradeHireCenterFilter;
 
         private readonly BelmeLia.PrefabReferences prefabReferences;
+        private readonly BelmeLia.LevelSettings levelSettings;
 
         private int spawnCounter;
 
+        /// <summary>Who was served already this visit, so one stay hires one helper.</summary>
+        private readonly HashSet<(Entity, Entity)> visits = new HashSet<(Entity, Entity)>();
+
         /// <summary>
-        /// Creates one worker wired to this hire center. PointIndex comes from a counter shared by
-        /// every center this system handles, so indices keep rising across centers and are never
-        /// reused.
+        /// Creates one helper for this hire center at its spawn position, with the level's base
+        /// speeds and capacity; it walks to the activation position. Names come from a counter
+        /// shared by every center this system handles, so they keep rising across centers.
         /// </summary>
         private void SpawnNewCharacter(ref HireCenterComp hireCenterComp)
         {
-            var entity = GlobalWorld.NewEntity();
+            var helper = Object.Instantiate(hireCenterComp.helperEntityPrefab, hireCenterComp.spawnPos.position, hireCenterComp.spawnPos.rotation);
+            // Post-increment: the first helper gets 0, the next 1, and so on.
+            helper.name = hireCenterComp.helperEntityPrefab.name + spawnCounter++;
+            var entity = helper.GetComponent<GameObjectEntity>().Entity;
+            var activationPos = hireCenterComp.activatePos.position;
+            TheGame.EffectManager.Play(activationPos);
 
-            var activationPos = hireCenterComp.placementIndicator.position;
-            var spawnVfx = hireCenterComp.spawnVfx;
+            ref var characterComp = ref entity.GetComponent<CharacterComp>();
+            characterComp.movementSpeed = levelSettings.playerMovementSpeed;
+            characterComp.cutSpeed = levelSettings.playerCuttingSpeed;
+            characterComp.stackEntity.GetComponent<StackComp>().capacity = levelSettings.playerCapacity;
+            if (entity.HasComponent<NavAgentComp>())
+                entity.GetComponent<NavAgentComp>().navMeshAgent.SetDestination(activationPos);
+            hireCenterComp.hiredHelpers.Add(entity);
+            hireCenterComp.helperEntity = entity;
+        }
 
-            // The position and VFX are read into locals first, so the destroy effect plays where
-            // the worker spawned even if the center changes later.
-            entity.OnDestroyed(_ => prefabReferences.SpawnAndPlayVfx(spawnVfx, activationPos));
-
-            ref var hireSerialized = ref entity.Add<HiredComp>();
-            ref var workerComp = ref entity.Add<WorkerComp>();
-            ref var fsmMoverSerialized = ref entity.Add<FsmSerializedComp>().MODIFY;
-
-            prefabReferences.SpawnAndPlayVfx(hireCenterComp.spawnVfx, activationPos);
-
-            workerComp.promisedMotherBase = hireCenterComp.motherBaseField;
-            workerComp.backpackSocket = hireCenterComp.backpackSocket;
-            // Provide start to target information.
-            fsmMoverSerialized.transitionTargetField = hireCenterComp.modelParent;
-            fsmMoverSerialized.transitionNavmeshMover.speedField = hireCenterComp.forwardMovingSpeed;
-            fsmMoverSerialized.transitionNavmeshMover.turnSpeedField = hireCenterComp.turningMovingSpeed;
-            fsmMoverSerialized.transitionNavmeshMover.activationTimeField = hireCenterComp.movingTime;
-            // Post-increment: the first worker gets 0, the next 1, and so on.
-            workerComp.PointIndex = spawnCounter++;
-            // Provide Attributes
-            entity.Add(new Upgrade.BaseUpgradeComp
+        /// <summary>A center takes its prices from the level price table's hire setup of its name, when there is one.</summary>
+        public override void Awake()
+        {
+            hireCenterInitFilter.ForEach((Entity entity, ref HireCenterComp hireCenterComp) =>
             {
-                storageCapacity = (uint)hireCenterComp.resourceInformations[GameResourceType.Coin].capacity,
-                collector = GameResource.CollectorState.SelfCollector
+                var centerName = entity.GetComponent<TransformComp>().transform.name;
+                var setups = levelSettings.priceScriptable != null ? levelSettings.priceScriptable.priceSetups : new DefaultNamespace.PriceSetup[0];
+                foreach (var setup in setups)
+                    if (setup is DefaultNamespace.HireCenterPriceSetup hireSetup && setup.name == centerName)
+                        hireCenterComp.prices = hireSetup.prices;
             });
         }
 
+        /// <summary>
+        /// The player coming to a hire center hires its next helper for its price when the money
+        /// is there; once every price is used it is maxed. The upgrades bought for a center's
+        /// helpers hold for each of them.
+        /// </summary>
         public override void Update()
         {
-            hireFilter.For((Entity entity, ref HireCenterComp hireCenterComp) =>
+            hireFilter.ForEach((Entity entity, ref HireCenterComp hireCenterComp) =>
             {
-                // Each hire center spawns exactly one worker on the frame it starts.
-                if (entity.Started())
+                if (!entity.HasComponent<InteractionComp>())
+                    return;
+                hireCenterComp.hiredHelpers ??= new List<Entity>();
+                foreach (var characterEntity in UpgradeSystem.NewVisitors(visits, entity))
                 {
-                    SpawnNewCharacter(ref hireCenterComp);
+                    var buyer = characterEntity.GetComponent<TransformComp>().transform;
+                    if (hireCenterComp.hiredHelpers.Count >= hireCenterComp.prices.Length)
+                        MessageSystem.Show(prefabReferences.maxedMessage, buyer);
+                    else if (UpgradeSystem.TryPay(hireCenterComp.prices[hireCenterComp.hiredHelpers.Count], buyer, prefabReferences))
+                        SpawnNewCharacter(ref hireCenterComp);
                 }
             });
-            upgradeHireCenterFilter.For((Entity entity, ref HireCenterComp hireCenterComp, ref UpgradeComp upgradeComp) =>
+            upgradeHireCenterFilter.ForEach((Entity entity, ref HireCenterComp hireCenterComp, ref UpgradeComp upgradeComp) =>
             {
-                if (entity.Started())
-                {
-                    // On the first frame the upgrade counter is reset to 0 before the comparison
-                    // below.
-                    hireCenterComp.spawnUpgradeCounter = 0;
-                }
-                if (hireCenterComp.spawnUpgradeCounter == hireCenterComp.lastCheckedCountForUpgrade)
-                {
-                    return;
-                }
-                // Spawns only the gap since the last check. For example, going from 2 to 5 spawns
-                // 3 workers. If the counter ever drops, nothing spawns and the baseline simply
-                // moves down.
-                for (int i = 0; i < hireCenterComp.spawnUpgradeCounter - hireCenterComp.lastCheckedCountForUpgrade; i++)
-                {
-                    SpawnNewCharacter(ref hireCenterComp);
-                }
-                hireCenterComp.lastCheckedCountForUpgrade = hireCenterComp.spawnUpgradeCounter;
+                foreach (var helper in hireCenterComp.hiredHelpers)
+                    foreach (var upgrade in upgradeComp.upgrades)
+                        upgrade.Apply(helper);
             });
         }
     }

@@ -8,11 +8,18 @@ namespace TheGame.Scripts.AI
         public GameObjectEntity upgradeTargetEntity;
         
         /// <summary>
-        /// Adds no component data of its own when converted.
+        /// The station as set in the Inspector, selling to upgradeTargetEntity (the buyer when not
+        /// set).
         /// </summary>
         public override object GetComponentData(World world)
         {
-            return null;
+            var comp = serializedData;
+            if (upgradeTargetEntity != null)
+            {
+                upgradeTargetEntity.Convert(world);
+                comp.upgradeTargetEntity = upgradeTargetEntity.Entity;
+            }
+            return comp;
         }
     }
 }

@@ -14,7 +14,11 @@ namespace TheGame.Scripts.Upgrade
         /// </summary>
         public override bool Apply(Pelnelin.Ecs.Entity characterEntity)
         {
-            return default(bool);
+            if (!characterEntity.HasComponent<TheGame.Scripts.Character.CharacterComp>())
+                return false;
+            characterEntity.GetComponent<TheGame.Scripts.Character.CharacterComp>().stackEntity
+                .GetComponent<TheGame.Scripts.Stack.StackComp>().capacity = capacity;
+            return true;
         }
 
         /// <summary>
@@ -22,7 +26,7 @@ namespace TheGame.Scripts.Upgrade
         /// </summary>
         public override bool IsBetterThan(Upgrade upgrade)
         {
-            return default(bool);
+            return upgrade is CapacityUpgrade other && capacity > other.capacity;
         }
     }
 }

@@ -13,12 +13,15 @@ namespace TheGame.Scripts.Upgrade
 
         public override bool Apply(Pelnelin.Ecs.Entity characterEntity)
         {
-            return default(bool);
+            if (!characterEntity.HasComponent<TheGame.Scripts.Character.CharacterComp>())
+                return false;
+            characterEntity.GetComponent<TheGame.Scripts.Character.CharacterComp>().cutSpeed = cutSpeed;
+            return true;
         }
 
         public override bool IsBetterThan(Upgrade upgrade)
         {
-            return default(bool);
+            return upgrade is CutSpeedUpgrade other && cutSpeed > other.cutSpeed;
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Pelnelin.Ecs.PelnelinIntegration;
-using Pelnelin.SelsaNex.Components;
 using TheGame.Scripts.Character;
 using Pelnelin.Ecs;
 
@@ -17,7 +15,10 @@ namespace TheGame.Scripts.Upgrade
 
         public override bool Apply(Pelnelin.Ecs.Entity characterEntity)
         {
-            return default(bool);
+            if (!characterEntity.HasComponent<CharacterComp>())
+                return false;
+            characterEntity.GetComponent<CharacterComp>().movementSpeed = movementSpeed;
+            return true;
         }
 
         /// <summary>
@@ -25,7 +26,7 @@ namespace TheGame.Scripts.Upgrade
         /// </summary>
         public override bool IsBetterThan(Upgrade upgrade)
         {
-            return default(bool);
+            return upgrade is MovementSpeedUpgrade other && movementSpeed > other.movementSpeed;
         }
     }
 }

@@ -17,7 +17,13 @@ namespace TheGame.Scripts.Upgrade
         /// </summary>
         public static int GetIdx(Upgrade upgrade)
         {
-            return default(int);
+            switch (upgrade)
+            {
+                case MovementSpeedUpgrade _: return 0;
+                case CutSpeedUpgrade _: return 1;
+                case CapacityUpgrade _: return 2;
+                default: return -1;
+            }
         }
     }
 }
