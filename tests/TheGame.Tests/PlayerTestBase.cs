@@ -8,7 +8,7 @@ using Xunit;
 namespace TheGame.Tests
 {
     /// <summary>
-    /// Each test starts a fresh player: no objects, scenes or preferences, a new persistent folder, and
+    /// Each test starts a fresh player: no objects, scenes, preferences or remote config, a new persistent folder, and
     /// exceptions from messages reach the test.
     /// </summary>
     public abstract class PlayerTestBase : IDisposable
@@ -21,6 +21,7 @@ namespace TheGame.Tests
             EngineHost.rethrowExceptions = true;
             EngineHost.logSink = null;
             Application.persistentDataPath = persistentFolder;
+            Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.Clear();
         }
 
         protected static void AssertNear(Vector3 expected, Vector3 actual, float tolerance = 1e-3f) =>

@@ -26,6 +26,7 @@ using TheGame.Scripts.Juice;
 using TheGame.Scripts.Interaction;
 using TheGame.Scripts.Message;
 using TheGame.Scripts.Money;
+using TheGame.Scripts.Other;
 using TheGame.Scripts.PlayerInput;
 using TheGame.Scripts.Stack;
 using TheGame.Scripts.TestMode;
@@ -97,6 +98,8 @@ namespace BelmeLia
             manager.Add(new UnlockSystem(), States.AllButStart);
             manager.Add(new UpgradeSystem(), States.AllButStart);
             manager.Add(new HireSystem(), States.AllButStart);
+            manager.Add(new InterSystem(), new[] { States.Game });
+            manager.Add(new RateUsSystem(), new[] { States.Game });
             manager.Add(new ContentSystem(), States.All);
             manager.Add(new TableContentSystem(), States.All);
             manager.Add(new StackSystem(), States.All);

@@ -1,6 +1,4 @@
-using TheGame.Scripts.Helpers;
 using TheGame.Scripts.Services.Ads;
-using imColorPicker;
 using RennoNia.Advertisements;
 namespace ElephantHelper {
     /// <summary>
@@ -34,7 +32,7 @@ namespace ElephantHelper {
                 // Reloading before the callback means the next rewarded ad is already loading when
                 // the game reacts.
                 ValvivelAds.Instance.LoadRewardedAd("");
-                callback(rlRewardedAdResult.IsSuccessful);
+                callback(rlRewardedAdResult == RLRewardedAdResult.Finished);
             }
         }
         private void OnInterClosed() {

@@ -1,13 +1,8 @@
 using System.Collections;
-using System.Runtime.CompilerServices;
-using ZenreLin;
+using BelmeLia;
 using ZenreLin.Utils;
 using Google.Play.Review;
-using TheGame.Scripts.Save;
-using TheGame.Scripts.Services.Ads;
-using TheGame.Scripts.Shop;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace TheGame.Scripts.Other
 {
@@ -22,6 +17,7 @@ namespace TheGame.Scripts.Other
         public override void Awake()
         {
             reviewSend = false;
+            timer = new Timer { interval = RemoteConfigWrapper.RateUsDelay };
         }
 
         public override void Update()
@@ -33,7 +29,7 @@ namespace TheGame.Scripts.Other
         }
 #endif
 
-            if (timer.Update(frame))
+            if (timer.Update(Time.deltaTime))
             {
                 StartCoroutine(Review());
             }
@@ -46,7 +42,8 @@ namespace TheGame.Scripts.Other
                 yield break;
             }
 
-            if (!SaveUtils.IsKeyAvailable(PlayerStringKeys.FirstReview))
+            // Asked once: PlayerData.ShowRateUs tells that the review flow was shown.
+            if (!PlayerData.ShowRateUs)
             {
                 reviewManager = new ReviewManager();
                 var requestFlowOperation = reviewManager.RequestReviewFlow();
@@ -61,7 +58,7 @@ namespace TheGame.Scripts.Other
 
                 reviewSend = true;
 
-                SaveUtils.SetString(PlayerStringKeys.FirstReview, "Saved");
+                PlayerData.ShowRateUs = true;
 
                 yield break;
             }

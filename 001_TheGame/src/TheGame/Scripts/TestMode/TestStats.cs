@@ -12,6 +12,9 @@ namespace TheGame.Scripts.TestMode
         public int nRewarded;
         public int nInter;
 
+        /// <summary>What the player and the helpers earned.</summary>
+        public int Harvest => playerIncome + helperIncome;
+
         public override string ToString()
         {
             return "PlayerEarn" + ":" + playerIncome + "  "

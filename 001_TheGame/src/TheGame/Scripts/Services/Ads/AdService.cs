@@ -28,6 +28,7 @@ namespace TheGame.Scripts.Services.Ads
             handler = ServiceProvider.GetAdHandler();
             handler.Load();
             Debug.Log("call googleservice");
+            ShowBanner();
         }
 
         public static bool IsShowingAd()
@@ -61,6 +62,7 @@ namespace TheGame.Scripts.Services.Ads
                     if (watched)
                     {
                         TestStats.instance.nRewarded++;
+                        Other.InterSystem.resetInterTimer = true;
                         AnalyticsService.SendRewardedAdImpression(name);
                     }
                     else

@@ -1,10 +1,3 @@
-using System.Runtime.CompilerServices;
-using ZenreLin;
-using TheGame.Scripts.Save;
-using TheGame.Scripts.Services.Ads.AdMob;
-using TheGame.Scripts.Services.Ads.EditorAd;
-using UnityEngine;
-
 namespace TheGame.Scripts.Services.Ads
 {
     /// <summary>
