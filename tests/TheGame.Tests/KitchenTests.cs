@@ -267,5 +267,34 @@ namespace TheGame.Tests
             Assert.Equal(1, Count("Helper0"));
             Assert.Equal(1, Count("MaxedMessage(Clone)"));
         }
+
+        /// <summary>The player quits, and a new run starts on the same persistent folder: the game's statics start over.</summary>
+        static void Restart()
+        {
+            EngineHost.Quit();
+            EngineHost.Reset();
+            ForgetSaveFiles();
+            StartTests.StartPlayer();
+        }
+
+        [Fact]
+        public void MoneySettingsAndUnlocksAreRestoredWhenTheLevelStartsAgain()
+        {
+            Assert.True(PlayerData.SoundOn && PlayerData.MusicOn && PlayerData.VibrationOn);
+            LevelSaveData.Money = 40;
+            PlayerData.SoundOn = false;
+            GoTo("ShelfUnlocker", 1f);
+            GoTo("PlantUnlocker", 0.5f);
+            GameObject.Find("WatchButton").GetComponent<Button>().Click();
+            EngineHost.Run(0.2f);
+
+            Restart();
+            Assert.Equal(20, LevelSaveData.Money);
+            Assert.False(PlayerData.SoundOn);
+            Assert.True(GameObject.Find("Shelf").activeInHierarchy);
+            Assert.True(GameObject.Find("Plant").activeInHierarchy);
+            Assert.Null(GameObject.Find("ShelfUnlocker"));
+            Assert.Equal(2, LevelSaveData.GetUnlockedEvents().Count);
+        }
     }
 }

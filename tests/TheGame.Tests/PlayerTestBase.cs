@@ -8,7 +8,7 @@ using Xunit;
 namespace TheGame.Tests
 {
     /// <summary>
-    /// Each test starts a fresh player: no objects, scenes, preferences or remote config, a new persistent folder, and
+    /// Each test starts a fresh player: no objects, scenes, preferences, save files or remote config, a new persistent folder, and
     /// exceptions from messages reach the test.
     /// </summary>
     public abstract class PlayerTestBase : IDisposable
@@ -22,6 +22,15 @@ namespace TheGame.Tests
             EngineHost.logSink = null;
             Application.persistentDataPath = persistentFolder;
             Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.Clear();
+            ForgetSaveFiles();
+        }
+
+        /// <summary>The game's save files are read again, as in a new run of the program.</summary>
+        protected static void ForgetSaveFiles()
+        {
+            var statics = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+            typeof(TheGame.Scripts.LevelSaveData).GetField("saveFile", statics).SetValue(null, null);
+            typeof(BelmeLia.PlayerData).GetField("saveFile", statics).SetValue(null, null);
         }
 
         protected static void AssertNear(Vector3 expected, Vector3 actual, float tolerance = 1e-3f) =>

@@ -28,6 +28,7 @@ using TheGame.Scripts.Message;
 using TheGame.Scripts.Money;
 using TheGame.Scripts.Other;
 using TheGame.Scripts.PlayerInput;
+using TheGame.Scripts.Save;
 using TheGame.Scripts.Stack;
 using TheGame.Scripts.TestMode;
 using TheGame.Scripts.Trash;
@@ -102,6 +103,7 @@ namespace BelmeLia
             manager.Add(new RateUsSystem(), new[] { States.Game });
             manager.Add(new ContentSystem(), States.All);
             manager.Add(new TableContentSystem(), States.All);
+            manager.Add(new SaveAndLoadSystem(), States.All);
             manager.Add(new StackSystem(), States.All);
             manager.Add(new MessageSystem(), States.All);
             manager.Add(new TransformSystem(), States.All);
@@ -119,6 +121,7 @@ namespace BelmeLia
         void OnApplicationQuit()
         {
             PlayerData.Save();
+            LevelSaveData.Save();
         }
 
         /// <summary>

@@ -193,20 +193,24 @@ namespace TheGame.Unlock
         }
 
         /// <summary>
-        /// Its content unlocks (a table is revealed), the unlock is saved and reported, and the
-        /// unlocker goes unless it serves again (then its price starts over).
+        /// Its content unlocks (a table is revealed), the unlock is saved and reported (unless it is
+        /// a saved one replayed), and the unlocker goes unless it serves again (then its price
+        /// starts over).
         /// </summary>
-        private void Unlock(Entity entity, ref UnlockerComp unlockerComp)
+        public void Unlock(Entity entity, ref UnlockerComp unlockerComp, bool replay = false)
         {
             var contentEntity = unlockerComp.unlockableEntity;
             contentEntity.GetComponent<UnlockableContentComp>().unlock = true;
             unlockerComp.occurenceCounter++;
             var tableUnlock = contentEntity.HasComponent<TableContentComp>();
-            LevelSaveData.SaveUnlockEvent(new UnlockedEvent
+            if (!replay)
             {
-                tableId = unlockerComp.tableId, unlockerId = unlockerComp.uniqueId, counter = unlockerComp.occurenceCounter, tableUnlockEvent = tableUnlock
-            });
-            AnalyticsService.SendUnlockEvent(unlockerComp.eventName, Levels.TotalGameLevelToPelnelinLevel + 1, unlockerComp.occurenceCounter);
+                LevelSaveData.SaveUnlockEvent(new UnlockedEvent
+                {
+                    tableId = unlockerComp.tableId, unlockerId = unlockerComp.uniqueId, counter = unlockerComp.occurenceCounter, tableUnlockEvent = tableUnlock
+                });
+                AnalyticsService.SendUnlockEvent(unlockerComp.eventName, Levels.TotalGameLevelToPelnelinLevel + 1, unlockerComp.occurenceCounter);
+            }
             if (tableUnlock)
                 contentEntity.AddComponent(new RevealTableComp
                 {

@@ -1,19 +1,8 @@
 using System.Collections.Generic;
 using System.Collections;
-using Pelnelin.SelsaNex.Components;
-using Pelnelin.SelsaNex.Shop;
 using Pelnelin.Ecs;
-using Pelnelin.Localization;
-using Pelnelin.Tween;
-using Pelnelin.Tween.ValueGetterSetter._Int;
-using ZenreLin;
-using ZenreLin.Save;
-using ZenreLin.Service.Saving;
 using ZenreLin.Utils;
-using TheGame.Scripts.Character;
-using TheGame.Scripts.Services.Ads;
-using TheGame.Scripts.Stack;
-using TheGame.Scripts.TestMode;
+using BelmeLia;
 using TheGame.Unlock;
 using UnityEngine;
 
@@ -25,141 +14,70 @@ namespace TheGame.Scripts.Save
         private readonly Filter<UnlockerComp> unlockerFilter = default;
         private readonly List<UnlockCommand> unlockCommands = new();
         private readonly Dictionary<string, Entity> unlockerMap = new();
+        private UnlockSystem unlockSystem;
+
+        /// <summary>Seconds between saves of the level's progress and the settings.</summary>
+        private const float AutoSaveSeconds = 5f;
 
         /// <summary>
-        /// Unlockers are keyed by their transform name. If two share a name, the one iterated last
-        /// wins.
+        /// Unlockers are keyed as their unlocks are saved (UnlockedEvent.Key: table and unique id).
+        /// If two share a key, the one iterated last wins.
         /// </summary>
         private void UpdateUnlockerMap()
         {
             unlockerMap.Clear();
 
-            unlockerFilter.Iterate(delegate(Entity entity, ref UnlockerComp unlockerComp)
+            unlockerFilter.ForEach(delegate(Entity entity, ref UnlockerComp unlockerComp)
             {
-                unlockerMap[entity.Get<TransformComp>().transform.name] = entity;
+                unlockerMap[new UnlockedEvent { tableId = unlockerComp.tableId, unlockerId = unlockerComp.uniqueId }.Key] = entity;
             });
         }
 
         public override void Start()
         {
+            World.GetSystem(out unlockSystem);
+            autoSaveTimer = new Timer { interval = AutoSaveSeconds };
             StartCoroutine(Load());
         }
 
         /// <summary>
-        /// Waits for the saved container, then replays the unlocks in order. A saved key with no
-        /// matching unlocker name makes the map lookup throw.
+        /// Replays the saved unlocks in the order they were saved. A saved key with no matching
+        /// unlocker in this level is skipped.
         /// </summary>
         private IEnumerator Load()
         {
             UpdateUnlockerMap();
 
-            var unlocks = SaveUtils.GetIntContainer("UnlockMemo");
-
-            yield return unlocks;
-        
-            var container = unlocks.getValue;
-            var unlockedEvents = new List<UnlockedEvent>();
-        
-            foreach (var content in container)
+            foreach (var unlockedEvent in LevelSaveData.GetUnlockedEvents())
             {
-                var unlockedEvent = new UnlockedEvent()
-                {
-                    unlockerEntity = unlockerMap[content.Key],
-                    unlockerIndex = content.Value
-                };
-                unlockedEvents.Add(unlockedEvent);
-            }
-            
-            // Sorting by range start lets the shared unlockerIndexer in ApplyCommands move only
-            // forward.
-            unlockedEvents.Sort(delegate(UnlockedEvent u1, UnlockedEvent u2)
-            {
-                int sortValue = u1.unlockerEntity.Get<UnlockerComp>().unlockRange.start.CompareTo(u2.unlockerEntity.Get<UnlockerComp>().unlockRange.start);
-                return sortValue;
-            });
-
-            foreach (var unlockedEvent in unlockedEvents)
-            {
-                unlockCommands.Add(new UnlockCommand()
-                {
-                    unlockEvent = unlockedEvent
-                });
+                if (unlockerMap.TryGetValue(unlockedEvent.Key, out var unlockerEntity))
+                    unlockCommands.Add(new UnlockCommand { unlockerEntity = unlockerEntity, counter = unlockedEvent.counter, unlockedEvent = unlockedEvent });
             }
 
             ApplyCommands();
+            yield break;
         }
 
-        /// <summary>
-        /// unlockerIndexer walks the filter's entities by position. This assumes that entity order
-        /// matches the positions in the unlock ranges.
-        /// </summary>
+        /// <summary>Each saved unlock is done again, quietly: it is not saved or reported a second time.</summary>
         private void ApplyCommands()
         {
-            var unlockerIndexer = 0;
-
-            foreach(var command in unlockCommands)
+            foreach (var command in unlockCommands)
             {
-                ref var unlockerComp = ref command.unlockEvent.unlockerEntity.Get<UnlockerComp>();
-                unlockerComp.unlockerState = command.unlockEvent.unlockerIndex;
-                
-                var start = unlockerComp.unlockRange.start;
-                var end = unlockerComp.unlockRange.end;
-
-                // we should at least unlock it one times.
-                // but if the unlock command is late for itself,
-                // we should do more than that, to avoid input blocking. 
-                for (var i = 0; i == 0 || unlockerIndexer < start; i++)
-                {
-                    ref var currentUnlockerComp = ref unlockerFilter.worker.entities[unlockerIndexer].Get<UnlockerComp>();
-                    currentUnlockerComp.Unlock(frame);
-                    unlockerIndexer++;
-                }
-                
-                // These targetUnlock entities are stepped over without being unlocked. For
-                // example, with start 4 and targetUnlock 2, the range start becomes 6 and the
-                // indexer skips two entries.
-                var middleCounter = unlockerComp.unlockTrigger.targetUnlock;
-                
-                // Advance the unlocker range start to stay in sync with the state that unlockers should hold.
-                unlockerComp.unlockRange.start += middleCounter;
-                
-                unlockerIndexer += middleCounter;
-
-                // this must come straight after middleCounter, if we dequeue trigger status while we are in middle unlockers, it may be mistake.
-                foreach (var entity in unlockerComp.unlockTrigger.targetUnlockedEntities)
-                {
-                    ref var triggerComp = ref entity.Get<TargetUnlockerTriggerComp>();
-                    ++triggerComp.triggerStack;
-                }
-
-                // Uses the start captured before the advance above, so it unlocks end minus start
-                // entities silently.
-                for (var i = start; i < end; ++i)
-                {
-                    ref var currentUnlockerComp = ref unlockerFilter.worker.entities[unlockerIndexer].Get<UnlockerComp>();
-                    currentUnlockerComp.Unlock(frame, true);
-                    unlockerIndexer++;
-                }
-
-                var stackComp = command.unlockEvent.unlockerEntity.Get<StackComp>();
-                // Harvesting is rescheduled only for units restored as Business that still have
-                // iterations left.
-                if (unlockerComp.unlockerState == (int)UnlockerComp.UnlockType.Business && stackComp.remainStackIterationPerWait > 0)
-                    StackUpgradeSystem.Instance.ScheduleNextHarvestCoroutine(command.unlockEvent.unlockerEntity);
+                ref var unlockerComp = ref command.unlockerEntity.GetComponent<UnlockerComp>();
+                unlockerComp.occurenceCounter = command.counter - 1;
+                unlockSystem.Unlock(command.unlockerEntity, ref unlockerComp, true);
             }
-
-            // The event is raised before every unlocker refreshes, so each refresh sees the fully
-            // replayed state.
-            ZenreLinEntry.Raise(new UnlockEvent(), EventRaiseTime.BeforeFrame);
-            for (var i = 0; i < unlockerFilter.worker.Length; i++)
-            {
-                unlockerFilter.worker.entities[i].Get<UnlockerComp>()
-                    .RefreshUnlock(ZenreLinEntry.Instance.EcsContext);
-            }
+            unlockCommands.Clear();
         }
 
+        /// <summary>The level's progress and the settings are saved every few seconds.</summary>
         public override void Update()
         {
+            if (autoSaveTimer.Update(Time.deltaTime))
+            {
+                LevelSaveData.Save();
+                PlayerData.Save();
+            }
         }
     }
 }
