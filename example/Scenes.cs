@@ -20,6 +20,7 @@ using TheGame.Scripts.Interaction;
 using TheGame.Scripts.Message;
 using TheGame.Scripts.Stack;
 using TheGame.Scripts.Trash;
+using TheGame.Scripts.Tutorial;
 using TheGame.Scripts.AI;
 using TheGame.Scripts.Upgrade;
 using DefaultNamespace;
@@ -296,6 +297,19 @@ namespace Example
                 upgradeSetup = new UpgradePriceSetup { name = name, upgrades = upgrades }
             };
 
+        /// <summary>The first run's tutorial: take tomatoes at their dispenser, then cut them on the board.</summary>
+        static void BuildTutorial()
+        {
+            var steps = new[] { "TomatoDispenser", "CuttingBoard" };
+            for (var i = 0; i < steps.Length; i++)
+            {
+                var step = new GameObject("Tutorial" + steps[i]);
+                var serialized = step.AddComponent<TutorialInteractionSerialized>();
+                serialized.serializedData.order = i;
+                serialized.interactableEntity = GameObject.Find(steps[i]).GetComponent<GameObjectEntity>();
+            }
+        }
+
         /// <summary>A coin: an entity on the Money layer with a collider the player's pickup finds.</summary>
         static GameObject MoneyPrefab(string name = "Money")
         {
@@ -347,12 +361,14 @@ namespace Example
             levelController.prefabReferences.wrongInteractionMessage = Message("WrongInteractionMessage");
             levelController.prefabReferences.rightInteractionMessage = Message("RightInteractionMessage");
             levelController.prefabReferences.moneyEntity = MoneyPrefab();
+            levelController.prefabReferences.tutorialArrowPrefab = EngineHost.AsPrefab(new GameObject("TutorialArrow"));
             levelController.prefabReferences.moneyEntityNonInteractive = MoneyPrefab("MoneyCollider");
             BuildUI();
             BuildKitchen();
             BuildCustomer();
             BuildUnlockers();
             BuildUpgradesAndHire();
+            BuildTutorial();
             controller.AddComponent<LevelSettingsMono>().levelSettings = new LevelSettings
             {
                 playerMovementSpeed = 5f,

@@ -296,5 +296,21 @@ namespace TheGame.Tests
             Assert.Null(GameObject.Find("ShelfUnlocker"));
             Assert.Equal(2, LevelSaveData.GetUnlockedEvents().Count);
         }
+
+        [Fact]
+        public void FirstRunTutorialPointsAtEachStepInTurnThenIsSavedAsDone()
+        {
+            var arrow = GameObject.Find("TutorialArrow(Clone)").transform;
+            AssertNear(GameObject.Find("TomatoDispenser").transform.position + Vector3.up * 2f, arrow.position);
+            GoTo("TomatoDispenser", 0.1f);
+            AssertNear(GameObject.Find("CuttingBoard").transform.position + Vector3.up * 2f, arrow.position);
+            GoTo("CuttingBoard", 0.1f);
+            Assert.Null(GameObject.Find("TutorialArrow(Clone)"));
+            Assert.False(LevelSaveData.ShowTutorial);
+            Assert.Contains("tutorial_end", FirebaseAnalytics.loggedEvents);
+
+            Restart();
+            Assert.Null(GameObject.Find("TutorialArrow(Clone)"));
+        }
     }
 }

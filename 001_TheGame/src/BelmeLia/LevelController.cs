@@ -32,6 +32,7 @@ using TheGame.Scripts.Save;
 using TheGame.Scripts.Stack;
 using TheGame.Scripts.TestMode;
 using TheGame.Scripts.Trash;
+using TheGame.Scripts.Tutorial;
 using TheGame.Scripts.Upgrade;
 using TheGame.Unlock;
 using DefaultNamespace;
@@ -104,6 +105,7 @@ namespace BelmeLia
             manager.Add(new ContentSystem(), States.All);
             manager.Add(new TableContentSystem(), States.All);
             manager.Add(new SaveAndLoadSystem(), States.All);
+            manager.Add(new TutorialSystem(), States.AllButStart);
             manager.Add(new StackSystem(), States.All);
             manager.Add(new MessageSystem(), States.All);
             manager.Add(new TransformSystem(), States.All);

@@ -1,10 +1,5 @@
-using System;
 using Pelnelin.Ecs;
-using Pelnelin.Ecs.PelnelinIntegration;
 using Pelnelin.SelsaNex;
-using Object = UnityEngine.Object;
-using BelmeLia;
-using Plugins;
 
 namespace TheGame.Scripts.Tutorial
 {
@@ -20,7 +15,10 @@ namespace TheGame.Scripts.Tutorial
         /// </summary>
         public override object GetComponentData(World world)
         {
-            return null;
+            var comp = serializedData;
+            interactableEntity.Convert(world);
+            comp.interactableEntity = interactableEntity.Entity;
+            return comp;
         }
 
         /// <summary>
