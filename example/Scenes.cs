@@ -11,6 +11,7 @@ using TheGame.Scripts.CarrySystem;
 using TheGame.Scripts.Character;
 using TheGame.Scripts.Combine;
 using TheGame.Scripts.Customer;
+using TheGame.Scripts.Creative;
 using TheGame.Scripts.Cut;
 using TheGame.Scripts.Dish;
 using TheGame.Scripts.Dispenser;
@@ -310,6 +311,18 @@ namespace Example
             }
         }
 
+        /// <summary>What creative mode works on: the red walls (a material group) and a decor that shows or hides.</summary>
+        static void BuildDecor()
+        {
+            var walls = new GameObject("Walls");
+            var wallRenderer = walls.AddComponent<MeshRenderer>();
+            wallRenderer.sharedMaterial = new Material((Shader)null) { color = Color.red };
+            var group = walls.AddComponent<MaterialChangerMono>();
+            group.groupName = "Walls";
+            group.renderers = new Renderer[] { wallRenderer };
+            new GameObject("Decor").AddComponent<ShowHideMono>().name = "Decor";
+        }
+
         /// <summary>A coin: an entity on the Money layer with a collider the player's pickup finds.</summary>
         static GameObject MoneyPrefab(string name = "Money")
         {
@@ -369,6 +382,7 @@ namespace Example
             BuildUnlockers();
             BuildUpgradesAndHire();
             BuildTutorial();
+            BuildDecor();
             controller.AddComponent<LevelSettingsMono>().levelSettings = new LevelSettings
             {
                 playerMovementSpeed = 5f,

@@ -77,6 +77,7 @@ namespace UnityEngine
             ResumeCoroutines(false);
             foreach (var agent in Object.FindObjectsOfType<NavMeshAgent>()) agent.Tick(Time.deltaTime);
             Broadcast("LateUpdate");
+            Broadcast("OnGUI");
             EndFrame();
             inFrame = false;
         }

@@ -293,6 +293,10 @@ namespace UnityEngine
         public static bool Button(Rect r, string text) => pressed.Remove(text);
         public static void Label(Rect r, string text) => labels.Add(text);
         public static string TextField(Rect r, string text) => text;
+        static string typed;
+        /// <summary>Host side: the text typed into the next password field.</summary>
+        public static void Type(string text) => typed = text;
+        public static string PasswordField(Rect r, string password, char mask) { var text = typed ?? password; typed = null; return text; }
         public static bool Toggle(Rect r, bool value, string text) => pressed.Remove(text) ? !value : value;
         public static float HorizontalSlider(Rect r, float value, float min, float max) => value;
         public static int Toolbar(Rect r, int selected, string[] texts) { for (int i = 0; i < texts.Length; i++) if (pressed.Remove(texts[i])) return i; return selected; }

@@ -20,6 +20,7 @@ using TheGame.Scripts.Agent;
 using TheGame.Scripts.Character;
 using TheGame.Scripts.Combine;
 using TheGame.Scripts.Customer;
+using TheGame.Scripts.Creative;
 using TheGame.Scripts.Cut;
 using TheGame.Scripts.Dispenser;
 using TheGame.Scripts.Juice;
@@ -106,6 +107,8 @@ namespace BelmeLia
             manager.Add(new TableContentSystem(), States.All);
             manager.Add(new SaveAndLoadSystem(), States.All);
             manager.Add(new TutorialSystem(), States.AllButStart);
+            manager.Add(new CreativeModeActivationSystem(), States.All);
+            manager.Add(new CreativeSystem(), States.All);
             manager.Add(new StackSystem(), States.All);
             manager.Add(new MessageSystem(), States.All);
             manager.Add(new TransformSystem(), States.All);

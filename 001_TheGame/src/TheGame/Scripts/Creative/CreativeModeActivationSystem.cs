@@ -2,14 +2,8 @@ using System.Security.Cryptography;
 using Pelnelin.Ecs;
 using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.Components;
-using BelmeLia;
 using BelmeLia.Collectibles;
-using BelmeLia.Watchables;
 using ZenreLin.Utils;
-using TheGame.Scripts.Ad;
-using TheGame.Scripts.Ad.Placements;
-using TheGame.Scripts.Currency;
-using TheGame.Scripts.Watchable;
 using UnityEngine;
 
 namespace TheGame.Scripts.Creative
@@ -27,6 +21,7 @@ namespace TheGame.Scripts.Creative
         private Timer pressTimer;
         private bool askPassword = false;
         private string password = "";
+        private const float PressSeconds = 3f;
 
         /// <summary>
         /// Stored as a hash, so input is compared through Hash rather than as plain text.
@@ -37,27 +32,52 @@ namespace TheGame.Scripts.Creative
         /// <summary>
         /// Static, so every system reads the same flag.
         /// </summary>
-        public static bool CreativeModeOn
-        {
-            get => false;
-            set { }
-        }
+        public static bool CreativeModeOn { get; set; }
 
         public override void Awake()
         {
+            OnGUIHelper.Listen(OnGUI, "CreativeModeActivation");
         }
 
+        /// <summary>A press held for PressSeconds asks for the password.</summary>
         public override void Update()
         {
+            if (CreativeModeOn || askPassword)
+                return;
+            if (!Input.GetMouseButton(0))
+            {
+                pressTimer = default;
+                return;
+            }
+            if (!pressTimer.Active && !pressTimer.Finished)
+                pressTimer = new Timer(PressSeconds);
+            askPassword = pressTimer.Finished;
         }
 
+        /// <summary>Done (its helper goes) once creative mode is on.</summary>
         private bool OnGUI(int width, int height)
         {
-            return false;
+            if (askPassword)
+                HandlePasswordPopup(width, height);
+            return CreativeModeOn;
         }
 
-        private void HandlePasswordPopup()
+        /// <summary>Creative mode goes on only when the password's hash is the stored one.</summary>
+        private void HandlePasswordPopup(int width, int height)
         {
+            GUI.Label(new Rect(0, height * 0.3f, width, 40), "Password");
+            password = GUI.PasswordField(new Rect(0, height * 0.35f, width, 40), password, '*');
+            if (GUI.Button(new Rect(0, height * 0.42f, width / 2f, 40), "OK"))
+            {
+                CreativeModeOn = Hash(password) == LoginPassword;
+                askPassword = false;
+                password = "";
+            }
+            if (GUI.Button(new Rect(width / 2f, height * 0.42f, width / 2f, 40), "Cancel"))
+            {
+                askPassword = false;
+                password = "";
+            }
         }
 
         /// <summary>
@@ -65,7 +85,9 @@ namespace TheGame.Scripts.Creative
         /// </summary>
         public static string Hash(string input)
         {
-            return null;
+            using var sha = SHA256.Create();
+            var bytes = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(input));
+            return System.BitConverter.ToString(bytes).Replace("-", "").ToLowerInvariant();
         }
     }
 }

@@ -3,8 +3,8 @@ using UnityEngine;
 namespace TheGame.Scripts.Creative
 {
     /// <summary>
-    /// Holds a callback that receives a fixed 450 by 720 layout size. Listen always returns null
-    /// and OnGUI draws nothing.
+    /// Holds a callback that draws in a fixed 450 by 720 layout, scaled to the screen's height;
+    /// the helper goes once the callback says it is done (returns true).
     /// </summary>
     public class OnGUIHelper : MonoBehaviour
     {
@@ -17,11 +17,16 @@ namespace TheGame.Scripts.Creative
 
         public static OnGUIHelper Listen(OnGUICallback callback, string name)
         {
-            return null;
+            var helper = new GameObject(name).AddComponent<OnGUIHelper>();
+            helper.callback = callback;
+            return helper;
         }
 
         void OnGUI()
         {
+            scale = Screen.height / (float)height;
+            if (callback == null || callback(width, height))
+                Destroy(gameObject);
         }
     }
 }

@@ -1,0 +1,74 @@
+using TheGame.Scripts.Creative;
+using UnityEngine;
+using Xunit;
+
+namespace TheGame.Tests
+{
+    /// <summary>Creative mode on the example level: its password check, and its tools once it is on (set behind the check).</summary>
+    public class CreativeTests : PlayerTestBase
+    {
+        public CreativeTests()
+        {
+            CreativeModeActivationSystem.CreativeModeOn = false;
+            StartTests.StartPlayer();
+        }
+
+        public override void Dispose()
+        {
+            CreativeModeActivationSystem.CreativeModeOn = false;
+            base.Dispose();
+        }
+
+        static void Press(string button)
+        {
+            GUI.Press(button);
+            EngineHost.Run(0.05f);
+        }
+
+        [Fact]
+        public void LongPressAsksThePasswordAndAWrongOneLeavesCreativeModeOff()
+        {
+            GUI.labels.Clear();
+            Input.SetPointer(new Vector2(10, 10), true);
+            EngineHost.Run(3.2f);
+            Assert.Contains("Password", GUI.labels);
+            GUI.Type("not the password");
+            Press("OK");
+            Input.SetPointer(new Vector2(10, 10), false);
+            EngineHost.Run(0.1f);
+            Assert.False(CreativeModeActivationSystem.CreativeModeOn);
+            Assert.Null(GameObject.Find("Creative"));
+        }
+
+        [Fact]
+        public void ToolsMoveTheCameraColourAGroupAndShowAndHideObjects()
+        {
+            CreativeModeActivationSystem.CreativeModeOn = true;
+            EngineHost.Run(0.05f);
+            Assert.NotNull(GameObject.Find("Creative"));
+
+            var camera = Camera.main.transform;
+            var cameraStart = camera.position;
+            Press("Camera");
+            Press("Zoom +");
+            AssertNear(cameraStart + camera.forward, camera.position);
+
+            var walls = GameObject.Find("Walls").GetComponent<MeshRenderer>();
+            var original = walls.sharedMaterial;
+            Press("Color");
+            Press("Walls");
+            Assert.NotSame(original, walls.sharedMaterial);
+            Assert.Equal(Color.white, walls.sharedMaterial.color);
+            Assert.Equal(Color.red, original.color);
+            Press("Revert");
+            Assert.Same(original, walls.sharedMaterial);
+
+            var decor = GameObject.Find("Decor");
+            Press("Show/Hide");
+            Press("Hide Decor");
+            Assert.False(decor.activeSelf);
+            Press("Show Decor");
+            Assert.True(decor.activeSelf);
+        }
+    }
+}
