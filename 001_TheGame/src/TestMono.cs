@@ -6,7 +6,9 @@ public class TestMono : MonoBehaviour
     /// </summary>
     public float timeScale;
 
+    /// <summary>The game runs at timeScale while this object is on.</summary>
     private void Update()
     {
+        Time.timeScale = timeScale;
     }
 }

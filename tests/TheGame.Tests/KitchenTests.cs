@@ -255,7 +255,7 @@ namespace TheGame.Tests
         }
 
         [Fact]
-        public void HireCenterSpawnsAHelperForItsPrice()
+        public void HireCenterSpawnsAHelperForItsPriceWhoseServingCountsAsHelperIncome()
         {
             LevelSaveData.Money = 20;
             GoTo("HireCenter", 0.1f);
@@ -266,6 +266,15 @@ namespace TheGame.Tests
             GoTo("HireCenter", 0.1f);
             Assert.Equal(1, Count("Helper0"));
             Assert.Equal(1, Count("MaxedMessage(Clone)"));
+
+            // A helper serving a customer earns as a helper.
+            var helperIncome = TestStats.instance.helperIncome;
+            var soup = Object.Instantiate(EntityOf("Stove").GetComponent<CombinerComp>().dishEntityPrefab).GetComponent<GameObjectEntity>().Entity;
+            helper.GetComponent<TheGame.Scripts.Character.CharacterComp>().stackEntity.GetComponent<StackComp>().Push(soup, false);
+            GameObject.Find("Helper0").transform.position = GameObject.Find("Customer").transform.position;
+            EngineHost.Run(2f);
+            Assert.Equal(helperIncome + 10, TestStats.instance.helperIncome);
+            Assert.Equal(10, Coins);
         }
 
         /// <summary>The player quits, and a new run starts on the same persistent folder: the game's statics start over.</summary>

@@ -109,6 +109,7 @@ namespace BelmeLia
             manager.Add(new TutorialSystem(), States.AllButStart);
             manager.Add(new CreativeModeActivationSystem(), States.All);
             manager.Add(new CreativeSystem(), States.All);
+            manager.Add(new TestSystem(), States.All);
             manager.Add(new StackSystem(), States.All);
             manager.Add(new MessageSystem(), States.All);
             manager.Add(new TransformSystem(), States.All);

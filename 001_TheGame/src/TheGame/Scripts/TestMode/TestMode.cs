@@ -1,5 +1,7 @@
 using BelmeLia;
+using TheGame.Scripts.Creative;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Ecs = Pelnelin.Ecs;
 
 namespace TheGame.Scripts.TestMode
@@ -19,7 +21,8 @@ namespace TheGame.Scripts.TestMode
 
         public override void Awake()
         {
-            world.GetSystem(out interSystem);
+            World.GetSystem(out interSystem);
+            OnGUIHelper.Listen(OnGUI, "TestMode");
 #if UNITY_EDITOR
         var copyLevelNo = PelnelinPlayerPrefs.GetInt("CrtTotalLevel");
         LevelComp.LevelNo =
@@ -30,19 +33,16 @@ namespace TheGame.Scripts.TestMode
 #endif
         }
 
+        /// <summary>Test mode is read from its flag each frame.</summary>
         public override void Update()
         {
-
+            testMode = TestMode;
         }
 
+        /// <summary>The game starts over from its loader scene (Preload, build index 0).</summary>
         private void StartTest()
         {
-            if (BelmeLia.BelmeLia.customLevel)
-            {
-                BelmeLia.BelmeLia.levelDatabase = BelmeLia.BelmeLia.customLevel;
-            }
-
-            PelnelinSceneManager.LoadScene(BelmeLia.BelmeLia.loaderScene.BuildIndex);
+            SceneManager.LoadScene(0);
         }
 
         private bool OnGUI(int width, int height)
@@ -50,11 +50,10 @@ namespace TheGame.Scripts.TestMode
             if (GUI.Button(new Rect(width * 0.79f, height * 0.15f, width * 0.2f, height * 0.08f), TestMode ? "Active" : "Passive"))
             {
                 TestMode = !TestMode;
-                BelmeLia.EcsUI.UISystem.UIIsReset = false;
-                PelnelinSceneManager.LoadScene(BelmeLia.BelmeLia.loaderScene.BuildIndex);
+                StartTest();
             }
 
-            if (TestMode)
+            if (testMode)
             {
                 GUI.Label(new Rect(0, 0, width, 50), "Screen");
                 if (GUI.Button(new Rect(75, 50, width - 300, 50), "-"))
@@ -80,9 +79,9 @@ namespace TheGame.Scripts.TestMode
                 + BelmeLia.Levels.LineBreak +
                 "Screen Height: " + height + BelmeLia.Levels.LineBreak +
                 testStats + BelmeLia.Levels.LineBreak +
-                "LevelNo: " + LevelComp.LevelNo + BelmeLia.Levels.LineBreak +
-                "PelnelinLevelNo: " + LevelComp.TotalGameLevel + BelmeLia.Levels.LineBreak +
-                "GameLevelNo: " + LevelComp.GameLevel
+                "LevelNo: " + CustomSceneManager.CurrentLevel + BelmeLia.Levels.LineBreak +
+                "PelnelinLevelNo: " + Levels.TotalGameLevelToPelnelinLevel + BelmeLia.Levels.LineBreak +
+                "GameLevelNo: " + CustomSceneManager.CurrentLevel
                 );
                 return GUI.Button(new Rect(0, 50, 75, 50), "X");
             }
