@@ -1,14 +1,13 @@
-using ZenreLin;
 using TheGame.Scripts.Services.Ads;
-using TheGame.Scripts.Services.Ads.AdMob;
 using UnityEngine;
+using UnityEngine.UI;
 
 // ReSharper disable once CheckNamespace
 
 namespace TheGame.Scripts.Services.Ads.EditorAd
 {
 	/// <summary>
-	/// Popups are parented under CanvasScaler.Instance. The prefab fields must be assigned before
+	/// Popups are parented under the scene's CanvasScaler. The prefab fields must be assigned before
 	/// any Show call, because a newly constructed handler leaves them null.
 	/// </summary>
 	public class EditorAdHandler : IAdHandler
@@ -31,7 +30,7 @@ namespace TheGame.Scripts.Services.Ads.EditorAd
 
 		private static GameObject Instantiate(GameObject prefab)
 		{
-			var obj = GameObject.Instantiate(prefab, CanvasScaler.Instance.transform);
+			var obj = GameObject.Instantiate(prefab, Object.FindObjectOfType<CanvasScaler>().transform);
 			return obj;
 		}
 
