@@ -323,6 +323,14 @@ namespace Example
             new GameObject("Decor").AddComponent<ShowHideMono>().name = "Decor";
         }
 
+        /// <summary>The money the level starts with: five coins laid near the player's start.</summary>
+        static void BuildStartMoney()
+        {
+            var target = new GameObject("StartMoney");
+            target.transform.position = new Vector3(0f, 0f, 16f);
+            target.AddComponent<TheGame.Scripts.MoneySpawnTargetSerialized>().serializedData = new TheGame.Scripts.MoneySpawnTargetComp { nMoney = 5, radius = 1f };
+        }
+
         /// <summary>A coin: an entity on the Money layer with a collider the player's pickup finds.</summary>
         static GameObject MoneyPrefab(string name = "Money")
         {
@@ -383,6 +391,7 @@ namespace Example
             BuildUpgradesAndHire();
             BuildTutorial();
             BuildDecor();
+            BuildStartMoney();
             controller.AddComponent<LevelSettingsMono>().levelSettings = new LevelSettings
             {
                 playerMovementSpeed = 5f,

@@ -146,7 +146,9 @@ namespace TheGame.Tests
             return dish;
         }
 
-        static int Coins => EngineHost.AllGameObjects.Count(go => go.name == "Money(Clone)");
+        /// <summary>The coins beside the customer's table.</summary>
+        static int Coins => EngineHost.AllGameObjects.Count(go => go.name == "Money(Clone)" &&
+            Vector3.Distance(go.transform.position, GameObject.Find("MoneySpawnPos").transform.position) < 2f);
 
         [Fact]
         public void ServedCustomerEatsDropsItsPriceInMoneyAndThePickupRaisesTheCounter()
@@ -320,6 +322,16 @@ namespace TheGame.Tests
 
             Restart();
             Assert.Null(GameObject.Find("TutorialArrow(Clone)"));
+        }
+
+        [Fact]
+        public void LevelStartsWithItsMoneyTargetsCoinsWhichThePlayerCollects()
+        {
+            var target = GameObject.Find("StartMoney").transform.position;
+            Assert.Equal(5, EngineHost.AllGameObjects.Count(go => go.name == "Money(Clone)" && Vector3.Distance(go.transform.position, target) <= 1f));
+            var money = LevelSaveData.Money;
+            GoTo("StartMoney", 1f);
+            Assert.Equal(money + 5, LevelSaveData.Money);
         }
     }
 }

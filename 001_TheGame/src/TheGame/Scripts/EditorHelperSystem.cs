@@ -22,10 +22,19 @@ namespace TheGame.Scripts
         private readonly PrefabReferences prefabReferences = default;
         
         /// <summary>
-        /// Runs once before Update.
+        /// Runs once before Update: each money spawn target of the level lays its nMoney coins
+        /// within its radius.
         /// </summary>
         public override void Awake()
         {
+            moneySpawnTargetFilter.ForEach((ref MoneySpawnTargetComp moneySpawnTargetComp, ref TransformComp transformComp) =>
+            {
+                for (var i = 0; i < moneySpawnTargetComp.nMoney; i++)
+                {
+                    var offset = Random.insideUnitCircle * moneySpawnTargetComp.radius;
+                    Object.Instantiate(prefabReferences.moneyEntity, transformComp.transform.position + new Vector3(offset.x, 0f, offset.y), Quaternion.identity);
+                }
+            });
         }
 
         public override void Update()
