@@ -97,8 +97,8 @@ namespace TheGame.Scripts.Stack
 
         public void ClearStack()
         {
-            // A value below zero counts as rated, the same test TutorialSystem uses.
-            var hasRated = PelnelinPlayerPrefs.GetInt("HasRated", 0) < 0;
+            // The rate-us prompt is shown once: PlayerData.ShowRateUs tells it was.
+            var hasRated = PlayerData.ShowRateUs;
             foreach (var entity in stackList)
             {
                 // An entity with resource index 999 raises the rate-us event at most once per
@@ -108,10 +108,7 @@ namespace TheGame.Scripts.Stack
                 {
                     if (playersStack && !hasRated)
                     {
-                        var crtMoney = PelnelinPlayerPrefs.GetInt("HasRated", 0);
-                        // Adds the entity's grid index plus 1 to "HasRated". Index 0 raises it by
-                        // 1.
-                        PelnelinPlayerPrefs.SetInt("HasRated", crtMoney + entity.GetComponent<GridPlacementComp>().index + 1);
+                        PlayerData.ShowRateUs = true;
 
                         AnalyticsService.SendRateUsPopped();
                         break;
