@@ -25,6 +25,12 @@ namespace DefaultNamespace
             UpdatePrices(Object.FindObjectsOfType<UnlockerSerialized>());
         }
 
+        /// <summary>The level price table's setup of that name and kind; null when it has none.</summary>
+        public T GetSetup<T>(string setupName) where T : PriceSetup
+        {
+            return priceMap.TryGetValue(setupName, out var priceSetup) ? priceSetup as T : null;
+        }
+
         /// <summary>
         /// Takes IList so both arrays and List&lt;T&gt; can be passed.
         /// </summary>

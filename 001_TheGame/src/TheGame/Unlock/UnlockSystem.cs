@@ -212,13 +212,16 @@ namespace TheGame.Unlock
                 AnalyticsService.SendUnlockEvent(unlockerComp.eventName, Levels.TotalGameLevelToPelnelinLevel + 1, unlockerComp.occurenceCounter);
             }
             if (tableUnlock)
+            {
+                var tableContentComp = contentEntity.GetComponent<TableContentComp>();
                 contentEntity.AddComponent(new RevealTableComp
                 {
                     timer = new Timer(RevealSeconds),
-                    sceneLoadingOperation = string.IsNullOrEmpty(contentEntity.GetComponent<TableContentComp>().sceneName) ? null
-                        : UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(contentEntity.GetComponent<TableContentComp>().sceneName, UnityEngine.SceneManagement.LoadSceneMode.Additive),
-                    tiltAlphaStart = contentEntity.GetComponent<TableContentComp>().tilt != null ? contentEntity.GetComponent<TableContentComp>().tilt.color.a : 1f
+                    sceneLoadingOperation = string.IsNullOrEmpty(tableContentComp.sceneName) ? null
+                        : UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(tableContentComp.sceneName, UnityEngine.SceneManagement.LoadSceneMode.Additive),
+                    tiltAlphaStart = tableContentComp.tilt != null ? tableContentComp.tilt.color.a : 1f
                 });
+            }
             if (unlockerComp.moneyRewardedPanelMono != null)
                 unlockerComp.moneyRewardedPanelMono.gameObject.SetActive(false);
             if (unlockerComp.supportMultipleOperations)

@@ -40,10 +40,7 @@ namespace TheGame.Scripts.AI
             var activationPos = hireCenterComp.activatePos.position;
             TheGame.EffectManager.Play(activationPos);
 
-            ref var characterComp = ref entity.GetComponent<CharacterComp>();
-            characterComp.movementSpeed = levelSettings.playerMovementSpeed;
-            characterComp.cutSpeed = levelSettings.playerCuttingSpeed;
-            characterComp.stackEntity.GetComponent<StackComp>().capacity = levelSettings.playerCapacity;
+            entity.GetComponent<CharacterComp>().TakeBaseStats(levelSettings);
             if (entity.HasComponent<NavAgentComp>())
                 entity.GetComponent<NavAgentComp>().navMeshAgent.SetDestination(activationPos);
             hireCenterComp.hiredHelpers.Add(entity);
@@ -53,13 +50,12 @@ namespace TheGame.Scripts.AI
         /// <summary>A center takes its prices from the level price table's hire setup of its name, when there is one.</summary>
         public override void Awake()
         {
+            World.GetSystem(out DefaultNamespace.PriceSystem priceSystem);
             hireCenterInitFilter.ForEach((Entity entity, ref HireCenterComp hireCenterComp) =>
             {
-                var centerName = entity.GetComponent<TransformComp>().transform.name;
-                var setups = levelSettings.priceScriptable != null ? levelSettings.priceScriptable.priceSetups : new DefaultNamespace.PriceSetup[0];
-                foreach (var setup in setups)
-                    if (setup is DefaultNamespace.HireCenterPriceSetup hireSetup && setup.name == centerName)
-                        hireCenterComp.prices = hireSetup.prices;
+                var hireSetup = priceSystem.GetSetup<DefaultNamespace.HireCenterPriceSetup>(entity.GetComponent<TransformComp>().transform.name);
+                if (hireSetup != null)
+                    hireCenterComp.prices = hireSetup.prices;
             });
         }
 

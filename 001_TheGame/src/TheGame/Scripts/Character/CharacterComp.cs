@@ -23,6 +23,14 @@ namespace TheGame.Scripts.Character
         [NonSerialized] public Vector3 move;
         /// <summary>Busy with an interaction (making a juice): it starts no other.</summary>
         [NonSerialized] public bool isBusy;
+
+        /// <summary>The level's base speeds and carrying capacity, which upgrades raise later.</summary>
+        public void TakeBaseStats(BelmeLia.LevelSettings levelSettings)
+        {
+            movementSpeed = levelSettings.playerMovementSpeed;
+            cutSpeed = levelSettings.playerCuttingSpeed;
+            stackEntity.GetComponent<TheGame.Scripts.Stack.StackComp>().capacity = levelSettings.playerCapacity;
+        }
     }
 
     /// <summary>

@@ -31,9 +31,7 @@ namespace TheGame.Scripts.PlayerInput
             {
                 World.PlayerEntity = entity;
                 joyStickComp.parameters.joystick = BelmeLia.BelmeLia.Instance.Joystick;
-                character.movementSpeed = levelSettings.playerMovementSpeed;
-                character.cutSpeed = levelSettings.playerCuttingSpeed;
-                character.stackEntity.GetComponent<StackComp>().capacity = levelSettings.playerCapacity;
+                character.TakeBaseStats(levelSettings);
 
                 agentComp.navMeshAgent.autoTraverseOffMeshLink = true;
             });

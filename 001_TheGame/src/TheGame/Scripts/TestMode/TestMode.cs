@@ -33,10 +33,9 @@ namespace TheGame.Scripts.TestMode
 #endif
         }
 
-        /// <summary>Test mode is read from its flag each frame.</summary>
         public override void Update()
         {
-            testMode = TestMode;
+
         }
 
         /// <summary>The game starts over from its loader scene (Preload, build index 0).</summary>
@@ -53,7 +52,7 @@ namespace TheGame.Scripts.TestMode
                 StartTest();
             }
 
-            if (testMode)
+            if (TestMode)
             {
                 GUI.Label(new Rect(0, 0, width, 50), "Screen");
                 if (GUI.Button(new Rect(75, 50, width - 300, 50), "-"))

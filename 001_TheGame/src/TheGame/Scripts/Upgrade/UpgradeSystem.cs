@@ -1,7 +1,6 @@
 using Pelnelin.SelsaNex.Input;
 using BelmeLia;
 using System.Collections.Generic;
-using System.Linq;
 using DefaultNamespace;
 using Pelnelin.SelsaNex.Components;
 using ZenreLin;
@@ -56,13 +55,11 @@ namespace TheGame.Scripts.Upgrade
         /// <summary>A station with no setup of its own sells the level price table's setup of its name.</summary>
         public override void Awake()
         {
+            World.GetSystem(out PriceSystem priceSystem);
             helperUpgradeInitFilter.ForEach((Pelnelin.Ecs.Entity entity, ref HelperUpgradeComp helperUpgradeComp) =>
             {
-                if (helperUpgradeComp.upgradeSetup?.upgrades == null && levelSettings.priceScriptable != null)
-                {
-                    var upgradeName = helperUpgradeComp.upgradeName;
-                    helperUpgradeComp.upgradeSetup = levelSettings.priceScriptable.priceSetups.OfType<UpgradePriceSetup>().FirstOrDefault(setup => setup.name == upgradeName);
-                }
+                if (helperUpgradeComp.upgradeSetup?.upgrades == null)
+                    helperUpgradeComp.upgradeSetup = priceSystem.GetSetup<UpgradePriceSetup>(helperUpgradeComp.upgradeName);
                 UpdateLevelAndPrice(entity, ref helperUpgradeComp);
             });
         }
