@@ -64,9 +64,9 @@ namespace TheGame.Tests
             Assert.Single(Stack.stackList);
             EngineHost.Run(0.2f);
             Assert.Equal(2, Stack.stackList.Count);
-            EngineHost.Run(1.2f);
+            EngineHost.Run(1.8f);
             Assert.Equal(6, Stack.stackList.Count);
-            Assert.Contains(EngineHost.AllGameObjects, go => go.name == "MaxedMessage(Clone)");
+            Assert.Single(EngineHost.AllGameObjects, go => go.name == "MaxedMessage(Clone)");
 
             player.position = new Vector3(0, 0, 10);
             EngineHost.Run(0.5f);
@@ -89,6 +89,28 @@ namespace TheGame.Tests
         }
 
         [Fact]
+        public void CuttingAFullStackKeepsToItsCapacityWithPiecesPieceHeightApartAndLeavesRoomForTheSoup()
+        {
+            GoTo("TomatoDispenser", 1.3f);
+            Assert.Equal(6, Stack.stackList.Count);
+            player.position = GameObject.Find("CuttingBoard").transform.position;
+            for (var frame = 0; frame < 200; frame++)
+            {
+                EngineHost.Step(1f / 30f);
+                Assert.InRange(Stack.stackList.Count, 0, 6);
+            }
+            Assert.All(Stack.stackList, piece => Assert.False(piece.HasComponent<TheGame.Scripts.Cut.HowToCutComp>()));
+            var heights = Stack.stackList.Select(piece => piece.GetComponent<Pelnelin.SelsaNex.Components.TransformComp>().transform.position.y).ToArray();
+            for (var i = 1; i < heights.Length; i++)
+                Assert.Equal(0.15f, heights[i] - heights[i - 1], 2);
+
+            GoTo("Stove", 1.7f);
+            Leave();
+            GoTo("StoveHolder", 0.1f);
+            Assert.Contains(Stack.stackList, item => item.HasComponent<TheGame.Scripts.Dish.DishComp>());
+        }
+
+        [Fact]
         public void JuiceMakerTurnsItsIngredientIntoAJuiceOnItsHolder()
         {
             GoTo("LemonDispenser", 0.1f);
@@ -96,6 +118,21 @@ namespace TheGame.Tests
             Assert.Empty(Stack.stackList);
             var held = EntityOf("JuiceHolder").GetComponent<TheGame.Scripts.Combine.HolderComp>().heldEntity;
             Assert.Equal(TheGame.Scripts.Dish.DishComp.Type.Lemonade, held.GetComponent<TheGame.Scripts.Dish.DishComp>().type);
+        }
+
+        [Fact]
+        public void JuicingFourLemonsGivesOneLemonadeAfterAnotherWithoutLeavingThePlayerBusy()
+        {
+            GoTo("LemonDispenser", 0.75f);
+            Assert.Equal(4, Stack.stackList.Count);
+            for (var visit = 1; visit <= 2; visit++)
+            {
+                GoTo("JuiceMaker", 2.2f);
+                Assert.False(Character.isBusy);
+                GoTo("JuiceHolder", 0.2f);
+                Assert.Equal(2 * visit, Stack.stackList.Count(item => item.HasComponent<TheGame.Scripts.Dish.DishComp>()));
+            }
+            Assert.Equal(4, Stack.stackList.Count);
         }
 
         [Fact]

@@ -104,8 +104,8 @@ namespace TheGame.Scripts.Cut
         }
 
         /// <summary>
-        /// The pieces leave the whole ingredient, show, and go onto the character's stack, stacked
-        /// pieceHeight apart (the player feels each land).
+        /// The pieces leave the whole ingredient, show, and go onto the character's stack while it
+        /// has room, stacked pieceHeight apart (the player feels each land).
         /// </summary>
         void AddToStack(Pelnelin.Ecs.Entity characterEntity, List<Pelnelin.Ecs.Entity> pieces, HowToCutComp howToCutComp,
             IngredientComp.Type ingredientType, bool isPlayer)
@@ -113,11 +113,18 @@ namespace TheGame.Scripts.Cut
             ref var stackComp = ref characterEntity.GetComponent<CharacterComp>().stackEntity.GetComponent<StackComp>();
             foreach (var piece in pieces)
             {
+                // A piece that finds the stack full goes with the whole ingredient.
+                if (stackComp.IsFull)
+                {
+                    World.DestroyEntity(piece);
+                    continue;
+                }
                 var pieceTransform = piece.GetComponent<TransformComp>().transform;
                 pieceTransform.SetParent(null);
                 pieceTransform.gameObject.SetActive(true);
                 if (!piece.HasComponent<IngredientComp>())
                     piece.AddComponent(new IngredientComp { type = ingredientType });
+                piece.AddComponent(new StackInfoComp { height = howToCutComp.pieceHeight });
                 stackComp.Push(piece, isPlayer);
             }
         }

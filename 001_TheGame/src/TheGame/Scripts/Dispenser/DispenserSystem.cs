@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BelmeLia;
 using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.Components;
@@ -24,12 +25,17 @@ namespace TheGame.Scripts.Dispenser
         private readonly Filter<DispenserComp, InteractionComp, AnimatorComp> dispenserInteractionRequestFilter;
         private readonly PrefabReferences prefabReferences;
 
+        /// <summary>Who was told already that their stack is full, so it is said once a visit.</summary>
+        private readonly HashSet<(Entity, Entity)> toldFull = new HashSet<(Entity, Entity)>();
+
         public override void Update()
         {
             dispenserInteractionRequestFilter.ForEach((Entity dispenserEntity, ref DispenserComp dispenserComp, 
                 ref InteractionComp interactionComp, ref AnimatorComp animatorComp) =>
             {
                 var giving = interactionComp.interactingCharacters.Count > 0;
+                var interacting = interactionComp.interactingCharacters;
+                toldFull.RemoveWhere(pair => pair.Item1 == dispenserEntity && !interacting.Contains(pair.Item2));
                 animatorComp.animator.SetBool("Spawn", giving);
                 // Nothing happens until a character is in the interaction area; one who comes in
                 // gets the first item at once.
@@ -49,7 +55,8 @@ namespace TheGame.Scripts.Dispenser
                     ref var stackComp = ref characterEntity.GetComponent<CharacterComp>().stackEntity.GetComponent<StackComp>();
                     if (stackComp.IsFull)
                     {
-                        MessageSystem.Show(prefabReferences.maxedMessage, characterEntity.GetComponent<TransformComp>().transform);
+                        if (toldFull.Add((dispenserEntity, characterEntity)))
+                            MessageSystem.Show(prefabReferences.maxedMessage, characterEntity.GetComponent<TransformComp>().transform);
                         continue;
                     }
 

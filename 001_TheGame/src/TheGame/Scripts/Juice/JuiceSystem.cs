@@ -43,7 +43,7 @@ namespace TheGame.Scripts.Juice
 
         /// <summary>
         /// The character stays busy while the maker squeezes the ingredient and fills the glass;
-        /// the juice then goes on the maker's holder once it is free.
+        /// the juice then goes on the maker's holder once it is free, while the character may go.
         /// </summary>
         private IEnumerator MakeJuice(Entity juiceMakerEntity, Entity characterEntity, Entity ingredientEntity)
         {
@@ -55,8 +55,9 @@ namespace TheGame.Scripts.Juice
                 juiceMakerComp.iconTick.SetActive(true);
             juiceMakerComp.juiceMakerAnimator.Play(AnimationConstants.Juicemaker_FillTheGlass_State);
 
-            yield return new WaitUntil(() => juiceMakerComp.juiceMakerAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f &&
-                                             !World.Exists(juiceMakerComp.holderEntity.GetComponent<HolderComp>().heldEntity));
+            yield return new WaitUntil(() => juiceMakerComp.juiceMakerAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f);
+            SetBusy(characterEntity, false);
+            yield return new WaitUntil(() => !World.Exists(juiceMakerComp.holderEntity.GetComponent<HolderComp>().heldEntity));
 
             var holderComp = juiceMakerComp.holderEntity.GetComponent<HolderComp>();
             var juice = Object.Instantiate(juiceMakerComp.juiceDishEntityPrefab, holderComp.holdPosition.position, Quaternion.identity);
@@ -64,7 +65,6 @@ namespace TheGame.Scripts.Juice
             if (juiceMakerComp.iconTick != null)
                 juiceMakerComp.iconTick.SetActive(false);
             juiceMakerEntity.GetComponent<JuiceMakerComp>().making = false;
-            SetBusy(characterEntity, false);
         }
 
         private void SetBusy(Entity characterEntity, bool busy)

@@ -28,6 +28,8 @@ namespace TheGame.Scripts.Stack
     {
         public Vector3 currentPos;
         public Quaternion currentRotation;
+        /// <summary>Room the item takes on a stack, instead of the stack's elementHeight.</summary>
+        public float height;
 
     }
 }

@@ -30,8 +30,9 @@ namespace TheGame.Scripts.Stack
         }
 
         /// <summary>
-        /// Each item's place is elementHeight above the one below, on the placement centre (the
-        /// holder's own transform when none is set), turned by rotationOffsetPerLayer a layer. The
+        /// Each item sits the height of the one below (its StackInfoComp's, else elementHeight)
+        /// above it, on the placement centre (the holder's own transform when none is set), turned
+        /// by rotationOffsetPerLayer a layer. The
         /// top and middle springs lag behind the stack as it moves, so the stack bends. An item
         /// coming onto the stack jumps from where it was to its place, then follows it.
         /// </summary>
@@ -49,13 +50,16 @@ namespace TheGame.Scripts.Stack
             var topOffset = gridPlacementComp.topSpring.Offset(topTarget);
             var midOffset = gridPlacementComp.midSpring.Offset(midTarget);
 
+            var below = 0f;
             for (var i = 0; i < count; i++)
             {
                 var item = stackComp.stackList[i];
+                var itemBase = below;
+                below += item.HasComponent<StackInfoComp>() ? item.GetComponent<StackInfoComp>().height : height;
                 if (!item.HasComponent<TransformComp>())
                     continue;
                 var bend = count > 1 ? i / (float)(count - 1) : 0f;
-                var place = center.position + up * height * i - Vector3.Lerp(midOffset, topOffset, bend);
+                var place = center.position + up * itemBase - Vector3.Lerp(midOffset, topOffset, bend);
                 var itemTransform = item.GetComponent<TransformComp>().transform;
                 itemTransform.rotation = center.rotation * Quaternion.Euler(0f, gridPlacementComp.rotationOffsetPerLayer * i, 0f);
                 if (!item.HasComponent<MoveToStackComp>())
