@@ -340,7 +340,7 @@ namespace Example
             return EngineHost.AsPrefab(money);
         }
 
-        /// <summary>The in-game UI: the level number, the pause button with its menu of settings toggles.</summary>
+        /// <summary>The in-game UI: the level number, the money counter at the top of the screen, the pause button with its menu of settings toggles.</summary>
         static void BuildUI()
         {
             var canvas = new GameObject("Canvas", typeof(RectTransform));
@@ -348,6 +348,7 @@ namespace Example
             var levelText = Child(canvas, "LevelText");
             levelText.AddComponent<TextSerialized>().text = levelText.AddComponent<Text>();
             var moneyCounter = Child(canvas, "MoneyCounter");
+            moneyCounter.transform.position = new Vector3(Screen.width / 2f, Screen.height - 100f, 0f);
             moneyCounter.AddComponent<CollectibleUISerialized>().serializedData = new CollectibleUIComp
             {
                 collectibleIconRectTransform = (RectTransform)Child(moneyCounter, "MoneyIcon").transform,

@@ -348,6 +348,13 @@ namespace UnityEngine
         public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
     }
 
+    public static class RectTransformUtility
+    {
+        /// <summary>On a screen-space canvas a RectTransform stands at its pixel position: the point lies in its rect there.</summary>
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) =>
+            rect.rect.Contains(screenPoint - (Vector2)rect.position);
+    }
+
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {

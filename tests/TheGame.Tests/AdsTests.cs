@@ -27,6 +27,9 @@ namespace TheGame.Tests
             Assert.Equal(0, ads.intersShown);
             EngineHost.Run(2f);
             Assert.Equal(1, ads.intersShown);
+            Assert.Contains("inter:placement=Inter at 0", FirebaseAnalytics.loggedEvents);
+            Assert.Contains(com.adjust.sdk.Adjust.trackedEvents, e => e.eventToken == "inter" && e.callbackParameters["placement"] == "Inter at 0");
+            Assert.Contains("inter_Inter at 0:0", ElephantSDK.Elephant.events);
 
             Input.SetPointer(new Vector2(500, 500), true);
             EngineHost.Run(0.1f);

@@ -26,15 +26,23 @@ namespace TheGame.Tests
         }
 
         [Fact]
-        public void LongPressAsksThePasswordAndAWrongOneLeavesCreativeModeOff()
+        public void LongPressOnTheMoneyCounterAsksThePasswordAndAWrongOneLeavesCreativeModeOff()
         {
             GUI.labels.Clear();
-            Input.SetPointer(new Vector2(10, 10), true);
+            Input.SetPointer(new Vector2(500, 500), true);
+            EngineHost.Run(0.1f);
+            Input.SetPointer(new Vector2(500, 700), true);
+            EngineHost.Run(4f);
+            Assert.DoesNotContain("Password", GUI.labels);
+            Input.SetPointer(new Vector2(500, 700), false);
+            EngineHost.Run(0.1f);
+
+            Input.SetPointer(GameObject.Find("MoneyCounter").transform.position, true);
             EngineHost.Run(3.2f);
             Assert.Contains("Password", GUI.labels);
             GUI.Type("not the password");
             Press("OK");
-            Input.SetPointer(new Vector2(10, 10), false);
+            Input.SetPointer(GameObject.Find("MoneyCounter").transform.position, false);
             EngineHost.Run(0.1f);
             Assert.False(CreativeModeActivationSystem.CreativeModeOn);
             Assert.Null(GameObject.Find("Creative"));

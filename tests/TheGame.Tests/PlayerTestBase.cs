@@ -8,7 +8,7 @@ using Xunit;
 namespace TheGame.Tests
 {
     /// <summary>
-    /// Each test starts a fresh player: no objects, scenes, preferences, save files or remote config, a new persistent folder, and
+    /// Each test starts a fresh player: no objects, scenes, preferences, save files, loading progress or remote config, a new persistent folder, and
     /// exceptions from messages reach the test.
     /// </summary>
     public abstract class PlayerTestBase : IDisposable
@@ -22,8 +22,14 @@ namespace TheGame.Tests
             EngineHost.logSink = null;
             Application.persistentDataPath = persistentFolder;
             Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.Clear();
+            typeof(BelmeLia.CustomSceneManager).GetProperty("LoadingProgress").SetValue(null, initialLoadingProgress);
             ForgetSaveFiles();
         }
+
+        /// <summary>The loading progress a new run of the program starts with: the game's own, read from a fresh load of its assembly.</summary>
+        static readonly object initialLoadingProgress = new System.Runtime.Loader.AssemblyLoadContext(null, true)
+            .LoadFromAssemblyPath(typeof(BelmeLia.CustomSceneManager).Assembly.Location)
+            .GetType("BelmeLia.CustomSceneManager").GetProperty("LoadingProgress").GetValue(null);
 
         /// <summary>The game's save files are read again, as in a new run of the program.</summary>
         protected static void ForgetSaveFiles()

@@ -31,6 +31,23 @@ namespace TheGame.Tests
         }
 
         [Fact]
+        public void LoadingBarStartsEmptyAndOnlyGrowsUntilTheLevelShows()
+        {
+            Example.Scenes.Register();
+            SceneManager.LoadScene(0);
+            EngineHost.Step(1f / 30f);
+            var bar = GameObject.Find("Bar").transform;
+            Assert.Equal(0f, bar.localScale.x);
+            for (var frame = 0; frame < 60 && SceneManager.GetActiveScene().name == "Preload"; frame++)
+            {
+                var shown = bar.localScale.x;
+                EngineHost.Step(1f / 30f);
+                Assert.True(bar.localScale.x >= shown, $"the bar shrank from {shown} to {bar.localScale.x}");
+            }
+            Assert.Equal("Level 1", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
         public void CompletedLevelUnlocksAndLoadsTheNextOneWhichTheNextRunStartsAt()
         {
             StartPlayer();

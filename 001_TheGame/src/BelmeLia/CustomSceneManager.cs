@@ -142,8 +142,8 @@ namespace BelmeLia
 
 		private const float FakeLoadingDuration = 0.5f;
 
-		/// <summary>How far the scene being loaded is, from 0 to 1 (1 when none is loading).</summary>
-		public static float LoadingProgress { get; private set; } = 1f;
+		/// <summary>How far the scene being loaded is, from 0 to 1 (0 before the first load, 1 once a load is done).</summary>
+		public static float LoadingProgress { get; private set; }
 
 		private static int currentLevel;
 

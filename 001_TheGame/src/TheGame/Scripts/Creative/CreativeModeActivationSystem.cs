@@ -1,6 +1,5 @@
 using System.Security.Cryptography;
 using Pelnelin.Ecs;
-using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.Components;
 using BelmeLia.Collectibles;
 using ZenreLin.Utils;
@@ -39,12 +38,15 @@ namespace TheGame.Scripts.Creative
             OnGUIHelper.Listen(OnGUI, "CreativeModeActivation");
         }
 
-        /// <summary>A press held for PressSeconds asks for the password.</summary>
+        /// <summary>A press on the money counter held for PressSeconds asks for the password.</summary>
         public override void Update()
         {
             if (CreativeModeOn || askPassword)
                 return;
-            if (!Input.GetMouseButton(0))
+            var onCounter = false;
+            collectibleTransformFilter.ForEach((ref CollectibleUIComp _, ref TransformComp transformComp) =>
+                onCounter |= RectTransformUtility.RectangleContainsScreenPoint((RectTransform)transformComp.transform, Input.mousePosition));
+            if (!Input.GetMouseButton(0) || !onCounter)
             {
                 pressTimer = default;
                 return;

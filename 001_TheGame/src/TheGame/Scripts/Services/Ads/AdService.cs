@@ -38,13 +38,17 @@ namespace TheGame.Scripts.Services.Ads
 
         /// <summary>
         /// When enableInter is off, the handler is skipped and interClosedCallback is never
-        /// invoked.
+        /// invoked. An inter shown is sent to analytics under its name once it closes.
         /// </summary>
         public static void ShowInter(IAdHandler.InterClosedCallback interClosedCallback, string name)
         {
             if (EditorLog.Instance.enableInter)
             {
-                handler.ShowInter(interClosedCallback);
+                handler.ShowInter(() =>
+                {
+                    AnalyticsService.SendInter(name);
+                    interClosedCallback?.Invoke();
+                });
             }
         }
 
