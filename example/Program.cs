@@ -10,7 +10,7 @@ namespace Example
     /// <summary>
     /// Starts the game in the engine stand-in: the Preload scene, then the level it loads. A finger
     /// drags the joystick to the right and up; each second of game time one line tells what the
-    /// level did. Usage: Example [frames, default 300]
+    /// level did, and where the player and the camera are. Usage: Example [frames, default 300]
     /// </summary>
     public static class Program
     {
@@ -43,9 +43,10 @@ namespace Example
             var player = GameObject.FindWithTag("Player");
             var state = level == null ? "loading" : StateName(level.manager.state);
             var position = player == null ? "-" : player.transform.position.ToString();
+            var camera = Camera.main == null ? "-" : Camera.main.transform.position.ToString();
             var joystick = BelmeLia.BelmeLia.Instance?.Joystick;
             Console.WriteLine($"{frame / 30,3}s  scene {SceneManager.GetActiveScene().name,-8} level {CustomSceneManager.CurrentLevel}  state {state,-9} " +
-                $"world frame {World.Active?.frame ?? 0,4}  joystick {joystick?.Direction.ToString() ?? "-"}  player {position}");
+                $"world frame {World.Active?.frame ?? 0,4}  joystick {joystick?.Direction.ToString() ?? "-"}  player {position}  camera {camera}");
         }
 
         static string StateName(int state) =>

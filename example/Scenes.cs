@@ -3,6 +3,7 @@ using System.IO;
 using BelmeLia;
 using BelmeLia.Collectibles;
 using BelmeLia.UI;
+using Pelnelin.CameraSystems;
 using Pelnelin.SelsaNex;
 using Pelnelin.SelsaNex.UI;
 using Pelnelin.SelsaNex.Input;
@@ -370,7 +371,7 @@ namespace Example
             }
         }
 
-        /// <summary>A level: its controller with prefab references and settings, a camera, the UI, the joystick and the player.</summary>
+        /// <summary>A level: its controller with prefab references and settings, a camera that follows the player, the UI, the joystick and the player.</summary>
         public static void BuildLevel()
         {
             var controller = new GameObject("LevelController");
@@ -404,6 +405,7 @@ namespace Example
             camera.AddComponent<Camera>();
             camera.transform.position = new Vector3(0f, 20f, -12f);
             camera.transform.rotation = Quaternion.Euler(55f, 0f, 0f);
+            camera.AddComponent<CameraSerialized>().serializedData.camera = camera.GetComponent<Camera>();
 
             var ui = new GameObject("BelmeLia");
             ui.AddComponent<BelmeLia.BelmeLia>().Joystick = ui.AddComponent<Joystick>();
@@ -415,6 +417,10 @@ namespace Example
             player.AddComponent<JoystickListenerSerialized>();
             player.AddComponent<StackSerialized>().serializedData.playersStack = true;
             player.AddComponent<CapsuleCollider>();
+            player.AddComponent<CamTargetFollowSerialized>().serializedData = new CamTargetFollowComp
+            {
+                camInitLocalPos = camera.transform.position, camMinSpeed = 8f, camExtraSpeedFromDistanceMultiplier = 12f
+            };
             var stackPoint = new GameObject("StackPoint");
             stackPoint.transform.SetParent(player.transform);
             stackPoint.transform.localPosition = new Vector3(0f, 1f, 0.6f);

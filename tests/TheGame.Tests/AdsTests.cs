@@ -23,13 +23,14 @@ namespace TheGame.Tests
         public void InterShowsAfterTheFirstDelayThenEveryIntervalButNotWhileThePlayerWalks()
         {
             var intersBefore = TestStats.instance.nInter;
+            var name = "Inter at " + TestStats.instance.Harvest;
             EngineHost.Run(29f);
             Assert.Equal(0, ads.intersShown);
             EngineHost.Run(2f);
             Assert.Equal(1, ads.intersShown);
-            Assert.Contains("inter:placement=Inter at 0", FirebaseAnalytics.loggedEvents);
-            Assert.Contains(com.adjust.sdk.Adjust.trackedEvents, e => e.eventToken == "inter" && e.callbackParameters["placement"] == "Inter at 0");
-            Assert.Contains("inter_Inter at 0:0", ElephantSDK.Elephant.events);
+            Assert.Contains("inter:placement=" + name, FirebaseAnalytics.loggedEvents);
+            Assert.Contains(com.adjust.sdk.Adjust.trackedEvents, e => e.eventToken == "inter" && e.callbackParameters["placement"] == name);
+            Assert.Contains("inter_" + name + ":0", ElephantSDK.Elephant.events);
 
             Input.SetPointer(new Vector2(500, 500), true);
             EngineHost.Run(0.1f);

@@ -145,7 +145,7 @@ namespace TheGame.Tests
                 var camera = Camera.main;
                 camera.transform.position = Vector3.zero;
                 camera.transform.rotation = Quaternion.identity;
-                camera.gameObject.AddComponent<CameraSerialized>().serializedData = new CameraComp { camera = camera };
+                Object.DestroyImmediate(GameObject.FindWithTag("Player").GetComponent<CamTargetFollowSerialized>());
                 build(camera);
             });
             SceneManager.LoadScene(name);

@@ -16,6 +16,7 @@ namespace TheGame.Scripts.Creative
         private bool creativeModeOn = false;
         private bool consumeCutScene;
         private readonly Filter<CamTargetFollowLookComp, TransformComp> camTargetFilter;
+        private readonly Filter<CamTargetFollowComp> camFollowFilter;
         private Quaternion camInitialRotation;
         private const int buttonHeight = 40;
         private int nRotationFrames = 0;
@@ -86,6 +87,8 @@ namespace TheGame.Scripts.Creative
             camTargetFilter.ForEach((ref CamTargetFollowLookComp _, ref TransformComp transformComp) => camera = transformComp.transform);
             if (camera == null)
                 return;
+            var before = camera.position;
+            var rotationBefore = camera.rotation;
             if (GUI.Button(new Rect(0, buttonHeight, w / 2f, buttonHeight), "Zoom +")) camera.position += camera.forward * zoomSpeed;
             if (GUI.Button(new Rect(w / 2f, buttonHeight, w / 2f, buttonHeight), "Zoom -")) camera.position -= camera.forward * zoomSpeed;
             if (GUI.Button(new Rect(0, 2 * buttonHeight, w / 2f, buttonHeight), "Rotate <")) nRotationFrames = -1;
@@ -96,6 +99,14 @@ namespace TheGame.Scripts.Creative
                 nRotationFrames = 0;
             }
             if (GUI.Button(new Rect(0, 3 * buttonHeight, w, buttonHeight), "Reset")) camera.rotation = camInitialRotation;
+            // A camera that follows its target keeps the move and the turn as its new place beside it.
+            var moved = camera.position - before;
+            var turned = camera.rotation * Quaternion.Inverse(rotationBefore);
+            camFollowFilter.ForEach((ref CamTargetFollowComp follow) =>
+            {
+                follow.camInitLocalPos += moved;
+                follow.camInitLocalRotation = turned * follow.camInitLocalRotation;
+            });
             Log("Camera " + camera.position);
         }
 
