@@ -53,15 +53,18 @@ public class PeelMesh
 
 	/// <summary>
 	/// The peeled shell: the cut points, in pairs across the cut (left, right), make a strip of
-	/// quads that rolls up about the tool's right axis by rollSpeed degrees per strip step.
+	/// quads. A point that joins it rolls up from angle 0 about the tool's right axis then, and
+	/// shows turned by its angle.
 	/// </summary>
 	public void SetShellVertices(List<Vector3> localPosVertices, List<Vector2> uvList, CutToolData cutToolData)
 	{
 		var strip = new List<Vector3>();
 		var indices = new List<int>();
+		for (int i = rollUpDataList.Count; i < localPosVertices.Count; i++)
+			rollUpDataList.Add(new RollUpData { axis = cutToolData.localRightNormal, angle = 0f });
 		for (int i = 0; i < localPosVertices.Count; i++)
 		{
-			var roll = Quaternion.AngleAxis(rollSpeed * (i / 2), cutToolData.localRightNormal);
+			var roll = Quaternion.AngleAxis(rollUpDataList[i].angle, rollUpDataList[i].axis);
 			strip.Add(roll * localPosVertices[i]);
 			if (i >= 3 && i % 2 == 1)
 				indices.AddRange(new[] { i - 3, i - 2, i - 1, i - 1, i - 2, i });
@@ -79,13 +82,23 @@ public class PeelMesh
 			worldPos.Add(peelingTransform.TransformPoint(pos));
 	}
 
-	/// <summary>A cut vertex peels off, rolling up about the cut's right axis.</summary>
+	/// <summary>A cut vertex peels off; its place on the shell rolls up (SetShellVertices).</summary>
 	public void CutVertices(int idx, Vector3 rightAxis)
 	{
 		if (meshPeelData[idx].cut)
 			return;
 		meshPeelData[idx].cut = true;
-		rollUpDataList.Add(new RollUpData { axis = rightAxis, angle = 0f });
+	}
+
+	/// <summary>Each cut vertex of the shell turns on about its axis by rollSpeed degrees a second.</summary>
+	public void RollUp(float deltaTime)
+	{
+		for (int i = 0; i < rollUpDataList.Count; i++)
+		{
+			var rollUp = rollUpDataList[i];
+			rollUp.angle += rollSpeed * deltaTime;
+			rollUpDataList[i] = rollUp;
+		}
 	}
 
 	public bool IsCutVertices(int idx)

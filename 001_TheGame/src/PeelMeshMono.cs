@@ -45,7 +45,7 @@ public class PeelMeshMono : MonoBehaviour
 
 	/// <summary>
 	/// Each frame the knife cuts the triangles within rayDistance of it; their corners join the
-	/// path, and the shell is rebuilt from it.
+	/// path, and the shell, rolled on, is rebuilt from it.
 	/// </summary>
 	void Update()
 	{
@@ -70,9 +70,10 @@ public class PeelMeshMono : MonoBehaviour
 			uvList.Add(hit.uv[1]);
 			cutSomething = true;
 		}
+		peelMesh.RollUp(Time.deltaTime);
+		peelMesh.SetShellVertices(localPath, uvList, cutToolData);
 		if (!cutSomething)
 			return;
-		peelMesh.SetShellVertices(localPath, uvList, cutToolData);
 		peelMesh.GetVerticesWorldPos(worldPath, localPath.ToArray());
 	}
 	

@@ -51,5 +51,30 @@ namespace TheGame.Tests
             for (var triangle = 0; triangle < 8; triangle++)
                 Assert.Equal(triangle < 4, peel.IsCutTriangle(triangle));
         }
+
+        [Fact]
+        public void PeeledShellRollsUpAboutTheKnifesRightAxisByRollSpeedASecond()
+        {
+            var plane = new GameObject("plane");
+            plane.SetActive(false);
+            plane.AddComponent<PlaneQuickMesh>().gridNumberX = 4;
+            var knife = new GameObject("knife");
+            knife.transform.position = new Vector3(0.1f, 0, 0.1f);
+            var peeler = plane.AddComponent<PeelMeshMono>();
+            peeler.peelingGameObj = peeler.peelingParent = plane;
+            peeler.knifeGameObj = knife;
+            peeler.rayDistance = 0.2f;
+            peeler.rollSpeed = 90f;
+            plane.SetActive(true);
+
+            EngineHost.Step(0.02f);
+            knife.transform.position = new Vector3(0, 5, 0);
+            var shell = GameObject.Find("Shell").GetComponent<MeshFilter>().mesh;
+            var cut = shell.vertices;
+            Assert.NotEmpty(cut);
+            EngineHost.Run(1f, 0.02f);
+            for (var i = 0; i < cut.Length; i++)
+                AssertNear(Quaternion.AngleAxis(90f, Vector3.right) * cut[i], shell.vertices[i], 0.05f);
+        }
     }
 }

@@ -70,6 +70,25 @@ namespace TheGame.Tests
         }
 
         [Fact]
+        public void InspectorSequencePlaysToItsEndOnceItsObjectIsConvertedInTheRunningLevel()
+        {
+            var go = new GameObject("animated");
+            go.SetActive(false);
+            go.AddComponent<TweenSerialized>().timeLineDataList = new[]
+            {
+                new TimelineData { tweens = new TweenData[] { new MoveToTD { duration = 1f, targetPos = new Vector3(3, 0, 0) }, new MoveToTD { duration = 1f, targetPos = new Vector3(3, 0, 3) } } }
+            };
+            go.SetActive(true);
+            var animated = go.GetComponent<GameObjectEntity>().Entity;
+
+            Run(1f);
+            AssertNear(new Vector3(3, 0, 0), go.transform.position, 0.1f);
+            Run(1.2f);
+            AssertNear(new Vector3(3, 0, 3), go.transform.position);
+            Assert.False(animated.HasComponent<TweenComp>());
+        }
+
+        [Fact]
         public void TweenRemoveWithForceCompleteRunsThePendingCallbacks()
         {
             var calls = 0;

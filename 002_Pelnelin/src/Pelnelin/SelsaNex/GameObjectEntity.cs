@@ -7,8 +7,9 @@ namespace Pelnelin.SelsaNex
 {
     /// <summary>
     /// Makes its GameObject an entity: a TransformComp and the data of every SerializedComponent and
-    /// SerializedTag on the object. It happens when the world starts, or when the object wakes in a
-    /// running world (Instantiate). Destroying the GameObject destroys the entity.
+    /// SerializedTag on the object; then every SerializedAction on it acts on the entity. It happens
+    /// when the world starts, or when the object wakes in a running world (Instantiate). Destroying
+    /// the GameObject destroys the entity.
     /// </summary>
     [DisallowMultipleComponent]
     public class GameObjectEntity : MonoBehaviour
@@ -25,13 +26,13 @@ namespace Pelnelin.SelsaNex
             Entity.world?.DestroyEntity(Entity);
         }
 
-        /// <summary>Turns every GameObjectEntity of the scene (active or not) into an entity of the world.</summary>
         /// <summary>The GameObject no longer stands for its entity: destroying it leaves the entity.</summary>
         public void Unbind()
         {
             Entity = Entity.Null;
         }
 
+        /// <summary>Turns every GameObjectEntity of the scene (active or not) into an entity of the world.</summary>
         public static void ConvertScene(World world, Scene scene)
         {
             foreach (var root in scene.GetRootGameObjects())
@@ -50,6 +51,7 @@ namespace Pelnelin.SelsaNex
                 if (data != null) world.AddComponent(Entity, serialized.GetComponentId(), data);
             }
             foreach (var tag in GetComponents<SerializedTag>()) world.AddTag(Entity, tag.GetTagId());
+            foreach (var action in GetComponents<SerializedAction>()) action.Action(world, Entity);
         }
     }
 }
