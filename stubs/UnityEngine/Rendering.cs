@@ -18,6 +18,7 @@ namespace UnityEngine
         public Vector2[] uv = new Vector2[0];
         public Color[] colors = new Color[0];
         public int subMeshCount = 1;
+        public Rendering.IndexFormat indexFormat;
         public Bounds bounds;
         public Vector3[] vertices { get => (Vector3[])verts.Clone(); set { verts = (Vector3[])value.Clone(); RecalculateBounds(); } }
         public int vertexCount => verts.Length;
@@ -257,6 +258,7 @@ namespace UnityEngine
     {
         public static int drawCalls;
         public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) => drawCalls++;
+        public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer, Camera camera, int submeshIndex) => drawCalls++;
         public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Material material, int layer) => drawCalls++;
         public static void DrawMeshNow(Mesh mesh, Matrix4x4 matrix) => drawCalls++;
     }
@@ -433,4 +435,9 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip c) { }
     }
     public class AudioClip : Object { }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum IndexFormat { UInt16, UInt32 }
 }

@@ -237,7 +237,9 @@ namespace UnityEngine
         public static string ToJson(object obj, bool prettyPrint) =>
             obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), new JsonSerializerOptions(options) { WriteIndented = prettyPrint });
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-        public static object FromJson(string json, Type type) => string.IsNullOrEmpty(json) ? null : JsonSerializer.Deserialize(json, type, options);
+        /// <summary>As in Unity, a dictionary is not read: it comes back empty.</summary>
+        public static object FromJson(string json, Type type) => string.IsNullOrEmpty(json) ? null
+            : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Dictionary<,>) ? Activator.CreateInstance(type) : JsonSerializer.Deserialize(json, type, options);
         public static void FromJsonOverwrite(string json, object target)
         {
             var read = JsonSerializer.Deserialize(json, target.GetType(), options);

@@ -78,5 +78,18 @@ namespace TheGame.Tests
             Press("Show Decor");
             Assert.True(decor.activeSelf);
         }
+
+        [Theory]
+        [InlineData(1f, 0.5f, 0.2f, 22.5f, 0.8f, 1f)]
+        [InlineData(0.2f, 0.6f, 0.4f, 150f, 2f / 3f, 0.6f)]
+        [InlineData(0.5f, 0f, 1f, 270f, 1f, 1f)]
+        [InlineData(1f, 1f, 0f, 60f, 1f, 1f)]
+        public void ColourPickerReadsHueSaturationAndValueOfTheDominantChannel(float r, float g, float b, float h, float s, float v)
+        {
+            imColorPicker.IMColorUtil.RGBToHSV(new Color(r, g, b), out var hue, out var saturation, out var value);
+            Assert.Equal(h, hue, 2);
+            Assert.Equal(s, saturation, 4);
+            Assert.Equal(v, value, 4);
+        }
     }
 }

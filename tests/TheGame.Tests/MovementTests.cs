@@ -31,5 +31,20 @@ namespace TheGame.Tests
             Assert.InRange(stoppedAt.z - start.z - moved.z, 0f, 1.3f);
             Assert.Equal(0f, animator.GetFloat("Moving"));
         }
+
+        [Fact]
+        public void LinkNodesAreLaidStraightAheadOfTheObjectWhereverItStands()
+        {
+            new GameObject("ground").AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+            var links = new GameObject("links");
+            links.SetActive(false);
+            links.transform.position = new Vector3(5, 0.5f, 0);
+            var link = links.AddComponent<TheGame.Scripts.Agent.LinkMono>();
+            (link.lenght, link.width, link.stepLenght) = (3f, 1f, 1f);
+            links.SetActive(true);
+
+            Assert.Equal(8, TheGame.Scripts.Agent.Data.Nodes.Count);
+            Assert.All(TheGame.Scripts.Agent.Data.Nodes, node => Assert.Equal(5f, node.GetPath().x, 4));
+        }
     }
 }

@@ -54,6 +54,13 @@ namespace TheGame.Tests
             Frame();
             Assert.True(areaEntity.HasComponent<TriggerExitEventComp>());
             Assert.Same(ball, EntityOf(wall).GetComponent<OnCollisionEnterEventComp>().collisions.Single().collider);
+
+            // An event made without its list is dropped after its frame all the same.
+            EntityOf(wall).AddOneFrame<OnCollisionExitEventComp>();
+            areaEntity.AddOneFrame<TriggerExitEventComp>();
+            Frame();
+            Frame();
+            Assert.False(EntityOf(wall).HasComponent<OnCollisionExitEventComp>());
         }
 
         class ClickCounter : Pelnelin.Ecs.System
@@ -161,6 +168,11 @@ namespace TheGame.Tests
             var camera = CameraScene("Fit", _ => new GameObject("box").AddComponent<CamTargetSeeSerialized>().serializedData = new CamTargetSeeComp { offset = bounds.center, size = bounds.size });
             Assert.True(camera.transform.position.z < 0f);
             Assert.True(GeometryUtility.TestPlanesAABB(GeometryUtility.CalculateFrustumPlanes(camera), bounds));
+            // It stepped back one unit more than the corner furthest outside the view from where it stood.
+            var fitted = camera.transform.position;
+            camera.transform.position = Vector3.zero;
+            var furthestOut = GeometryUtility.CalculateFrustumPlanes(camera).Min(plane => Mathf.Min(plane.GetDistanceToPoint(bounds.min), plane.GetDistanceToPoint(bounds.max)));
+            Assert.Equal(-(Mathf.Abs(furthestOut) + 1f), fitted.z, 3);
 
             camera = CameraScene("Follow", _ => new GameObject("target").AddComponent<CamTargetFollowSerialized>().serializedData =
                 new CamTargetFollowComp { camInitLocalPos = new Vector3(0, 10, -10), camMinSpeed = 8, camExtraSpeedFromDistanceMultiplier = 12 });

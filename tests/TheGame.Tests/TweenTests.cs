@@ -55,6 +55,40 @@ namespace TheGame.Tests
         }
 
         [Fact]
+        public void ShakeEndsWhereItStartedAndChainsBuiltTogetherKeepTheirOwnEntities()
+        {
+            Entity Make(string name)
+            {
+                var go = new GameObject(name);
+                go.AddComponent<GameObjectEntity>();
+                return go.GetComponent<GameObjectEntity>().Entity;
+            }
+            var first = entity.Tween().ShakePosition(1f, 0.5f, 1f).ShakeScale(1f, 0.2f, 0.4f);
+            var second = Make("second");
+            second.Tween().Move(1f, new Vector3(0, 2, 0), Linear).Start();
+            var third = Make("third");
+            var thirdChain = third.Tween().Move(1f, new Vector3(0, 0, 3), Linear);
+            first.Start();
+            thirdChain.Start();
+
+            Run(0.5f);
+            Assert.NotEqual(Vector3.zero, box.position);
+            Run(2f);
+            AssertNear(Vector3.zero, box.position);
+            AssertNear(Vector3.one, box.localScale);
+            AssertNear(new Vector3(0, 0, 3), third.GetComponent<Pelnelin.SelsaNex.Components.TransformComp>().transform.position);
+        }
+
+        [Fact]
+        public void SampledArraysInterpolateBetweenTheirNeighbours()
+        {
+            Assert.Equal(5f, Interpolations.Sample(new[] { 0f, 10f, 20f }, 0.25f), 4);
+            AssertNear(new Vector3(4, 1.6f, 0), Interpolations.Sample(new[] { Vector3.zero, new Vector3(4, 0, 0), new Vector3(4, 4, 0) }, 0.7f));
+            AssertNear(new Vector3(4, 1.6f, 0), Interpolations.Sample(new[] { Vector2.zero, new Vector2(4, 0), new Vector2(4, 4) }, 0.7f));
+            Assert.Equal(45f, Quaternion.Angle(Quaternion.identity, Interpolations.Sample(new[] { Quaternion.identity, Quaternion.Euler(0, 90, 0) }, 0.5f)), 2);
+        }
+
+        [Fact]
         public void PingPongTimelineComesBackAndPlaysEachLoop()
         {
             entity.Tween(false, TimeLine.LoopType.PingPong, 2).Move(1f, new Vector3(2, 0, 0), Linear).Start();

@@ -42,6 +42,12 @@ namespace TheGame.Tests
             Assert.Equal(new Vector2(2, 0), closeP1);
             Assert.Equal(new Vector2(4, 0), closeP2);
 
+            Assert.False(LineMath.IsLinesIntersecting(new Vector2(1, 2), new Vector2(0, 5), new Vector2(0, 0), new Vector2(4, 4), out _));
+            Assert.Equal(new[] { new Vector2(2, 2), new Vector2(2, 2) },
+                LineMath.SweepLineAlgorithm(new List<Line2D> { new Line2D(new Vector2(0, 0), new Vector2(4, 4)), new Line2D(new Vector2(4, 0), new Vector2(0, 4)) }));
+            Assert.Equal(new[] { new Vector2(2, 0), new Vector2(4, 0), new Vector2(2, 2), new Vector2(2, -1), new Vector2(2, -2), new Vector2(0, -1) },
+                LineMath.FindLineSegmentIntersectionsN(new List<Line2D> { new Line2D(new Vector2(0, 0), new Vector2(4, 0)), new Line2D(new Vector2(2, 2), new Vector2(2, -2)), new Line2D(new Vector2(0, -1), new Vector2(4, -1)) }));
+
             Vector2 a = new Vector2(0, 0), b = new Vector2(4, 0), c = new Vector2(0, 4);
             Assert.True(TriangleMath.IsPointInsideTriangle1(a, b, c, new Vector2(1, 1)));
             Assert.False(TriangleMath.IsPointInsideTriangle1(a, b, c, new Vector2(3, 3)));
@@ -56,6 +62,9 @@ namespace TheGame.Tests
             Assert.Equal(2f, FloatMath.ScaleBetween01(0.5f, 4f));
             Assert.Equal(3, IdxMath.Distance(3, 1, 5));
             Assert.Equal(4, IdxMath.Distance(1, 0, 5));
+            Assert.Equal(13f, FloatMath.Repeat(3f, 10f, 15f), 4);
+            Assert.Equal(0, IdxMath.RepeatIdx(0, 0));
+            Assert.Equal(0f, PlaneMath.AngleBetweenPlanes(new Plane(new Vector3(1, 1, 0), Vector3.zero), new Plane(new Vector3(1, 1, 0), Vector3.one)));
         }
 
         [Fact]
@@ -110,6 +119,32 @@ namespace TheGame.Tests
         }
 
         [Fact]
+        public void AnimationListenerFiresAfterItsTriggerTimeInEveryLoop()
+        {
+            var animator = new GameObject("animated").AddComponent<Animator>();
+            var state = Animator.StringToHash("Chop");
+            var listener = new ZenreLin.ValueListener.AnimationListener(state, 0.3f);
+            var heard = new List<int>();
+            foreach (var time in new[] { 0.1f, 0.4f, 0.5f, 1.05f, 1.1f, 1.35f, 1.4f })
+            {
+                animator.Play(state, 0, time);
+                heard.Add(listener.Listen(animator));
+            }
+            Assert.Equal(new[] { 0, 0, 1, 0, 0, 0, 1 }, heard);
+        }
+
+        [Fact]
+        public void GeneratedClassHasItsHeadersAndBracesWithoutSemicolons()
+        {
+            var generator = new Pelnelin.ZenreLin.Editor.ClassGenerator();
+            generator.WriteLine("public static class Keys");
+            generator.OpenCurlyBrackets();
+            generator.DefineConstString("Coins", "coins");
+            generator.CloseCurlyBrackets();
+            Assert.Equal("public static class Keys\n{\nprivate const string Coins = \"coins\";\n}\n;\n", generator.CloseClass());
+        }
+
+        [Fact]
         public void TimerRunsForItsDurationAndRepeatsItsInterval()
         {
             var timer = new Timer(1f);
@@ -144,7 +179,7 @@ namespace TheGame.Tests
         }
 
         [Fact]
-        public void PopupSlidingFromTheRightStartsOutsideTheCanvas()
+        public void PopupSlidesInFromOutsideTheCanvasFadesBackOnCloseAndOpensAgain()
         {
             var popup = new GameObject("popup", typeof(RectTransform));
             popup.SetActive(false);
@@ -161,8 +196,22 @@ namespace TheGame.Tests
             Set("animationInDuration", 1f);
             Set("animationType", 1);
 
+            Set("animationOutDuration", 0.5f);
+            (canvas.backgroundImageColor, canvas.backgroundImageFadeColor) = (Color.white, Color.black);
+
             popup.SetActive(true);
             Assert.Equal(new Vector2(1080 + 300, 0), rect.anchoredPosition);
+            EngineHost.Run(1.2f);
+            Assert.Equal(Vector2.zero, rect.anchoredPosition);
+
+            var background = canvas.backgroundImageForFading;
+            canvas.Remove();
+            EngineHost.Run(1.2f);
+            Assert.False(popup.activeSelf);
+            Assert.Equal(Color.white, background.color);
+
+            canvas.backgroundImageForFading = null;
+            popup.SetActive(true);
             EngineHost.Run(1.2f);
             Assert.Equal(Vector2.zero, rect.anchoredPosition);
         }

@@ -106,7 +106,7 @@ namespace imColorPicker {
             } else if (maxColor - r <= difToleranceFactor) {
                 // The helper overwrites H, S and V, so the S and V set above survive only on the
                 // grey path.
-                RGBToHSVHelper(0, g, b, minColor, out H, out S, out V);
+                RGBToHSVHelper(0, r, g, b, out H, out S, out V);
                 // The helper returns H in sector units; times 60 gives degrees in 0..360, while
                 // HSVToRGB expects 0..6, so a round trip must divide by 60.
                 H *= 60;
@@ -114,13 +114,13 @@ namespace imColorPicker {
                     H += 360f;
                 }
             } else if (maxColor - g <= difToleranceFactor) {
-                RGBToHSVHelper(2, b, r, minColor, out H, out S, out V);
+                RGBToHSVHelper(2, g, b, r, out H, out S, out V);
                 H *= 60;
                 if (H < 0) {
                     H += 360f;
                 }
             } else {
-                RGBToHSVHelper(4, r, g, minColor, out H, out S, out V);
+                RGBToHSVHelper(4, b, r, g, out H, out S, out V);
                 H *= 60;
                 if (H < 0) {
                     H += 360f;
@@ -136,19 +136,19 @@ namespace imColorPicker {
                 H = 0;
                 S = 0;
             } else {
-                float num = (V - colortwo) / V;
+                float num = (V - Mathf.Min(colorone, colortwo)) / V;
                 float num1 = (dominantcolor - colorone) / V;
                 float num2 = (dominantcolor - colortwo) / V;
 
-                if (V - colorone <= 0.0039999998f) {
+                if (num <= 0.0039999998f) {
                     S = 0;
                 } else {
-                    S = num / (num1 + num2);
+                    S = num;
                 }
 
                 // The offset of 0, 2 or 4 chooses which third of the hue circle the result starts
-                // from.
-                H = offset + num1;
+                // from; the other two channels' difference over the range places it in that third.
+                H = S == 0 ? offset : offset + (num2 - num1) / num;
             }
         }
     }

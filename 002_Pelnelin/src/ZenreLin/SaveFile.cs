@@ -347,15 +347,15 @@ namespace ZenreLin
                 return val;
             }
             
-            /// <summary>A value of any serializable type kept under the key, or def when there is none.</summary>
+            /// <summary>A value of any type kept under the key as Json (dictionaries too), or def when there is none.</summary>
             public T GetAny<T>(string key, T def)
             {
-                return stringStringSerializedDic.dictionary.TryGetValue(key, out var json) ? JsonUtility.FromJson<T>(json) : def;
+                return stringStringSerializedDic.dictionary.TryGetValue(key, out var json) ? Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json) : def;
             }
 
             public void Write<T>(string key, T value)
             {
-                stringStringSerializedDic.dictionary[key] = JsonUtility.ToJson(value);
+                stringStringSerializedDic.dictionary[key] = Newtonsoft.Json.JsonConvert.SerializeObject(value);
             }
 
             public List<string> GetStringList(string key)

@@ -66,14 +66,14 @@ namespace Pelnelin.CameraSystems
         }
 
         /// <summary>
-        /// Only the two opposite box corners are tested. The distance is signed, positive on the
-        /// side the plane normal faces.
+        /// Only the two opposite box corners are tested, and the one further outside counts. The
+        /// distance is signed, positive on the side the plane normal faces.
         /// </summary>
         private float MinNecessaryMovement(Plane plane, Vector3[] controlPoints)
         {
             var startPoint = controlPoints[0];
             var endPoint = controlPoints[1];
-            return Mathf.Max(
+            return Mathf.Min(
                 plane.GetDistanceToPoint(startPoint),
                 plane.GetDistanceToPoint(endPoint));
         }

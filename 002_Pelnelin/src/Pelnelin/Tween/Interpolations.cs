@@ -21,50 +21,50 @@ namespace Pelnelin.Tween
 		
 		public static Vector3 Sample(Vector3[] values, float nTime)
 		{
-			int singleValueIdx = Mathf.RoundToInt(nTime * (values.Length - 1));
+			int singleValueIdx = Mathf.FloorToInt(nTime * (values.Length - 1));
 			
 			if(Mathf.Approximately(singleValueIdx, values.Length-1))
 				return values[singleValueIdx];
 
 			float singleNormalizedTime = NormalizedIdx(singleValueIdx, values.Length - 1);
-			Vector3 gradient = (nTime - singleNormalizedTime) * values.Length * (values[singleValueIdx + 1] - values[singleValueIdx]);
+			Vector3 gradient = (nTime - singleNormalizedTime) * (values.Length - 1) * (values[singleValueIdx + 1] - values[singleValueIdx]);
 			return values[singleValueIdx] + gradient;
 		}
 		
 		public static Vector3 Sample(Vector2[] values, float nTime)
 		{
-			int singleValueIdx = Mathf.RoundToInt(nTime * (values.Length - 1));
+			int singleValueIdx = Mathf.FloorToInt(nTime * (values.Length - 1));
 			
 			if (Mathf.Approximately(singleValueIdx, values.Length - 1))
 				return values[singleValueIdx];
 
 			float singleNormalizedTime = NormalizedIdx(singleValueIdx, values.Length - 1);
-			Vector2 gradient = (nTime - singleNormalizedTime) * values.Length * (values[singleValueIdx + 1] - values[singleValueIdx]);
+			Vector2 gradient = (nTime - singleNormalizedTime) * (values.Length - 1) * (values[singleValueIdx + 1] - values[singleValueIdx]);
 			return values[singleValueIdx] + gradient;
 		}
 		
 		public static Quaternion Sample(Quaternion[] values, float nTime)
 		{
-			int singleValueIdx = Mathf.RoundToInt(nTime * (values.Length - 1));
+			int singleValueIdx = Mathf.FloorToInt(nTime * (values.Length - 1));
 			
 			if(Mathf.Approximately(singleValueIdx, values.Length-1))
 				return values[singleValueIdx];
 
 			float singleNormalizedTime = NormalizedIdx(singleValueIdx, values.Length - 1);
 			Quaternion slerp = new Quaternion();
-			slerp = Quaternion.Slerp(values[singleValueIdx], values[singleValueIdx + 1], nTime * values.Length - singleValueIdx);
+			slerp = Quaternion.Slerp(values[singleValueIdx], values[singleValueIdx + 1], nTime * (values.Length - 1) - singleValueIdx);
 			return slerp;
 		}
 
 		public static float Sample(float[] values, float nTime)
 		{
-			int singleValueIdx = Mathf.RoundToInt(nTime * (values.Length - 1));
+			int singleValueIdx = Mathf.FloorToInt(nTime * (values.Length - 1));
 
 			if (Mathf.Approximately(singleValueIdx, values.Length - 1))
 				return values[singleValueIdx];
 
 			float singleNormalizedTime = NormalizedIdx(singleValueIdx, values.Length - 1);
-			float gradient = (nTime - singleNormalizedTime) * values.Length * (values[singleValueIdx + 1] -values[singleValueIdx]);
+			float gradient = (nTime - singleNormalizedTime) * (values.Length - 1) * (values[singleValueIdx + 1] -values[singleValueIdx]);
 			return values[singleValueIdx] + gradient;
 		}
 

@@ -23,11 +23,14 @@ namespace Pelnelin.Tween
                 t.positions[i] = currentPos + UnityEngine.Random.onUnitSphere.normalized *
                                  UnityEngine.Random.Range(minDistance, maxDistance);
             }
+            // The curve ends on its fourth point, which is the start, so the shake leaves the
+            // object where it was.
+            t.positions[3] = currentPos;
             return t;
         }
 
         /// <summary>
-        /// A cubic curve shaped by the first four stored random points.
+        /// A cubic curve shaped by the first three stored random points, back to the start.
         /// </summary>
         public Vector3 Update(float nTime) {
             return BezierMath.GetPoint(positions, 0, nTime);

@@ -23,6 +23,8 @@ namespace Pelnelin.Tween
                 t.scalePoints[i] = currentScale + (UnityEngine.Random.onUnitSphere.normalized *
                                                UnityEngine.Random.Range(minScaleDif, maxScaleDif));
             }
+            // The curve ends on its fourth point, the current scale, as the shake of a position does.
+            t.scalePoints[3] = currentScale;
             return t;
         }
 

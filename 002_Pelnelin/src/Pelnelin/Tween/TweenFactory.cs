@@ -98,7 +98,7 @@ namespace Pelnelin.Tween
 
         /// <summary>
         /// Moves the built timelines onto the component, creating it if needed. The factory's list
-        /// is cleared so that it can be reused, and the shared instance is released.
+        /// is cleared so that it can be reused, and the shared instance, if this is it, is released.
         /// </summary>
         public void Start()
         {
@@ -113,7 +113,7 @@ namespace Pelnelin.Tween
 
 			timeLines.Clear();
 			
-			if(free==false)
+			if(this == instance)
 				free = true;
 		}
 

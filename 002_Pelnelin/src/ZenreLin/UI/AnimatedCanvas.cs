@@ -64,10 +64,12 @@ namespace ZenreLin.UI
 
         /// <summary>
         /// reverse = false fades from backgroundImageColor to backgroundImageFadeColor, and reverse
-        /// = true goes the other way.
+        /// = true goes the other way. A pop-up with no background image has nothing to fade.
         /// </summary>
         private IEnumerator FadeBackground(float duration, bool reverse)
         {
+            if (backgroundImageForFading == null)
+                yield break;
             Timer timer = new Timer(duration);
 
             while (timer.Active)
@@ -88,7 +90,7 @@ namespace ZenreLin.UI
 
             // The last frame's percent may fall short of 1, so the end colour is set once the
             // timer runs out.
-            backgroundImageForFading.color = backgroundImageFadeColor;
+            backgroundImageForFading.color = reverse ? backgroundImageColor : backgroundImageFadeColor;
         }
 
         /// <summary>
@@ -219,8 +221,8 @@ namespace ZenreLin.UI
         private void OnCloseButtonClicked() { Remove(); }
 
         /// <summary>
-        /// Does nothing while the component is disabled. After this call, a later OnEnable no
-        /// longer replays the in animation.
+        /// Does nothing while the component is disabled. Once the pop-up is hidden, its container
+        /// is back at its open pose, so a later OnEnable plays the in animation again.
         /// </summary>
         public void Remove(Action onComplete = null)
         {
@@ -237,9 +239,11 @@ namespace ZenreLin.UI
         /// </summary>
         private IEnumerator CRemove(Action onComplete)
         {
+            var (openPosition, openScale) = (container.anchoredPosition, container.localScale);
             yield return StartCoroutine(FadeBackground(animationOutDuration, true));
             yield return StartCoroutine(PlayAnimation(animationType, animationOutDuration, true));
             gameObject.SetActive(false);
+            (container.anchoredPosition, container.localScale, removed) = (openPosition, openScale, false);
             onComplete?.Invoke();
         }
 

@@ -66,7 +66,7 @@ namespace ZenreLin.Utils
             mesh.SetVertices(array);
             mesh.SetNormals(array2);
             // Clears any colors the target mesh had, since their count would no longer match.
-            mesh.SetColors(null);
+            mesh.SetColors((Color[])null);
             mesh.SetTangents(array3);
             mesh.SetIndices(array5, MeshTopology.Triangles, 0);
             mesh.SetUVs(0, array4);
@@ -74,7 +74,8 @@ namespace ZenreLin.Utils
 
         public static Mesh CombineMeshes(IList<Mesh> meshes)
         {
-            Mesh mesh = new Mesh();
+            // 32-bit indices, so that more than 65535 vertices can be combined.
+            Mesh mesh = new Mesh { indexFormat = UnityEngine.Rendering.IndexFormat.UInt32 };
             CombineMeshes(mesh, meshes);
             return mesh;
         }
@@ -125,8 +126,8 @@ namespace ZenreLin.Utils
             {
                 Matrix4x4 rhs = matrices[i];
                 Matrix4x4 matrix4x = Matrix4x4.TRS(pos, rot, scale);
-                // Draws the whole mesh at every submesh entry, not only the submesh at this index.
-                Graphics.DrawMesh(meshes[i], matrix4x * rhs, materials[i], layer);
+                // Each entry draws its own submesh with its material.
+                Graphics.DrawMesh(meshes[i], matrix4x * rhs, materials[i], layer, null, subMeshIdx[i]);
             }
         }
         public void DrawMeshNow(Vector3 pos, Quaternion rot, Vector3 scale)

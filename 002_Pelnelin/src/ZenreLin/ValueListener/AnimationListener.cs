@@ -39,10 +39,11 @@ namespace ZenreLin.ValueListener
                 }
                 else
                 {
-                    if (normalizedTime >= triggerNormalizedTime)
+                    if (normalizedTime % 1f >= triggerNormalizedTime)
                     {
-                        // Arms until the next loop boundary; for example, at time 1.3 with trigger
-                        // 0.3 it returns 1 until 2.0.
+                        // The trigger time is read within the current loop. Arms until the next
+                        // loop boundary; for example, at time 1.3 with trigger 0.3 it returns 1
+                        // until 2.0.
                         eventLoop = (int)normalizedTime + 1;
                     }
 

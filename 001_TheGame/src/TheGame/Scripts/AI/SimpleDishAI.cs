@@ -343,7 +343,8 @@ namespace TheGame.Scripts.AI
                 // The helper cuts at ten times the target speed.
                 entity.GetOneFrame<CutIntent>().targetSpeedMultiplier = 10f;
 
-                aiComp.ChangeState(SimpleDishAIComp.State.Combine, 1.25f);
+                // CutTransitions moves on to the next ingredient, or to Combine after the last.
+                aiComp.actionsExecuted = true;
             }
         }
 
@@ -374,7 +375,7 @@ namespace TheGame.Scripts.AI
                 //  Try to find transform
                 var closestTransform =
                     aiInteractionMap.combiner.GetClosestPositionInSceneOf(aiComp.dishScriptable
-                        .IngredientScriptables[aiComp.currentIngredientIdx]);
+                        .IngredientScriptables[aiComp.currentIngredientIdx - 1]);
 
                 if (closestTransform != null)
                 {
@@ -474,7 +475,9 @@ namespace TheGame.Scripts.AI
         {
             if (aiComp.actionsExecuted)
             {
-                // After serving, the helper waits 2 s and starts the dish over from an ingredient.
+                // After serving, the helper waits 2 s and starts the dish over from its first
+                // ingredient.
+                aiComp.currentIngredientIdx = 0;
                 aiComp.ChangeState(
                     SimpleDishAIComp.State.GetIngredient, 2f);
             }
@@ -503,8 +506,8 @@ namespace TheGame.Scripts.AI
                 // Do what "should" be done when reached
                 entity.AddOneFrame<TrashIntent>();
 
-                // Back to fetching ingredients after the dish is thrown away; currentIngredientIdx
-                // is kept as it is.
+                // Back to fetching ingredients after the dish is thrown away, from the first one.
+                aiComp.currentIngredientIdx = 0;
                 aiComp.ChangeState(SimpleDishAIComp.State.GetIngredient,
                     1.25f);
             }

@@ -64,7 +64,7 @@ namespace TheGame.Scripts.Agent
                 }
 
                 lookpos = transform.position + (lookpos - transform.position) +
-                          (transform.position + transform.forward * stepLenght);
+                          transform.forward * stepLenght;
                 transform.LookAt(lookpos);
                 transform.position += transform.forward * stepLenght;
             }

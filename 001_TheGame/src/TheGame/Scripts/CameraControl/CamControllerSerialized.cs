@@ -8,17 +8,17 @@ namespace TheGame.Scripts.CameraControl
     public class CamControllerSerialized : SerializedComponent<CamControllerComp>
     {
         /// <summary>
-        /// Inspector field; it is not used when building the component data.
+        /// Inspector field; its entity becomes the component's target entity.
         /// </summary>
         public GameObjectEntity targetEntity;
         
      
         public override object GetComponentData(World world)
         {
-            // Remaps the forward reference to the converted entity, so runtime data does not point
-            // at the authored object.
-            if(!serializedData.referenceForward.IsNull())
-                serializedData.referenceForward = refConversions[serializedData.referenceForward];
+            // The target is the converted entity, so runtime data does not point at the authored
+            // object.
+            if (targetEntity != null)
+                serializedData.targetEntity = targetEntity.Entity;
             return serializedData;
         }
     }

@@ -160,7 +160,7 @@ namespace TheGame.Scripts.CameraControl
                 if (camControllerComp.currentTarget.IsNullOrDestroyed())
                 {
                     camControllerComp.currentTarget = targetTransitionComp.newTarget;
-                    transformComp.transform.TryGetComponent<CharacterGroundController>(out CharacterGroundController groundController);
+                    CharacterGroundController groundController = camControllerComp.currentTarget ? camControllerComp.currentTarget.GetComponent<CharacterGroundController>() : null;
                     camControllerComp.lastCharController = groundController;
 
                     if (camControllerComp.referenceForward == Reference.None)
@@ -194,7 +194,7 @@ namespace TheGame.Scripts.CameraControl
                     camControllerComp.currentTarget =
                         targetTransitionComp.newTarget;
                     
-                    transformComp.transform.TryGetComponent<CharacterGroundController>(out CharacterGroundController groundController);
+                    CharacterGroundController groundController = camControllerComp.currentTarget ? camControllerComp.currentTarget.GetComponent<CharacterGroundController>() : null;
                     camControllerComp.lastCharController = groundController;
 
                     if (camControllerComp.currentTarget)
@@ -282,7 +282,7 @@ namespace TheGame.Scripts.CameraControl
                 {
                     camControllerComp.currentTarget = targetTransitionComp.newTarget;
                     
-                    transformComp.transform.TryGetComponent<CharacterGroundController>(out CharacterGroundController groundController);
+                    CharacterGroundController groundController = camControllerComp.currentTarget ? camControllerComp.currentTarget.GetComponent<CharacterGroundController>() : null;
                     camControllerComp.lastCharController = groundController;
                 }
 

@@ -60,7 +60,7 @@ namespace TheGame.Scripts.CarrySystem
                         curve.AddClip(
                             new AnimationClip()
                             {
-                                legacy = false,
+                                legacy = true,
                                 wrapMode = WrapMode.ClampForever,
                                 name = "CarryClip",
                                 localBounds = new Bounds(
@@ -389,10 +389,11 @@ namespace TheGame.Scripts.CarrySystem
 
                         // The first chunk's points each count three frames and later chunks one
                         // frame each, which sets how long the item flies before it is snapped to
-                        // the end.
-                        jumpToCarryPosComp.jumpLenghtInFrames +=
-                            jumpToCarryPosComp.navPaths[0].corners.Length *
-                            JumpHeight;
+                        // the end. With no path at all the item is snapped to the end at once.
+                        if (jumpToCarryPosComp.navPathCount > 0)
+                            jumpToCarryPosComp.jumpLenghtInFrames +=
+                                jumpToCarryPosComp.navPaths[0].corners.Length *
+                                JumpHeight;
 
                         for (int i = 1;
                             i < jumpToCarryPosComp.navPathCount;
@@ -401,10 +402,7 @@ namespace TheGame.Scripts.CarrySystem
                             jumpToCarryPosComp.jumpLenghtInFrames +=
                                 jumpToCarryPosComp.navPaths[i].corners.Length;
                         }
-                        
-                        carryComp.current.DelComponent<CarriedComp>();
-
-                        carryComp.current.DelComponent<CarriedComp>();
+                        // CarriedComp stays on for the jump, which takes it off when the item lands.
                     }
                     else if (carryComp.current.HasComponent<
                         ApplyImpulseForwardComp>())
@@ -421,6 +419,7 @@ namespace TheGame.Scripts.CarrySystem
                     else
                     {
                         // Anything else is put down and can be grabbed again.
+                        carryComp.current.DelComponent<CarriedComp>();
                         carryComp.current.DelComponent<CarryableComp>();
                         carryComp.current.AddComponent<GrabbableComp>();
                     }
@@ -620,7 +619,7 @@ namespace TheGame.Scripts.CarrySystem
                                 
                                 // Landing on something whose parent has a HandController switches
                                 // input to keyboard.
-                                if (raycastHit.transform.parent.TryGetComponent<HandController>(out _))
+                                if (raycastHit.transform.parent != null && raycastHit.transform.parent.TryGetComponent<HandController>(out _))
                                 {
                                     world.broadcaster.Broadcast(new InputSystemChangeEvent(InputSystemType.OnKeyboard));
                                 }

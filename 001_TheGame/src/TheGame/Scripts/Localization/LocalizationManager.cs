@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -127,7 +128,7 @@ namespace TheGame.Scripts.Localization
 			else
 			{
 				// Create Thedictionary
-				LookUpTable = JsonUtility.FromJson<Dictionary<string, Dictionary<string, string>>>(textAsset.text);
+				LookUpTable = JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string>>>(textAsset.text);
 			}
 		}
 

@@ -38,17 +38,19 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
         }
 
         /// <summary>
-        /// Unlike the listener reset, this calls Reset without a null check, so an event component
-        /// needs its collisions list set whenever it is reset.
+        /// Like the listener reset, an event component whose collisions list was never set has
+        /// nothing to return.
         /// </summary>
         private void OnCollisionEnterEventCustomReset(ref OnCollisionEnterEventComp comp)
         {
-            listPool.Release(comp.collisions);
+            if (comp.collisions != null)
+                listPool.Release(comp.collisions);
         }
 
         private void OnCollisionExitCustomReset(ref OnCollisionExitEventComp comp)
         {
-            listPool.Release(comp.collisions);
+            if (comp.collisions != null)
+                listPool.Release(comp.collisions);
         }
 
         /// <summary>

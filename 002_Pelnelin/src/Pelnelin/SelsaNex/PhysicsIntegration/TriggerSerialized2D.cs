@@ -6,7 +6,8 @@ using Object = UnityEngine.Object;
 namespace Pelnelin.SelsaNex.PhysicsIntegration
 {
     /// <summary>
-    /// The TriggerComp2D it adds carries no scene references from this component.
+    /// The TriggerComp2D it adds reads the trigger messages of this object's 2D colliders through a
+    /// TriggerMono2D beside them.
     /// </summary>
     public class TriggerSerialized2D : SerializedComponent<TriggerComp2D>
     {

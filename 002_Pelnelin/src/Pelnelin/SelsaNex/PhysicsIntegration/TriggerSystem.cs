@@ -37,16 +37,18 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
         }
 
         /// <summary>
-        /// Calls Reset with no null check, so colliders must be set whenever this event is reset.
+        /// An event whose colliders list was never set has nothing to return.
         /// </summary>
         public void TriggerEnteredCustomReset(ref TriggerEnteredEventComp comp)
         {
-            listPool.Release(comp.colliders);
+            if (comp.colliders != null)
+                listPool.Release(comp.colliders);
         }
 
         public void TriggerExitCustomReset(ref TriggerExitEventComp comp)
         {
-            listPool.Release(comp.colliders);
+            if (comp.colliders != null)
+                listPool.Release(comp.colliders);
         }
 
         public override void PreUpdate()

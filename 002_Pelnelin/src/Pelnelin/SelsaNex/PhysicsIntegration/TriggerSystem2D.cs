@@ -36,16 +36,18 @@ namespace Pelnelin.SelsaNex.PhysicsIntegration
         }
 
         /// <summary>
-        /// No null check here, so colliders must be set whenever the component is reset.
+        /// An event whose colliders list was never set has nothing to return.
         /// </summary>
         public void TriggerEnteredCustomReset(ref TriggerEnteredEventComp2D comp)
         {
-            listPool.Release(comp.colliders);
+            if (comp.colliders != null)
+                listPool.Release(comp.colliders);
         }
 
         public void TriggerExitCustomReset(ref TriggerExitEventComp2D comp)
         {
-            listPool.Release(comp.colliders);
+            if (comp.colliders != null)
+                listPool.Release(comp.colliders);
         }
 
         public override void PreUpdate()

@@ -28,8 +28,8 @@ public class ClassGenerator
         for (int i = 0; i < this.intendNumber; i++)
             till += "\t";
 
-        // Every line gets a trailing semicolon, including brace lines, so "{" is written as "{;".
-        this.code += till + line + ";\n";
+        // The line is written as given: a statement brings its own semicolon, a header or brace none.
+        this.code += till + line + "\n";
     }
 
     public void WriteLine() {

@@ -71,8 +71,8 @@ public static class FloatMath
     /// </summary>
     public static float Repeat(float value, float min, float max)
     {
-        // Loops the value around the range
-        return Step(value, max - min) + min;
+        // Loops the value around the range, counted from min
+        return Mathf.Repeat(value - min, max - min) + min;
     }
 
     /// <summary>

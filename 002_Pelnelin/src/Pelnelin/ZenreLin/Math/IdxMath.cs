@@ -12,11 +12,13 @@ public static class IdxMath
     }
 
     /// <summary>
-    /// Loops in steps of arrayLength, so a zero length never ends when idx is non-zero, and a large
-    /// idx takes many steps.
+    /// Loops in steps of arrayLength, so a large idx takes many steps. An empty array has no index
+    /// to wrap to, and idx is given back as it is.
     /// </summary>
     public static int RepeatIdx(int idx, int arrayLength)
     {
+        if (arrayLength <= 0)
+            return idx;
         while (idx >= arrayLength)
             idx -= arrayLength;
 

@@ -299,29 +299,33 @@ public static class LineMath
             return true;
         }
 
-        // These fallbacks accept an endpoint inside the other segment's axis-aligned box, with the
-        // box taken from p3 to p4 or p1 to p2 in that order.
-        if (p3Side && p3.x <= p1.x && p1.x <= p4.x && p3.y <= p1.y && p1.y <= p4.y) {
+        // These fallbacks accept an endpoint that lies on the other segment: on its line and
+        // inside its box.
+        if (IsPointOnSegment(p1, p3, p4)) {
             intersection.Add(p1);
             return true;
         }
 
-        if (p4Side && p3.x <= p2.x && p2.x <= p4.x && p3.y <= p2.y && p2.y <= p4.y) {
+        if (IsPointOnSegment(p2, p3, p4)) {
             intersection.Add(p2);
             return true;
         }
 
-        if (p1Side && p1.x <= p3.x && p3.x <= p2.x && p1.y <= p3.y && p3.y <= p2.y) {
+        if (IsPointOnSegment(p3, p1, p2)) {
             intersection.Add(p3);
             return true;
         }
 
-        if (p2Side && p1.x <= p4.x && p4.x <= p2.x && p1.y <= p4.y && p4.y <= p2.y) {
+        if (IsPointOnSegment(p4, p1, p2)) {
             intersection.Add(p4);
             return true;
         }
         return false;
     }
+
+    private static bool IsPointOnSegment(Vector2 point, Vector2 a, Vector2 b) =>
+        ((b.x - a.x) * (point.y - a.y)) - ((b.y - a.y) * (point.x - a.x)) == 0 &&
+        Mathf.Min(a.x, b.x) <= point.x && point.x <= Mathf.Max(a.x, b.x) && Mathf.Min(a.y, b.y) <= point.y && point.y <= Mathf.Max(a.y, b.y);
 
     public static bool ClockwiseFinder(Vector2 p1, Vector2 p2, Vector2 p3)
     {
@@ -381,9 +385,10 @@ public static class LineMath
                 p2 = line.p2,
                 sweepIndex = n,
             };
-            // p1 is marked as the right end and p2 as the left end, whatever their x order.
-            linePoints.Add(new LinePoint(lineSegment, line.p1, false));
-            linePoints.Add(new LinePoint(lineSegment, line.p2, true));
+            // The end that comes first in the sort below is the left one.
+            bool p1IsLeft = line.p1.x < line.p2.x || (line.p1.x == line.p2.x && line.p1.y < line.p2.y);
+            linePoints.Add(new LinePoint(lineSegment, line.p1, p1IsLeft));
+            linePoints.Add(new LinePoint(lineSegment, line.p2, !p1IsLeft));
         }
 
         // Ordered by x, with y breaking ties.
@@ -409,14 +414,13 @@ public static class LineMath
                 //for int i = 0; i < yslist.size()  if yslist[i].sweepIndex == linePoint.lineSegmentOfPoint.sweepIndex then
                 for (int i = 0; i < yslist.Count; i++)
                 {
-                    // The right endpoint overwrites any crossing already stored for this line with
-                    // the endpoint itself.
+                    // The right endpoint is stored only for a line that found no crossing.
                     if (yslist[i].sweepIndex == linePoint.lineSegmentOfPoint.sweepIndex)
                     {
                         //first lineSegment
                         yslist.RemoveAt(i);
                         //set intersectionPoints[linePoint.lineSegmentOfPoint.sweepIndex] to linePoint.point
-                        intersectionPoints[linePoint.lineSegmentOfPoint.sweepIndex] = linePoint.point;
+                        intersectionPoints.TryAdd(linePoint.lineSegmentOfPoint.sweepIndex, linePoint.point);
                         break;
                     }
                 }
@@ -440,8 +444,7 @@ public static class LineMath
                         break;
                     }
                 }
-                // The new segment takes part in the loop below too, so it is also tested against
-                // itself.
+                // The new segment is in the list below too, and is not tested against itself.
                 yslist.Insert(lineIndex, linePoint.lineSegmentOfPoint);
     
                 //check if the line intersects any of the lines in the yslist, if so then calculate the intersection point
@@ -451,7 +454,7 @@ public static class LineMath
                 for (int i = 0; i < yslist.Count; i++)
                 {
                     //intsPoint is output, if output is false then, it isn't intersecting.
-                    if (IsLinesIntersecting(linePoint.lineSegmentOfPoint.p1, linePoint.lineSegmentOfPoint.p2, yslist[i].p1, yslist[i].p2, out List<Vector2> intsPoint))
+                    if (yslist[i] != linePoint.lineSegmentOfPoint && IsLinesIntersecting(linePoint.lineSegmentOfPoint.p1, linePoint.lineSegmentOfPoint.p2, yslist[i].p1, yslist[i].p2, out List<Vector2> intsPoint))
                     {
                         //check if the map contains the sweepIndex right here but not if it's overwriting an already existing value and skip it, because that means it has already been computed.
                         if (intersectionPoints.TryGetValue(linePoint.lineSegmentOfPoint.sweepIndex, out Vector2 lpIntersection))
@@ -518,14 +521,13 @@ public static class LineMath
                 {
                     // HashSet compares points exactly, so crossings that differ by float error are
                     // kept as separate points.
-                    if (uniquePoints.Add(point))
+                    // The line's start goes before its first crossing, even one its neighbour added.
+                    if (first && (point - line.p1).magnitude > epsilon)
                     {
-                        if (first && (point - line.p1).magnitude > epsilon)
-                        {
-                            uniquePoints.Add(line.p1);
-                        }
-                        first = false;
+                        uniquePoints.Add(line.p1);
                     }
+                    first = false;
+                    uniquePoints.Add(point);
                 }
 
                 uniquePoints.Add(line.p2);

@@ -16,8 +16,8 @@ public static class PlaneMath
         // Both normals are already unit length, so this divisor is 1 except for a zero normal.
         float cosAngle = dotProduct / (n1.magnitude * n2.magnitude);
         
-        // Floating-point error can push the dot product slightly past ±1, and Acos then returns
-        // NaN.
-        return Mathf.Rad2Deg * Mathf.Acos(cosAngle);
+        // Floating-point error can push the dot product slightly past ±1, where Acos would return
+        // NaN, so it is clamped.
+        return Mathf.Rad2Deg * Mathf.Acos(Mathf.Clamp(cosAngle, -1f, 1f));
     }
 }
