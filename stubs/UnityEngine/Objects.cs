@@ -214,6 +214,8 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
+            // As in Unity: an inactive object starts no coroutine.
+            if (!gameObject.activeInHierarchy) { Debug.LogError($"Coroutine couldn't be started because the game object '{name}' is inactive!"); return null; }
             var c = new Coroutine(this, routine);
             coroutines.Add(c);
             c.Step();

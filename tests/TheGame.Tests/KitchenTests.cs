@@ -257,6 +257,25 @@ namespace TheGame.Tests
             Assert.Equal(1, ((TheGame.Scripts.Services.Ads.AppLovinAds)TheGame.Scripts.Services.Ads.AdService.Handler).rewardedShown);
         }
 
+        [Fact]
+        public void UnlockersPanelSlidesAwayWhenClosedAndShowsAgainOnTheNextVisit()
+        {
+            var errors = new System.Collections.Generic.List<string>();
+            EngineHost.logSink = line => { if (line.StartsWith("Error")) errors.Add(line); };
+            GoTo("PlantUnlocker", 0.5f);
+            var panel = Object.FindObjectOfType<TheGame.Unlock.MoneyRewardedPanelMono>();
+            GameObject.Find("PayButton").GetComponent<Button>().Click();
+            EngineHost.Run(1.5f);
+            AssertNear(new Vector3(-100f, -100f, 0f), panel.panelTransform.position);
+
+            Leave();
+            Assert.False(panel.gameObject.activeSelf);
+            GoTo("PlantUnlocker", 0.5f);
+            Assert.True(panel.gameObject.activeSelf);
+            Assert.NotEqual(-100f, panel.panelTransform.position.x);
+            Assert.Empty(errors);
+        }
+
         ref TheGame.Scripts.Character.CharacterComp Character => ref playerEntity.GetComponent<TheGame.Scripts.Character.CharacterComp>();
 
         static int Count(string name) => EngineHost.AllGameObjects.Count(go => go.name == name);

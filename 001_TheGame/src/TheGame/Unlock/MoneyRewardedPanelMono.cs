@@ -17,6 +17,8 @@ namespace TheGame.Unlock
 
         private Coroutine shakeMoney;
         private Coroutine showHideRoutine;
+        /// <summary>Set by Show(false): the panel slides away and no longer follows its point.</summary>
+        private bool hidden;
 
         public Button rewardedButton;
         public Button payButton;
@@ -74,6 +76,7 @@ namespace TheGame.Unlock
             {
                 StopCoroutine(showHideRoutine);
             }
+            hidden = !show;
             showHideRoutine = StartCoroutine(show ? CShow() : CHide());
         }
 
@@ -188,10 +191,12 @@ namespace TheGame.Unlock
         /// <summary>
         /// Position is updated in LateUpdate so it uses the camera pose after this frame's
         /// movement.
+        /// A hidden panel stays where it slid to.
         /// </summary>
         private void LateUpdate()
         {
-            UpdatePos();
+            if (!hidden)
+                UpdatePos();
         }
 
         private void UpdatePos()

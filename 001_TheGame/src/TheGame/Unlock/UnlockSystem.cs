@@ -72,10 +72,12 @@ namespace TheGame.Unlock
             if (panel == null || unlockerComp.type == UnlockerComp.Type.MoneyOnly || !unlockerComp.priceSet || Unlocked(ref unlockerComp))
                 return;
             // The panel is only shown or hidden when the view state changes, not every frame.
+            // Turned off, it is hidden: an inactive object starts no hide animation.
             if (hasRequesterComp.inArea != panel.gameObject.activeSelf)
             {
                 panel.gameObject.SetActive(hasRequesterComp.inArea);
-                panel.Show(hasRequesterComp.inArea);
+                if (hasRequesterComp.inArea)
+                    panel.Show(true);
             }
         }
 
