@@ -245,6 +245,17 @@ namespace TheGame.Tests
         }
 
         [Fact]
+        public void AnUnlockedTablePlaysItsRevealEffectOnceBesideItsContentsEffect()
+        {
+            Object.FindObjectOfType<PrefabReferences>().effect = EngineHost.AsPrefab(new GameObject("RevealEffect"));
+            EntityOf("ShelfUnlockerContent").AddComponent(new TheGame.Unlock.TableContentComp());
+            LevelSaveData.Money = 20;
+            GoTo("ShelfUnlocker", 1.5f);
+            Assert.True(GameObject.Find("Shelf").activeInHierarchy);
+            Assert.Equal(2, Count("RevealEffect(Clone)"));
+        }
+
+        [Fact]
         public void RewardedUnlockerUnlocksWhenTheAdIsWatched()
         {
             GoTo("PlantUnlocker", 0.5f);

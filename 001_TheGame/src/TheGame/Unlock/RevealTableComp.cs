@@ -18,5 +18,9 @@ namespace TheGame.Unlock
 
         //Scene
         public AsyncOperation sceneLoadingOperation;
+        /// <summary>
+        /// The table is to be revealed: its reveal effect plays once.
+        /// </summary>
+        public bool reveal;
     }
 }

@@ -11,5 +11,7 @@ public struct TableContentComp:Pelnelin.Ecs.IComponent{
     public LineRenderer lineRenderer;
     public SpriteRenderer tilt;
     public GameObject sign;
+    /// <summary>Set once the reveal effect has played, so it plays once a reveal.</summary>
+    [NonSerialized] public bool revealed;
 }
 }

@@ -7,8 +7,8 @@ namespace TheGame.Unlock
 {
     /// <summary>
     /// Reveals a table once it is unlocked (UnlockSystem starts loading its scene content beside
-    /// the level): its sign goes, its tilt fades in, and once the content is in, the price system
-    /// prices its unlockers.
+    /// the level): its reveal effect plays once, its sign goes, its tilt fades in, and once the
+    /// content is in, the price system prices its unlockers.
     /// </summary>
     public class TableContentSystem : Pelnelin.Ecs.System
     {
@@ -28,6 +28,19 @@ namespace TheGame.Unlock
 
         private void RevealTable(Entity entity, ref TableContentComp tableContentComp, ref RevealTableComp revealComp)
         {
+            if (tableContentComp.revealed == false && revealComp.reveal == true)
+            {
+                tableContentComp.revealed = true;
+                // The reveal effect plays where the table stands.
+                EffectManager.Play(entity.GetComponent<TransformComp>().transform.position);
+            }
+
+            // Clearing revealed lets a later reveal play the effect again.
+            if (tableContentComp.revealed == true && revealComp.reveal == false)
+            {
+                tableContentComp.revealed = false;
+            }
+
             if (tableContentComp.sign != null)
                 tableContentComp.sign.SetActive(false);
 

@@ -219,6 +219,7 @@ namespace TheGame.Unlock
                 contentEntity.AddComponent(new RevealTableComp
                 {
                     timer = new Timer(RevealSeconds),
+                    reveal = true,
                     sceneLoadingOperation = string.IsNullOrEmpty(tableContentComp.sceneName) ? null
                         : UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(tableContentComp.sceneName, UnityEngine.SceneManagement.LoadSceneMode.Additive),
                     tiltAlphaStart = tableContentComp.tilt != null ? tableContentComp.tilt.color.a : 1f
