@@ -43,13 +43,13 @@ namespace BelmeLia
 
 		private static LevelListScriptable LoadLevelList()
 		{
-			LevelListScriptable[] array = Resources.LoadAll<LevelListScriptable>("");
+			LevelListScriptable[] levelLists = Resources.LoadAll<LevelListScriptable>("");
 			// Exactly one level list asset must exist under Resources; zero or several throw.
-			if (array == null || array.Length != 1)
+			if (levelLists == null || levelLists.Length != 1)
 			{
 				throw new Exception();
 			}
-			return array[0];
+			return levelLists[0];
 		}
 
 		public static void LevelComplete()
@@ -60,14 +60,14 @@ namespace BelmeLia
 			// unchanged.
 			if (lastUnlockedLevel < currentLevel + 1)
 			{
-				int num = currentLevel + 1;
-				// num is saved only if it appears as a value in randomLevels, so a level number
+				int nextLevel = currentLevel + 1;
+				// nextLevel is saved only if it appears as a value in randomLevels, so a level number
 				// missing from that list is never unlocked.
 				foreach (int level in CustomSceneManager.randomLevels)
 				{
-					if (level == num)
+					if (level == nextLevel)
 					{
-						CustomSceneManager.LastUnlockedLevel = num;
+						CustomSceneManager.LastUnlockedLevel = nextLevel;
 					}
 				}
 			}
@@ -77,13 +77,13 @@ namespace BelmeLia
 		{
 			// The level number after the current one; LoadLevelScene finds its scene in
 			// randomLevels.
-			int num = CustomSceneManager.currentLevel + 1;
+			int nextLevel = CustomSceneManager.currentLevel + 1;
 			// Wraps to level 1 past the end, so the sequence loops after the last level.
-			if (num > CustomSceneManager.randomLevels.Count)
+			if (nextLevel > CustomSceneManager.randomLevels.Count)
 			{
-				num = 1;
+				nextLevel = 1;
 			}
-			CustomSceneManager.LoadLevelScene(num);
+			CustomSceneManager.LoadLevelScene(nextLevel);
 		}
 
 		public static void RestartLevel()
@@ -122,9 +122,9 @@ namespace BelmeLia
 		public static void LoadLevelScene(int levelNo)
 		{
 			// levelNo is 1-based; e.g. levelNo 3 loads scene "Level " + randomLevels[2].
-			int num = levelNo - 1;
-			int num2 = CustomSceneManager.randomLevels[num];
-			CustomSceneManager.LoadScene("Level " + num2);
+			int idx = levelNo - 1;
+			int sceneNumber = CustomSceneManager.randomLevels[idx];
+			CustomSceneManager.LoadScene("Level " + sceneNumber);
 			// Set after the load is started, since the scene itself loads asynchronously.
 			CustomSceneManager.currentLevel = levelNo;
 		}

@@ -43,12 +43,12 @@ namespace BelmeLia
 			// disk mid-frame.
 			PlayerData.Load();
 			HMConsole.Log("Version: " + Application.version);
-			int num = 30;
+			int targetFrameRate = 30;
 			// -1 keeps the screen from dimming while the game runs.
 			Screen.sleepTimeout = -1;
 			HMConsole.Log("Sleep Timout: " + Screen.sleepTimeout);
-			Application.targetFrameRate = num;
-			HMConsole.Log("Target Frame Rate: " + num);
+			Application.targetFrameRate = targetFrameRate;
+			HMConsole.Log("Target Frame Rate: " + targetFrameRate);
 			OrientationRestriction.Orientation = OrientationRestriction.PortraitOnMobile;
 		}
 

@@ -136,19 +136,19 @@ namespace imColorPicker {
                 H = 0;
                 S = 0;
             } else {
-                float num = (V - Mathf.Min(colorone, colortwo)) / V;
-                float num1 = (dominantcolor - colorone) / V;
-                float num2 = (dominantcolor - colortwo) / V;
+                float saturation = (V - Mathf.Min(colorone, colortwo)) / V;
+                float oneBelow = (dominantcolor - colorone) / V;
+                float twoBelow = (dominantcolor - colortwo) / V;
 
-                if (num <= 0.0039999998f) {
+                if (saturation <= 0.0039999998f) {
                     S = 0;
                 } else {
-                    S = num;
+                    S = saturation;
                 }
 
                 // The offset of 0, 2 or 4 chooses which third of the hue circle the result starts
                 // from; the other two channels' difference over the range places it in that third.
-                H = S == 0 ? offset : offset + (num2 - num1) / num;
+                H = S == 0 ? offset : offset + (twoBelow - oneBelow) / saturation;
             }
         }
     }

@@ -38,12 +38,12 @@ namespace TheGame.Scripts
 
             var value = Object.Instantiate( prefab );
             value.gameObject.SetActive( true );
-            var moneyComponent = value.gameObject.GetComponent<T>();
+            var component = value.gameObject.GetComponent<T>();
 
             // Writing by indexer rather than Add, so the map never throws here on a key clash.
-            map[id] = moneyComponent;
+            map[id] = component;
 
-            return moneyComponent;
+            return component;
         }
 
         public bool ReleaseAndDestroy( int id )

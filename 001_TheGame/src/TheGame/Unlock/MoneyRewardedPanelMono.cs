@@ -167,7 +167,7 @@ namespace TheGame.Unlock
                 elapsedTime = 0;
 
                 Vector2 currentPosition = priceText.transform.position;
-                var paneLscale = panelTransform.localScale;
+                var panelScale = panelTransform.localScale;
 
                 while (elapsedTime < 1)
                 {
@@ -178,7 +178,7 @@ namespace TheGame.Unlock
 
                     // The panel shrinks toward 0.9 on the way back, then snaps to full scale at
                     // the end.
-                    panelTransform.localScale = Vector3.Lerp(paneLscale, 0.9f * Vector3.one, lerpValue);
+                    panelTransform.localScale = Vector3.Lerp(panelScale, 0.9f * Vector3.one, lerpValue);
 
                     yield return new WaitForFixedUpdate();
                 }
@@ -204,10 +204,10 @@ namespace TheGame.Unlock
             var viewportPoint = Camera.main.WorldToViewportPoint(pos.position);
             // Turns viewport 0..1 into canvas coordinates centred on 0; for example x 0.75 on an
             // 800 wide canvas gives 200.
-            var vector2 = new Vector2(
+            var canvasPosition = new Vector2(
           ((viewportPoint.x * canvas.sizeDelta.x) - (canvas.sizeDelta.x * 0.5f)),
           ((viewportPoint.y * canvas.sizeDelta.y) - (canvas.sizeDelta.y * 0.5f)));
-            panelTransform.localPosition = vector2;
+            panelTransform.localPosition = canvasPosition;
         }
     }
 }

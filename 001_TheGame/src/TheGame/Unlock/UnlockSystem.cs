@@ -27,7 +27,7 @@ namespace TheGame.Unlock
         private readonly Filter<MoneyMovementComp, TransformComp> moneyMovementFilter;
         private readonly Filter<UnlockerComp, SetUnlockPriceComp> setUnlockPriceFilter;
 
-        private readonly PrefabReferences prefabReference;
+        private readonly PrefabReferences prefabReferences;
         private readonly TestStats testStats;
 
         /// <summary>Seconds one payment (one coin's flight) takes.</summary>
@@ -121,7 +121,7 @@ namespace TheGame.Unlock
             var start = PlayerEntity.GetComponent<TransformComp>().transform.position;
             var target = entity.GetComponent<TransformComp>().transform.position;
             entity.AddComponent(new SendMoneyComp { timer = new Timer(PaySeconds), targetPos = target, nMoney = amount, requesterEntity = PlayerEntity });
-            var coin = Object.Instantiate(prefabReference.moneyEntityNonInteractive, start, Quaternion.identity);
+            var coin = Object.Instantiate(prefabReferences.moneyEntityNonInteractive, start, Quaternion.identity);
             coin.GetComponent<Pelnelin.SelsaNex.GameObjectEntity>().Entity.AddComponent(new MoneyMovementComp
             {
                 bezierP1 = start, bezierP2 = start + Vector3.up * 2f, bezierP3 = target + Vector3.up * 2f, bezierP4 = target,

@@ -20,12 +20,12 @@ namespace TheGame.Scripts.Trash
 
         public override void Update()
         {
-            trashFilter.ForEach((Ecs.Entity entity, ref TrashComp trashComp, ref InteractionComp interactWithCharacterComp,
+            trashFilter.ForEach((Ecs.Entity entity, ref TrashComp trashComp, ref InteractionComp interactionComp,
                 ref SerializedComponents.AnimatorComp animatorComp) =>
             {
                 // A character bringing items empties its stack into the bin: they fly to the bin's
                 // target and go, and the lid opens for the throw.
-                foreach (var characterEntity in interactWithCharacterComp.interactingCharacters)
+                foreach (var characterEntity in interactionComp.interactingCharacters)
                 {
                     ref var stackComp = ref characterEntity.GetComponent<CharacterComp>().stackEntity.GetComponent<StackComp>();
                     if (stackComp.stackList.Count == 0)
