@@ -18,7 +18,7 @@ namespace BelmeLia
 				{
 					// The key embeds the two version constants as "1_1"; changing either constant
 					// starts from 0 again.
-					version = PlayerPrefs.GetInt("CURRENT_BUILD_VERSION_" + 1 + "_" + 1, 0);
+					version = PlayerPrefs.GetInt("CURRENT_BUILD_VERSION_" + buildVersion + "_" + PotatoUpdate, 0);
 				}
 				catch
 				{
@@ -28,7 +28,7 @@ namespace BelmeLia
 			}
 			set
 			{
-				PlayerPrefs.SetInt("CURRENT_BUILD_VERSION_" + 1 + "_" + 1, value);
+				PlayerPrefs.SetInt("CURRENT_BUILD_VERSION_" + buildVersion + "_" + PotatoUpdate, value);
 				PlayerPrefs.Save();
 			}
 		}
@@ -44,8 +44,8 @@ namespace BelmeLia
 			PlayerData.Load();
 			HMConsole.Log("Version: " + Application.version);
 			int targetFrameRate = 30;
-			// -1 keeps the screen from dimming while the game runs.
-			Screen.sleepTimeout = -1;
+			// The screen does not dim while the game runs.
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 			HMConsole.Log("Sleep Timout: " + Screen.sleepTimeout);
 			Application.targetFrameRate = targetFrameRate;
 			HMConsole.Log("Target Frame Rate: " + targetFrameRate);

@@ -27,7 +27,7 @@ namespace TheGame.Scripts.Localization
 				}
 				else
 				{
-					LanguageCode = "en";
+					LanguageCode = English;
 				}
 				
 				// An empty code means the language had no mapping.
