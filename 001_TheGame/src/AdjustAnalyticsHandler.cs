@@ -2,9 +2,9 @@ using com.adjust.sdk;
 
 /// <summary>
 /// Adjust implementation of IAnalyticsHandler; callers go through the interface, so these members
-/// must keep the interface's exact signatures.
+/// must keep the interface's exact signatures. Hands each game event to Adjust, named by the event,
+/// with its level or name as a callback parameter.
 /// </summary>
-/// <summary>Hands each game event to Adjust, named by the event, with its level or name as a callback parameter.</summary>
 public class AdjustAnalyticsHandler : TheGame.Scripts.Services.IAnalyticsHandler
 {
     private const string AppToken = "YOUR_ADJUST_APP_TOKEN";

@@ -14,8 +14,6 @@ namespace TheGame.Scripts.Cut
     /// <summary>
     /// Moves ingredients from a character onto a cutter and stacks the cut pieces back on the
     /// carrier.
-    /// </summary>
-    /// <summary>
     /// A character at a cutting board with whole ingredients (items that have a HowToCutComp) on
     /// its stack cuts them one by one: each moves onto the board, the knife cuts it in
     /// 1 / cutSpeed seconds, and its pieces go back onto the character's stack.

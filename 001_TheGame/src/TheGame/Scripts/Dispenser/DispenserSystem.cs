@@ -13,9 +13,6 @@ using UnityEngine;
 namespace TheGame.Scripts.Dispenser
 {
     /// <summary>
-    /// Spawns the dispenser's product once on its first frame and again after each interaction.
-    /// </summary>
-    /// <summary>
     /// A dispenser hands its item (entityPrefab) to each character in its area, one every
     /// spawnDelay seconds, made at its spawn positions in turn, onto the character's stack until
     /// the stack is full.

@@ -30,8 +30,7 @@ namespace TheGame.Scripts.Services.Ads.EditorAd
 
 		private static GameObject Instantiate(GameObject prefab)
 		{
-			var obj = GameObject.Instantiate(prefab, Object.FindObjectOfType<CanvasScaler>().transform);
-			return obj;
+			return GameObject.Instantiate(prefab, Object.FindObjectOfType<CanvasScaler>().transform);
 		}
 
 		public void ShowInter(IAdHandler.InterClosedCallback interClosedCallback)
