@@ -90,16 +90,16 @@ namespace ZenreLin
 
             public static SaveFile Empty(string fileName, int backupNumber)
             {
-                var gs = new SaveFile();
-                gs.fileName = fileName;
+                var saveFile = new SaveFile();
+                saveFile.fileName = fileName;
                 // The tables must exist before Save, because JsonUtility serializes them and the
                 // setters index into them.
-                gs.ResetData();
-                gs.backupNumber = backupNumber;
+                saveFile.ResetData();
+                saveFile.backupNumber = backupNumber;
                 // The first file is written at once, so a new slot is on disk from the moment it
                 // is created.
-                gs.Save();
-                return gs;
+                saveFile.Save();
+                return saveFile;
             }
 
             private void ResetData()

@@ -16,60 +16,60 @@ namespace ZenreLin.Utils
         public static void CombineMeshes(Mesh mesh, IList<Mesh> meshes)
         {
             // Totals are counted first so that each target array is allocated once.
-            int num = 0;
-            int num3 = 0;
+            int vertexCount = 0;
+            int indexCount = 0;
             for (int i = 0; i < meshes.Count; i++)
             {
-                num += meshes[i].vertexCount;
-                num3 += meshes[i].GetIndices(0).Length;
+                vertexCount += meshes[i].vertexCount;
+                indexCount += meshes[i].GetIndices(0).Length;
             }
 
-            Vector3[] array = new Vector3[num];
-            Vector3[] array2 = new Vector3[num];
-            Vector4[] array3 = new Vector4[num];
-            Vector2[] array4 = new Vector2[num];
-            int[] array5 = new int[num3];
-            int num4 = 0;
-            int num5 = 0;
+            Vector3[] allVertices = new Vector3[vertexCount];
+            Vector3[] allNormals = new Vector3[vertexCount];
+            Vector4[] allTangents = new Vector4[vertexCount];
+            Vector2[] allUvs = new Vector2[vertexCount];
+            int[] allIndices = new int[indexCount];
+            int indexOffset = 0;
+            int vertexOffset = 0;
             for (int j = 0; j < meshes.Count; j++)
             {
                 // Offset of this mesh's vertices in the merged buffer; its indices are shifted by
                 // it. For example, if the first mesh has 24 vertices, index 0 of the second
                 // becomes 24.
-                int num6 = num5;
-                Mesh mesh2 = meshes[j];
-                Vector3[] normals = mesh2.normals;
-                Vector4[] tangents = mesh2.tangents;
-                Vector2[] uv = mesh2.uv;
+                int firstVertex = vertexOffset;
+                Mesh part = meshes[j];
+                Vector3[] normals = part.normals;
+                Vector4[] tangents = part.tangents;
+                Vector2[] uv = part.uv;
                 for (int k = 0; k < normals.Length; k++)
                 {
-                    // mesh2.vertices returns a new array copy on every access, so reading it in
+                    // part.vertices returns a new array copy on every access, so reading it in
                     // this loop costs one copy per vertex.
-                    array[k + num5] = mesh2.vertices[k];
-                    array2[k + num5] = normals[k];
-                    array3[k + num5] = tangents[k];
-                    array4[k + num5] = uv[k];
+                    allVertices[k + vertexOffset] = part.vertices[k];
+                    allNormals[k + vertexOffset] = normals[k];
+                    allTangents[k + vertexOffset] = tangents[k];
+                    allUvs[k + vertexOffset] = uv[k];
                 }
 
-                int[] indices = mesh2.GetIndices(0);
+                int[] indices = part.GetIndices(0);
                 for (int l = 0; l < indices.Length; l++)
                 {
-                    array5[l + num4] = num6 + indices[l];
+                    allIndices[l + indexOffset] = firstVertex + indices[l];
                 }
 
-                num5 += meshes[j].vertices.Length;
-                num4 += meshes[j].GetIndices(0).Length;
+                vertexOffset += meshes[j].vertices.Length;
+                indexOffset += meshes[j].GetIndices(0).Length;
             }
 
             // Vertices are set before indices so the index range check passes; indices past 65535
             // need the mesh's indexFormat set to 32-bit beforehand.
-            mesh.SetVertices(array);
-            mesh.SetNormals(array2);
+            mesh.SetVertices(allVertices);
+            mesh.SetNormals(allNormals);
             // Clears any colors the target mesh had, since their count would no longer match.
             mesh.SetColors((Color[])null);
-            mesh.SetTangents(array3);
-            mesh.SetIndices(array5, MeshTopology.Triangles, 0);
-            mesh.SetUVs(0, array4);
+            mesh.SetTangents(allTangents);
+            mesh.SetIndices(allIndices, MeshTopology.Triangles, 0);
+            mesh.SetUVs(0, allUvs);
         }
 
         public static Mesh CombineMeshes(IList<Mesh> meshes)
@@ -124,43 +124,43 @@ namespace ZenreLin.Utils
         {
             for (int i = 0; i < meshes.Count; i++)
             {
-                Matrix4x4 rhs = matrices[i];
-                Matrix4x4 matrix4x = Matrix4x4.TRS(pos, rot, scale);
+                Matrix4x4 localMatrix = matrices[i];
+                Matrix4x4 placement = Matrix4x4.TRS(pos, rot, scale);
                 // Each entry draws its own submesh with its material.
-                Graphics.DrawMesh(meshes[i], matrix4x * rhs, materials[i], layer, null, subMeshIdx[i]);
+                Graphics.DrawMesh(meshes[i], placement * localMatrix, materials[i], layer, null, subMeshIdx[i]);
             }
         }
         public void DrawMeshNow(Vector3 pos, Quaternion rot, Vector3 scale)
         {
             for (int i = 0; i < meshes.Count; i++)
             {
-                Matrix4x4 rhs = matrices[i];
-                Matrix4x4 matrix4x = Matrix4x4.TRS(pos, rot, scale);
+                Matrix4x4 localMatrix = matrices[i];
+                Matrix4x4 placement = Matrix4x4.TRS(pos, rot, scale);
                 // Selects the submesh before SetPass, so pass 0 draws only that submesh.
                 materials[i].DalSetSubPass(subMeshIdx[i]);
                 materials[i].SetPass(0);
-                Graphics.DrawMeshNow(meshes[i], matrix4x * rhs);
+                Graphics.DrawMeshNow(meshes[i], placement * localMatrix);
             }
         }
         public void DrawMeshNow(Vector3 pos, Quaternion rot, Vector3 scale, Material material)
         {
             for (int i = 0; i < meshes.Count; i++)
             {
-                Matrix4x4 rhs = matrices[i];
-                Matrix4x4 matrix4x = Matrix4x4.TRS(pos, rot, scale);
+                Matrix4x4 localMatrix = matrices[i];
+                Matrix4x4 placement = Matrix4x4.TRS(pos, rot, scale);
                 material.DalSetSubPass(subMeshIdx[i]);
                 material.SetPass(0);
-                Graphics.DrawMeshNow(meshes[i], matrix4x * rhs);
+                Graphics.DrawMeshNow(meshes[i], placement * localMatrix);
             }
         }
         public void DrawGizmos(Vector3 pos, Quaternion rot, Vector3 scale, Color color)
         {
             for (int i = 0; i < meshes.Count; i++)
             {
-                Matrix4x4 rhs = matrices[i];
-                Matrix4x4 matrix = Matrix4x4.TRS(pos, rot, scale);
+                Matrix4x4 localMatrix = matrices[i];
+                Matrix4x4 placement = Matrix4x4.TRS(pos, rot, scale);
                 Gizmos.color = color;
-                Gizmos.matrix = matrix * rhs;
+                Gizmos.matrix = placement * localMatrix;
                 Gizmos.DrawMesh(meshes[i]);
             }
             // Restored so that later gizmo calls are not drawn in this prefab's space.
@@ -174,18 +174,18 @@ namespace ZenreLin.Utils
             matrices.Clear();
             // Only the child's local TRS is used, so nesting deeper than one level loses the
             // transforms of its parents.
-            MeshFilter[] componentsInChildren = prefab.GetComponentsInChildren<MeshFilter>();
-            foreach (MeshFilter meshFilter in componentsInChildren)
+            MeshFilter[] meshFilters = prefab.GetComponentsInChildren<MeshFilter>();
+            foreach (MeshFilter meshFilter in meshFilters)
             {
                 Mesh sharedMesh = meshFilter.sharedMesh;
-                Matrix4x4 matrix4x = Matrix4x4.TRS(meshFilter.transform.localPosition, meshFilter.transform.localRotation, meshFilter.transform.localScale);
-                Renderer component = meshFilter.GetComponent<Renderer>();
+                Matrix4x4 localMatrix = Matrix4x4.TRS(meshFilter.transform.localPosition, meshFilter.transform.localRotation, meshFilter.transform.localScale);
+                Renderer renderer = meshFilter.GetComponent<Renderer>();
                 for (int j = 0; j < sharedMesh.subMeshCount; j++)
                 {
                     // Submeshes beyond the material count reuse the renderer's first material.
-                    Material material = (j < component.sharedMaterials.Length) ? component.sharedMaterials[j] : component.sharedMaterial;
+                    Material material = (j < renderer.sharedMaterials.Length) ? renderer.sharedMaterials[j] : renderer.sharedMaterial;
                     meshes.Add(sharedMesh);
-                    matrices.Add(matrix4x);
+                    matrices.Add(localMatrix);
                     materials.Add(material);
                     subMeshIdx.Add(j);
                 }

@@ -3,13 +3,13 @@ using UnityEngine;
 namespace Pelnelin.ZenreLin.Editor;
 
 /// <summary>
-/// Builds C# source text by appending to code; intendNumber is the current tab depth applied by
+/// Builds C# source text by appending to code; indentNumber is the current tab depth applied by
 /// WriteLine.
 /// </summary>
 public class ClassGenerator
 {
     public string code = "";
-    public int    intendNumber = 0;
+    public int    indentNumber = 0;
 
     public void Use(string libName) {
         this.code += "using " + libName + ";\n";
@@ -24,16 +24,16 @@ public class ClassGenerator
     }
 
     public void WriteLine(string line) {
-        string till = "";
-        for (int i = 0; i < this.intendNumber; i++)
-            till += "\t";
+        string indent = "";
+        for (int i = 0; i < this.indentNumber; i++)
+            indent += "\t";
 
         // The line is written as given: a statement brings its own semicolon, a header or brace none.
-        this.code += till + line + "\n";
+        this.code += indent + line + "\n";
     }
 
     public void WriteLine() {
-        for (int i = 0; i < this.intendNumber; i++)
+        for (int i = 0; i < this.indentNumber; i++)
             this.code += "\t";
 
         this.code += ";\n";
@@ -41,19 +41,19 @@ public class ClassGenerator
 
     public void OpenCurlyBrackets() {
         this.WriteLine("{");
-        this.intendNumber++;
+        this.indentNumber++;
     }
 
     public void CloseCurlyBrackets() {
         // Depth is lowered before writing so the closing brace lines up with its opening brace.
-        this.intendNumber--;
+        this.indentNumber--;
         this.WriteLine("}");
     }
 
     public string CloseClass() {
         // A nonzero depth means OpenCurlyBrackets and CloseCurlyBrackets calls did not pair up.
-        if (this.intendNumber != 0) {
-            throw new ApplicationException("Intend number is not zero.");
+        if (this.indentNumber != 0) {
+            throw new ApplicationException("Indent number is not zero.");
         }
         else {
             this.WriteLine();
