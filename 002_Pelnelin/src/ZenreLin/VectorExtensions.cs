@@ -22,12 +22,12 @@ namespace ZenreLin
         /// </summary>
         public static bool DalIsNan(this Vector3 vec)
         {
-            return double.IsNaN((double)vec.x) || double.IsNaN((double)vec.y) || double.IsNaN((double)vec.z);
+            return double.IsNaN(vec.x) || double.IsNaN(vec.y) || double.IsNaN(vec.z);
         }
 
         public static bool DalIsNan(this Vector2 vec)
         {
-            return double.IsNaN((double)vec.x) || double.IsNaN((double)vec.y);
+            return double.IsNaN(vec.x) || double.IsNaN(vec.y);
         }
 
         /// <summary>
@@ -35,12 +35,12 @@ namespace ZenreLin
         /// </summary>
         public static bool DalIsInfinity(this Vector3 vec)
         {
-            return double.IsInfinity((double)vec.x) || double.IsInfinity((double)vec.y) || double.IsInfinity((double)vec.z);
+            return double.IsInfinity(vec.x) || double.IsInfinity(vec.y) || double.IsInfinity(vec.z);
         }
 
         public static bool DalIsInfinity(this Vector2 vec)
         {
-            return double.IsInfinity((double)vec.x) || double.IsInfinity((double)vec.y);
+            return double.IsInfinity(vec.x) || double.IsInfinity(vec.y);
         }
     }
 }

@@ -12,8 +12,7 @@ namespace Pelnelin.Tween {
         public Easing.EaseEnum easingFunction;
 
         public override ITween GetTween(Vector3 currentPos, Vector3 currentScale,Quaternion currentRot) {
-            PositionTween tween = PositionTween.Move(currentPos, movement,Easing.GetEasingFunction(easingFunction));
-            return tween;
+            return PositionTween.Move(currentPos, movement,Easing.GetEasingFunction(easingFunction));
         }
     }
 }

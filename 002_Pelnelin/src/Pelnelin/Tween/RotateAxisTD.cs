@@ -14,8 +14,7 @@ namespace Pelnelin.Tween {
 
         public override ITween GetTween(Vector3 currentPos, Vector3 currentScale, Quaternion currentRot)
         {
-            AxisRotation tween = AxisRotation.Rotate(currentRot, angle, axis, Easing.GetEasingFunction(easingFunction));
-            return tween;
+            return AxisRotation.Rotate(currentRot, angle, axis, Easing.GetEasingFunction(easingFunction));
         }
     }
 }

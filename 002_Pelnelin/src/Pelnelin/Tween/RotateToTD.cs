@@ -13,8 +13,7 @@ namespace Pelnelin.Tween {
 
         public override ITween GetTween(Vector3 currentPos, Vector3 currentScale,Quaternion currentRot)
         {
-            RotationTween t = RotationTween.RotateTo(currentRot, Quaternion.Euler(targetRotation), Easing.GetEasingFunction(easingFunction));
-            return t;
+            return RotationTween.RotateTo(currentRot, Quaternion.Euler(targetRotation), Easing.GetEasingFunction(easingFunction));
         }
     }
 }

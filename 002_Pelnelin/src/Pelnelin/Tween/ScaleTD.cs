@@ -12,8 +12,7 @@ namespace Pelnelin.Tween {
 
         public override ITween GetTween(Vector3 currentPos, Vector3 currentScale, Quaternion currentRot)
         {
-            ScaleTween t = ScaleTween.Scale(currentScale, scale,Easing.GetEasingFunction(easingFunction));
-            return t;
+            return ScaleTween.Scale(currentScale, scale,Easing.GetEasingFunction(easingFunction));
         }
     }
 }

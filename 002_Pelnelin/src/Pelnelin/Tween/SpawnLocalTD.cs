@@ -23,8 +23,7 @@ namespace Pelnelin.Tween {
         /// </summary>
         public override ITween GetTween(Vector3 currentPos, Vector3 currentScale, Quaternion currentRot)
         {
-            CallBackTween cTween = new CallBackTween(Spawn);
-            return cTween;
+            return new CallBackTween(Spawn);
         }
 
         private void Spawn(Entity entity)
@@ -34,10 +33,10 @@ namespace Pelnelin.Tween {
             Transform parent = entity.GetComponent<TransformComp>().transform;
             Vector3 worldLocalPos = parent.TransformPoint(localPos);
             Quaternion worldLocalRot = parent.rotation*Quaternion.Euler(localRotation);
-            World w = entity.world;
+            World world = entity.world;
             GameObject go = GameObject.Instantiate(entityPrefab, worldLocalPos,worldLocalRot,parent);
             // The spawned object is registered as an entity in the same world as its parent.
-            go.GetComponent<GameObjectEntity>().Convert(w);
+            go.GetComponent<GameObjectEntity>().Convert(world);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace ZenreLin.Utils
         /// </summary>
         public static T DalCall<T>(this Type type, object o, string functionName, object[] parameters)
         {
-            return (T)((object)type.GetMethod(functionName).Invoke(o, parameters));
+            return (T)type.GetMethod(functionName).Invoke(o, parameters);
         }
 
         public static void DalCall(this Type type, object o, string functionName, object[] parameters)

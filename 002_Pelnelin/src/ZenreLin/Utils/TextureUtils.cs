@@ -22,8 +22,8 @@ namespace ZenreLin.Utils
             RenderTexture.active = renderTexture;
             texture2D.ReadPixels(new Rect(0f,
                                           0f,
-                                          (float)texture2D.width,
-                                          (float)texture2D.height), 0, 0, false);
+                                          texture2D.width,
+                                          texture2D.height), 0, 0, false);
             RenderTexture.active = active;
             return texture2D;
         }
@@ -37,8 +37,8 @@ namespace ZenreLin.Utils
             RenderTexture.active = renderTexture;
             texture2D.ReadPixels(new Rect(0f,
                                           0f,
-                                          (float)texture2D.width,
-                                          (float)texture2D.height), 0, 0);
+                                          texture2D.width,
+                                          texture2D.height), 0, 0);
             // Uploads the data so the texture can be drawn; the caller owns it and must destroy
             // it.
             texture2D.Apply();
