@@ -26,8 +26,8 @@ namespace ZenreLin.Shapes
         /// <summary>
         /// Draws nothing until shapeDefinitions is set; the array is readonly, so only a
         /// constructor can supply it.
+        /// Draws each shape with the definition of its type, in the given colour.
         /// </summary>
-        /// <summary>Draws each shape with the definition of its type, in the given colour.</summary>
         public void DrawGizmos(Color color)
         {
             if (this.shapes == null)

@@ -6,16 +6,16 @@ using UnityEngine;
 
 namespace ZenreLin.Tune
 {
-    /// <summary>
-    /// Gathers fields marked with TunedInSerializer from every system so their values can be
-    /// adjusted at runtime.
-    /// </summary>
     /// <summary>Marks a system's field whose value TuneMono lets a tester adjust.</summary>
     [System.AttributeUsage(System.AttributeTargets.Field)]
     public sealed class TunedInSerializer : System.Attribute
     {
     }
 
+    /// <summary>
+    /// Gathers fields marked with TunedInSerializer from every system so their values can be
+    /// adjusted at runtime.
+    /// </summary>
     public class TuneMono : MonoBehaviour
     {
         private SystemManager systemManager;
