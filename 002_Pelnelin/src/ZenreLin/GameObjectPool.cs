@@ -10,38 +10,37 @@ namespace ZenreLin
 		{
 			private readonly GameObject prefab;
 			private readonly Transform container;
-			private readonly List<GameObject> availableCubeViews;
-			private readonly List<GameObject> unavailableCubeViews;
+			private readonly List<GameObject> availableViews;
+			private readonly List<GameObject> unavailableViews;
 
 			/// <summary>New views are instances of prefab, made under container.</summary>
 			public GameObjectPool(GameObject prefab, Transform container)
 			{
 				this.prefab = prefab;
 				this.container = container;
-				availableCubeViews = new List<GameObject>();
-				unavailableCubeViews = new List<GameObject>();
+				availableViews = new List<GameObject>();
+				unavailableViews = new List<GameObject>();
 			}
 
 			public GameObject GetView()
 			{
 				GameObject view;
-				var index = availableCubeViews.Count - 1;
+				var index = availableViews.Count - 1;
 				if (index < 0)
 				{
 					// A new instance comes back in whatever active state the prefab has.
-					var obj = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity, container);
-					view = obj.gameObject;
+					view = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity, container);
 				}
 				else
 				{
-					view = availableCubeViews[index];
-					availableCubeViews.RemoveAt(index);
+					view = availableViews[index];
+					availableViews.RemoveAt(index);
 					// Pooled objects were deactivated on release, so they are turned back on
 					// before reuse.
 					view.SetActive(true);
 				}
 
-				unavailableCubeViews.Add(view);
+				unavailableViews.Add(view);
 
 				return view;
 			}
@@ -49,8 +48,8 @@ namespace ZenreLin
 			public void ReleaseView(GameObject view)
 			{
 				view.SetActive(false);
-				availableCubeViews.Add(view);
-				unavailableCubeViews.Remove(view);
+				availableViews.Add(view);
+				unavailableViews.Remove(view);
 				view.transform.position = container.transform.position;
 			}
 
@@ -58,8 +57,8 @@ namespace ZenreLin
 			{
 				// Each ReleaseView call removes its view from this list, so the loop ends once
 				// every view has been returned.
-				while (unavailableCubeViews.Count > 0)
-					ReleaseView(unavailableCubeViews[0]);
+				while (unavailableViews.Count > 0)
+					ReleaseView(unavailableViews[0]);
 			}
 		}
 	}

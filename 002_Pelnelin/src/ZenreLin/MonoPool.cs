@@ -14,23 +14,23 @@ namespace ZenreLin
 		{
 			private readonly GameObject prefab;
 			private readonly Transform container;
-			private readonly List<T> availableCubeViews;
-			private readonly List<T> unavailableCubeViews;
+			private readonly List<T> availableViews;
+			private readonly List<T> unavailableViews;
 
 			/// <summary>New views are instances of prefab, made under container.</summary>
 			public MonoPool(GameObject prefab, Transform container)
 			{
 				this.prefab = prefab;
 				this.container = container;
-				availableCubeViews = new List<T>();
-				unavailableCubeViews = new List<T>();
+				availableViews = new List<T>();
+				unavailableViews = new List<T>();
 			}
 
 
 			public T GetView()
 			{
 				T view;
-				var index = availableCubeViews.Count - 1;
+				var index = availableViews.Count - 1;
 				if (index < 0)
 				{
 					// With nothing pooled, a new instance is made under the container.
@@ -40,27 +40,27 @@ namespace ZenreLin
 				}
 				else
 				{
-					view = availableCubeViews[index];
-					availableCubeViews.RemoveAt(index);
+					view = availableViews[index];
+					availableViews.RemoveAt(index);
 				}
 
-				unavailableCubeViews.Add(view);
+				unavailableViews.Add(view);
 
 				return view;
 			}
 
 			public void ReleaseView(T view)
 			{
-				availableCubeViews.Add(view);
-				unavailableCubeViews.Remove(view);
+				availableViews.Add(view);
+				unavailableViews.Remove(view);
 				// Released views stay active and are parked at the container's position.
 				view.transform.position = container.transform.position;
 			}
 
 			public void ResetViews()
 			{
-				while (unavailableCubeViews.Count > 0)
-					ReleaseView(unavailableCubeViews[0]);
+				while (unavailableViews.Count > 0)
+					ReleaseView(unavailableViews[0]);
 			}
 		}
 	}
