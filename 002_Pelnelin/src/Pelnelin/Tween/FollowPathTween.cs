@@ -18,14 +18,14 @@ namespace Pelnelin.Tween
 
 		public static FollowPathTween FollowPath(IList<Vector3> path, EasingFunction easingFunction)
 		{
-			var canAddTween = new FollowPathTween();
-			canAddTween.pathList = path;
-			canAddTween.easingFunction = easingFunction;
+			var tween = new FollowPathTween();
+			tween.pathList = path;
+			tween.easingFunction = easingFunction;
 
 			for (int i = 0; i < path.Count-1; i++)
-				canAddTween.totalDistance += Vector3.Distance(path[i], path[i + 1]);
+				tween.totalDistance += Vector3.Distance(path[i], path[i + 1]);
 
-			return canAddTween;
+			return tween;
 		}
 
 		public Vector3 Update(float nTime)
