@@ -30,22 +30,20 @@ namespace ZenreLin.Utils
             Vector2[] allUvs = new Vector2[vertexCount];
             int[] allIndices = new int[indexCount];
             int indexOffset = 0;
+            // Offset of this mesh's vertices in the merged buffer; its indices are shifted by
+            // it. For example, if the first mesh has 24 vertices, index 0 of the second
+            // becomes 24.
             int vertexOffset = 0;
             for (int j = 0; j < meshes.Count; j++)
             {
-                // Offset of this mesh's vertices in the merged buffer; its indices are shifted by
-                // it. For example, if the first mesh has 24 vertices, index 0 of the second
-                // becomes 24.
-                int firstVertex = vertexOffset;
                 Mesh part = meshes[j];
+                Vector3[] vertices = part.vertices;
                 Vector3[] normals = part.normals;
                 Vector4[] tangents = part.tangents;
                 Vector2[] uv = part.uv;
                 for (int k = 0; k < normals.Length; k++)
                 {
-                    // part.vertices returns a new array copy on every access, so reading it in
-                    // this loop costs one copy per vertex.
-                    allVertices[k + vertexOffset] = part.vertices[k];
+                    allVertices[k + vertexOffset] = vertices[k];
                     allNormals[k + vertexOffset] = normals[k];
                     allTangents[k + vertexOffset] = tangents[k];
                     allUvs[k + vertexOffset] = uv[k];
@@ -54,11 +52,11 @@ namespace ZenreLin.Utils
                 int[] indices = part.GetIndices(0);
                 for (int l = 0; l < indices.Length; l++)
                 {
-                    allIndices[l + indexOffset] = firstVertex + indices[l];
+                    allIndices[l + indexOffset] = vertexOffset + indices[l];
                 }
 
-                vertexOffset += meshes[j].vertices.Length;
-                indexOffset += meshes[j].GetIndices(0).Length;
+                vertexOffset += vertices.Length;
+                indexOffset += indices.Length;
             }
 
             // Vertices are set before indices so the index range check passes; indices past 65535
