@@ -37,8 +37,8 @@ namespace TheGame.Scripts
             created = true;
 
             var value = Object.Instantiate( prefab );
-            value.gameObject.SetActive( true );
-            var component = value.gameObject.GetComponent<T>();
+            value.SetActive( true );
+            var component = value.GetComponent<T>();
 
             // Writing by indexer rather than Add, so the map never throws here on a key clash.
             map[id] = component;
